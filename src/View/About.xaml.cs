@@ -1,0 +1,30 @@
+using System.Windows;
+
+using ActiproSoftware.Windows.Themes;
+
+using SDManager3.Common;
+
+namespace SDManager3.View
+{
+    /// <summary>
+    /// About.xaml の相互作用ロジック
+    /// </summary>
+    public partial class CAbout : Window
+    {
+        #region Methods
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public CAbout()
+        {
+            InitializeComponent();
+
+            // Bindings in this window resolve against the extracted icon, not against a view
+            // model.
+            DataContext = CIconImage.Extract("imageres.dll", 76, true);
+        }
+
+        #endregion Methods
+    }
+}

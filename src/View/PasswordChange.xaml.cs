@@ -1,0 +1,54 @@
+namespace SDManager3.View
+{
+    using System.Windows;
+    using System.Windows.Controls;
+    using System.Windows.Input;
+    using SDManager3.Common;
+    using SDManager3.Model;
+    using SDManager3.Parameter;
+
+    /// <summary>
+    ///  パスワード設定画面クラス
+    /// </summary>
+    public partial class CPasswordChange : Window
+    {
+        #region constructor / destructor
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        public CPasswordChange()
+        {
+            // InitializeComponentはXAMLで定義したコンポーネントの初期化関数
+            InitializeComponent();
+            
+            this.DataContext = new ViewModel.CPasswordChangeViewModel();
+        }
+        #endregion
+
+        #region private methods
+
+        /// <summary>
+        /// PasswordBoxKeyDownイベント
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void password_PreviewKeyDown(object sender, KeyEventArgs e)
+        {
+            CPasswordFunc clsPasswordFunc = new CPasswordFunc();
+
+            // PreviewKeyDown runs before the box processes the key, so a rejected key never
+            // reaches any of the three boxes sharing this handler.
+            if (clsPasswordFunc.IsValidKey(e.Key)) 
+            {
+                e.Handled = false;
+            }
+            else
+            {
+                // Marking the key handled keeps it from being typed.
+                e.Handled = true;
+            }
+        }
+        #endregion
+    }
+}
