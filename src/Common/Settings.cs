@@ -3,7 +3,7 @@ namespace SDManager3.Common
 	/// <summary>
 	/// 設定
 	/// </summary>
-	public static class Settings
+	public static class CSettings
 	{
 		#region 定数
 

@@ -1,6 +1,6 @@
 using System.IO.Ports;
 using System.Linq;
-using SDManager3.Common;
+using Settings = SDManager3.Common.Settings;
 
 namespace SDManager3.Communication
 {

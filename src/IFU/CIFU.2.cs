@@ -1,17 +1,9 @@
 using System.Collections.Generic;
-using SDManager3.Common.OperationManager;
 using SDManager3.Common.Settings;
-using SDManager3.Common.Comm;
 using SDManager3.Common.Data;
-using SDManager3.Common.Settings.XmlUtil;
-using SDManager3.IFU.IF;
 using SDManager3.IFU;
-using SDManager3.Common.Args;
-using SDManager3.Common.Log;
-using SDManager3.Common.Common;
 
 using IFUCmd = SDManager3.IFU.Command;
-using SDManager3.OPE3.SendReceiver;
 using System.Windows;
 
 namespace SDManager3.IFU

@@ -7,8 +7,6 @@ using System.Windows;
 using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
 using SDManager3.Communication;
-using SDManager3.Data_Analysis;
-using SDManager3.ExclusiveControl;
 using SDManager3.IFU.Command;
 
 namespace SDManager3.IFU

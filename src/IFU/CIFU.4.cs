@@ -4,7 +4,6 @@ using System.Linq;
 
 using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
-using SDManager3.Common.Utility;
 using SDManager3.IFU.Command;
 
 using System.Windows;

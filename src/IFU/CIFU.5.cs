@@ -1,5 +1,4 @@
 using SDManager3.Common.Data;
-using SDManager3.Common.IfuData;
 using SDManager3.Common.Settings;
 using SDManager3.Communication;
 using SDManager3.IFU.Command;

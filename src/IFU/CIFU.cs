@@ -3,8 +3,6 @@ using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
 using SDManager3.Communication;
 using SDManager3.IFU.Command;
-using SDManager3.View.Common;
-using SDManager3.View.Dialog;
 using SDManager3.ViewModel;
 using System;
 using System.Collections.Generic;

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
-using SDManager3.CTApin.Command;
 using SDManager3.IFU.Command;
 using SDManager3.ViewModel;
 

@@ -3,12 +3,8 @@ using System.Collections.Generic;
 using System.IO;
 using System.Text;
 
-using SDManager3.Common.Log;
-using SDManager3.Common.Message;
 using SDManager3.Common.Settings;
-using SDManager3.Common.Utility;
 using SDManager3.Common.Data;
-using SDManager3.Common.Command;
 using SDManager3.ViewModel;
 
 namespace SDManager3.SettingParameterCtrl

@@ -3,7 +3,6 @@ namespace SDManager3.View
     using System.Windows;
     using System.Windows.Controls;
     using SDManager3.Common;
-    using SDManager3.Parameter;
 
     /// <summary>
     ///  バックアップ/リストア　コントロールクラス

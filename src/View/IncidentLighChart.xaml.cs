@@ -10,7 +10,6 @@ namespace SDManager3.View {
   using SDManager3.Common.Settings;
   using SDManager3.Graph;
   using SDManager3.ViewModel;
-  using SDManager3.ViewModel.Command;
   using SDManager3.ViewModel.Parameter;
   using ActiproSoftware.Windows;
   using System.Windows.Shell;

@@ -4,8 +4,6 @@ namespace SDManager3.View
     using System.Windows.Controls;
     using System.Windows.Input;
     using SDManager3.Common;
-    using SDManager3.Model;
-    using SDManager3.Parameter;
 
     /// <summary>
     ///  パスワード設定画面クラス

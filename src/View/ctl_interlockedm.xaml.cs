@@ -1,9 +1,4 @@
 using SDManager3.Common.Data;
-using SDManager3.Common.Fun;
-using SDManager3.Resource.Lang;
-using SDManager3.Common.Data.UI;
-using SDManager3.DLL;
-using SDManager3.Resource.Control;
 using SDManager3.ViewModel;
 using System.Windows;
 using System.Windows.Controls;

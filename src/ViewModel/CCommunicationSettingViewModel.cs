@@ -11,12 +11,8 @@ using SDManager3.Common.Settings;
 using System.Printing;
 using Microsoft.Win32;
 using ActiproSoftware.Windows;
-using SDManager3.Debug;
-using SDManager3.Data;
 using ActiproSoftware.Windows.Controls.Grids;
-using SDManager3.Common.LibraryFile;
 using ActiproSoftware.Windows.Controls.Ribbon;
-using SDManager3.Device;
 using ActiproSoftware.Windows.Controls.Docking;
 
 namespace SDManager3.ViewModel

@@ -1,17 +1,11 @@
 using System;
 using System.Printing;
 using System.Collections.Generic;
-using SDManager3.Common.Functions;
 using SDManager3.Common;
 using SDManager3.ViewModel;
 using SDManager3.ViewModel.Parameter;
 using SDManager3.Common.Settings;
 using SDManager3.Common.Data;
-using SDManager3.Common.Functions.MathFunctions;
-using SDManager3.Common.Functions.ConvertFunctions;
-using SDManager3.File;
-using SDManager3.ViewModel.MomentaryStop;
-using SDManager3.SerialComm;
 using SDManager3.SettingParameterCtrl;
 using Microsoft.Win32;
 using Xceed.Wpf.Toolkit;
@@ -19,9 +13,6 @@ using Xceed.Wpf.DataGrid;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;
-using SDManager3.Common.MsgClasses;
-using SDManager3.Common.IF;
-using LightSensorState;
 using SDManager3.IFU;
 
 

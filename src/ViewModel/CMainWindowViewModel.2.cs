@@ -1,5 +1,4 @@
 using SDManager3.Common;
-using SDManager3.Common.GAHelper;
 using SDManager3.View;
 using System.Collections.ObjectModel;
 using System.Linq;

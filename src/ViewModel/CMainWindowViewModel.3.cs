@@ -17,13 +17,10 @@ namespace SDManager3.ViewModel
 
     using SDManager3.Common;
     using SDManager3.Common.TreeModel;
-    using SDManager3.File;
     using SDManager3.Properties;
     using SDManager3.ViewModel.Parameter;
     using SDManager3.Common.Data;
     using SDManager3.Common.Settings;
-    using Dev.Util;
-    using SDManager3.Common.Code;
 
     /**
      * @class CMainWindowViewModel

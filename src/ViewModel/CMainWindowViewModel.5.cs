@@ -6,8 +6,6 @@ using SDManager3.Common;
 using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
 using SDManager3.IFU;
-using SDManager3.Language;
-using SDManager3.Model;
 using SDManager3.Properties;
 using SDManager3.SensorDefinition;
 using SDManager3.View;

@@ -5,18 +5,8 @@ using System.Windows.Media;
 using SDManager3.Common.TreeModel;
 using SDManager3.View;
 using SDManager3.ViewModel.Parameter;
-using SDManager3.ViewModel.Log;
 using SDManager3.Common.Settings;
 using System.Collections.ObjectModel;
-using SDManager3.Model;
-using Data.DataMonitor;
-using Data.Print;
-using Data.Log;
-using Data;
-using Data.ModyInfo;
-using Data.DataMonitor.MonitorDataType;
-using Data.DataMonitor.LampMonitorDataType;
-using Data.DataMonitor.DyeceE3YMonitorDataType;
 using SDManager3.Properties;
 
 namespace SDManager3.ViewModel

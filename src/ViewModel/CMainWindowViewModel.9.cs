@@ -7,8 +7,6 @@ using SDManager3.Common;
 using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
 using SDManager3.Common.TreeModel;
-using SDManager3.File;
-using SDManager3.FunctionLogic;
 using SDManager3.IFU;
 using SDManager3.Properties;
 using SDManager3.View;

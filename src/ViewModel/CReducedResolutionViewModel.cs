@@ -16,14 +16,12 @@ using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Grids;
 using ActiproSoftware.Windows.Controls.Container;
 using ActiproSoftware.Windows.Controls.Grids.Controls;
-using SDManager3.Common.Communication;
 using System.Runtime.CompilerServices;
 using Net = ActiproSoftware.Windows.Controls.Grids.Controls;
 using ActiproSoftware.Windows.Drawing;
 using ActiproSoftware.Windows.Controls.Docking.Presentation;
 using ActiproSoftware.ComponentModel;
 using SDManager3.ViewModel.Parameter;
-using System.Windows.Forms;
 
 namespace SDManager3.ViewModel
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using SDManager3.Common.DataIO;
 
 namespace SDManager3.Common.Data
 {

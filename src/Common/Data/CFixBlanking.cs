@@ -1,5 +1,4 @@
 using System;
-using SDManager3.Common.Consts;
 using SDManager3.Common.Settings;
 
 namespace SDManager3.Common.Data
@@ -304,16 +303,16 @@ namespace SDManager3.Common.Data
             switch (DiIdx)
             {
                 // An index outside the three user areas leaves the result false.
-                case (int)EFixFuncSetting.USER_DEFINITION_AREA0:
+                case (int)EFixBlankingIndex.EIndex_0:
                     // The comparison is ordinal and case-sensitive, so the stored text must use
                     // uppercase hex, as GetDataText does.
-                    wkbRet = this.CIFUData.DstrFixBlanking0[DiChannel].Equals(this.GetDataText());
+                    wkbRet = CIFUData.DstrFixBlanking0[DiChannel].Equals(this.GetDataText());
                     break;
-                case (int)EFixFuncSetting.USER_DEFINITION_AREA1:
-                    wkbRet = this.CIFUData.DstrFixBlanking1[DiChannel].Equals(this.GetDataText());
+                case (int)EFixBlankingIndex.EIndex_1:
+                    wkbRet = CIFUData.DstrFixBlanking1[DiChannel].Equals(this.GetDataText());
                     break;
-                case (int)EFixFuncSetting.USER_DEFINITION_AREA2:
-                    wkbRet = this.CIFUData.DstrFixBlanking2[DiChannel].Equals(this.GetDataText());
+                case (int)EFixBlankingIndex.EIndex_2:
+                    wkbRet = CIFUData.DstrFixBlanking2[DiChannel].Equals(this.GetDataText());
                     break;
             }
 

@@ -93,7 +93,7 @@ namespace SDManager3.Common.Data
         {
             // Matching requires the stored text to equal the eight characters exactly, including
             // the trailing zeros.
-            return this.CIFUData.DstrFixBlankingFunc.Equals(this.GetDataText());
+            return CIFUData.DstrFixBlankingFunc.Equals(this.GetDataText());
         }
 
         /// <summary>

@@ -479,6 +479,27 @@ namespace SDManager3.Common.Data
         }
 
         /// <summary>
+        /// 規定ミューティング方式 (standard muting type, kept in the setting file only)
+        /// </summary>
+        private EMutTypeStandard DeMutTypeStd = EMutTypeStandard.CLOSS;
+
+        /// <summary>
+        /// 規定ミューティング方式の文字列を取得 ("00" cross, "01" parallel)
+        /// </summary>
+        public string GetMutTypeStdText()
+        {
+            return ((int)DeMutTypeStd).ToString("X2");
+        }
+
+        /// <summary>
+        /// 規定ミューティング方式を文字列から更新 (any code but "01" is read as cross)
+        /// </summary>
+        public void RefreshMutTypeStd(string DstrDataText)
+        {
+            DeMutTypeStd = DstrDataText == "01" ? EMutTypeStandard.PARALLEL : EMutTypeStandard.CLOSS;
+        }
+
+        /// <summary>
         /// 設定データが変更されていないか？
         /// <returns>true：変更なし、false：変更あり</returns>
         /// </summary>

@@ -3,7 +3,6 @@ namespace SDManager3.Common.Data
     using System;
     using System.Diagnostics.CodeAnalysis;
     using SDManager3.Common.Settings;
-    using SDManager3.Common.Util;
 
     /// <summary>
     /// 抑制時間統計情報ログ詳細データクラス

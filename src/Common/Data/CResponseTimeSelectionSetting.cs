@@ -38,8 +38,8 @@ namespace SDManager3.Common.Data
             switch (DeResponseTime)
             {
                 case Common.Settings.EResponseTime.NORMAL:
-                case Common.Settings.EResponseTime.LOW_CURRENT:
-                case Common.Settings.EResponseTime.LOW_FLICKER:
+                case Common.Settings.EResponseTime.TIMES_2:
+                case Common.Settings.EResponseTime.TIMES_4:
                     // Written as a two-digit decimal of the enum value, so this only matches the
                     // device while those values stay below 10.
                     DstrData = ((int)DeResponseTime).ToString("D2");

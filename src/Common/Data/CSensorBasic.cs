@@ -319,7 +319,7 @@ namespace SDManager3.Common.Data
                     DeSensorSpecial = Common.Settings.ESensorSpecial.SELROZO;
                     break;
                 case "01":
-                    DeSensorSpecial = Common.Settings.ESensorSpecial.KOREA_S_BRIVONIX;
+                    DeSensorSpecial = Common.Settings.ESensorSpecial.KOREA_S_MAEK;
                     break;
                 case "81":
                     DeSensorSpecial = Common.Settings.ESensorSpecial.BRASATRO;
@@ -340,7 +340,7 @@ namespace SDManager3.Common.Data
                 case Common.Settings.ESensorSpecial.SELROZO:
                     StrReturn = "82";
                     break;
-                case Common.Settings.ESensorSpecial.KOREA_S_BRIVONIX:
+                case Common.Settings.ESensorSpecial.KOREA_S_MAEK:
                     StrReturn = "01";
                     break;
                 case Common.Settings.ESensorSpecial.BRASATRO:
@@ -478,7 +478,7 @@ namespace SDManager3.Common.Data
             }
             else if (DstrTemp == "01")
             {
-                DeSensorSpecial = Common.Settings.ESensorSpecial.KOREA_S_BRIVONIX;
+                DeSensorSpecial = Common.Settings.ESensorSpecial.KOREA_S_MAEK;
             }
             else if (DstrTemp == "81")
             {

@@ -46,6 +46,8 @@ namespace SDManager3.Common.Data
         private CInterferenceResistanceFunc DclInterferenceResistanceFunc;
         private CSynchronizationMethodFunc DclSynchroMethod;
         private CStableAxisSelection DclStableAxsisSelection;
+        private CBackupRestoreFuncInfo DclBackupRestoreFuncInfo;
+        private CAutoRestoreFuncInfo DclAutoRestoreFuncInfo;
         /// <summary>
         /// After construction every per-channel list has exactly channels 0..2 and every
         /// device-wide field is non-null. The setters can later add channels or store null.
@@ -132,6 +134,8 @@ namespace SDManager3.Common.Data
             DclInterferenceResistanceFunc = new CInterferenceResistanceFunc();
             DclSynchroMethod = new CSynchronizationMethodFunc();
             DclStableAxsisSelection = new CStableAxisSelection();
+            DclBackupRestoreFuncInfo = new CBackupRestoreFuncInfo();
+            DclAutoRestoreFuncInfo = new CAutoRestoreFuncInfo();
 
         }
         /// <summary>
@@ -673,6 +677,16 @@ namespace SDManager3.Common.Data
         public CStableAxisSelection GetStableAxisSelectionSetting()
         {
             return DclStableAxsisSelection;
+        }
+
+        public CBackupRestoreFuncInfo GetBackupRestoreFuncInfo()
+        {
+            return DclBackupRestoreFuncInfo;
+        }
+
+        public CAutoRestoreFuncInfo GetAutoRestoreFuncInfo()
+        {
+            return DclAutoRestoreFuncInfo;
         }
     }
 }

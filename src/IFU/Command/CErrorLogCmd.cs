@@ -2,7 +2,6 @@ using System;
 using System.Text;
 using SDManager3.Common.Settings;
 using SDManager3.Common.Data;
-using SDManager3.Common.util;
 
 namespace SDManager3.IFU.Command
 {
@@ -55,9 +54,9 @@ namespace SDManager3.IFU.Command
                             // tap takes the A and B system layout.
                             switch (DeDestination)
                             {
-                                case EDestination.EMITTER_BASE1:
-                                case EDestination.EMITTER_BASE2:
-                                case EDestination.EMITTER_BASE3:
+                                case EDestination.PRIMARY_EMITTER:
+                                case EDestination.SECOND_EMITTER:
+                                case EDestination.THIRD_EMITTER:
                                     DataAnalyzeEmitter(DsResCommand, ref DclErrorLogInfo);
                                     break;
                                 case EDestination.INTELLIGENT_TAP:

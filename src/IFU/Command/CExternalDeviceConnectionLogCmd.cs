@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text;
 using SDManager3.Common.Settings;
 using SDManager3.Common.Data;
-using SDManager3.Common.util;
 
 namespace SDManager3.IFU.Command
 {

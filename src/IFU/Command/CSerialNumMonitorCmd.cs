@@ -1,5 +1,4 @@
 using System;
-using SDManager3.Common.Log;
 using SDManager3.Common.Settings;
 
 namespace SDManager3.IFU.Command

@@ -1,6 +1,5 @@
 using System;
 using SDManager3.Common.Data;
-using SDManager3.Common.Log;
 using SDManager3.Common.Settings;
 
 namespace SDManager3.IFU.Command

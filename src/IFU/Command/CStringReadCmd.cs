@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using SDManager3.Common.Data;
-using SDManager3.Common.Log;
 using SDManager3.Common.Settings;
 
 namespace SDManager3.IFU.Command

@@ -1,7 +1,6 @@
 using System;
 using SDManager3.Common.Settings;
 using SDManager3.Common.Data;
-using SDManager3.Common.util;
 
 namespace SDManager3.IFU.Command
 {

@@ -3,7 +3,6 @@ using SDManager3.Common;
 using SDManager3.Common.Settings;
 using SDManager3.Properties;
 using System.Windows;
-using SDManager3.CommunicationProcess.Serial;
 
 namespace SDManager3.ViewModel.Parameter
 {

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using SDManager3.Common.Functions;
-using SDManager3.Common.IF.CompactNetwork;
-using SDManager3.Common.Functions.MathFunctions;
 using SDManager3.Common.Settings;
 
 namespace SDManager3.ViewModel.Parameter

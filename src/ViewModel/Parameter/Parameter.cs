@@ -1,4 +1,3 @@
-using SDManager3.Common.Util;
 using System.Windows;
 using SDManager3.Common.Settings;
 
