@@ -1,0 +1,108 @@
+// Stand-in for the commercial control library: a two-column list of named values.
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Data;
+using ActiproSoftware.Windows.Controls.Grids.PropertyData;
+
+namespace ActiproSoftware.Windows.Controls.Grids
+{
+    /// <summary>
+    /// Lists its <see cref="Properties"/> (name and value template) and then the simple public
+    /// properties of <see cref="DataObject"/> (name and read-only value), grouped under category
+    /// headings. Column 0 holds the names, column 1 the values.
+    /// </summary>
+    public class PropertyGrid : TreeListView
+    {
+        /// <summary>Identifies <see cref="DataObject"/>.</summary>
+        public static readonly DependencyProperty DataObjectProperty = DependencyProperty.Register(
+            nameof(DataObject), typeof(object), typeof(PropertyGrid),
+            new PropertyMetadata(null, (d, e) => ((PropertyGrid)d).Refresh()));
+
+        /// <summary>Creates an empty grid with a 120-pixel name column and a star value column.</summary>
+        public PropertyGrid()
+        {
+            Columns.Add(new ColumnDefinition { Width = new GridLength(120) });
+            Columns.Add(new ColumnDefinition());
+            Properties.CollectionChanged += (sender, e) => Refresh();
+            DataContextChanged += (sender, e) => Refresh();
+        }
+
+        /// <summary>Object whose properties are listed after <see cref="Properties"/>.</summary>
+        public object DataObject
+        {
+            get { return GetValue(DataObjectProperty); }
+            set { SetValue(DataObjectProperty, value); }
+        }
+
+        /// <summary>Explicit rows; each shows its value template over DataObject (or DataContext).</summary>
+        public PropertyModelCollection Properties { get; } = new PropertyModelCollection();
+
+        private void Refresh()
+        {
+            object data = DataObject ?? DataContext;
+            List<(string Category, string Name, UIElement Value)> rows = new List<(string, string, UIElement)>();
+            foreach (PropertyModel model in Properties)
+            {
+                UIElement value = model.ValueTemplate == null
+                    ? new TextBlock()
+                    : new ContentPresenter { Content = data, ContentTemplate = model.ValueTemplate };
+                rows.Add((model.Category, model.DisplayName, value));
+            }
+            if (DataObject != null)
+            {
+                foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(DataObject))
+                {
+                    System.Type type = property.PropertyType;
+                    if (property.IsBrowsable && (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)))
+                    {
+                        TextBlock text = new TextBlock { VerticalAlignment = VerticalAlignment.Center };
+                        text.SetBinding(TextBlock.TextProperty,
+                            new Binding(property.Name) { Source = DataObject, Mode = BindingMode.OneWay });
+                        rows.Add((property.Category, property.DisplayName, text));
+                    }
+                }
+            }
+
+            Items.Clear();
+            foreach (IGrouping<string, (string Category, string Name, UIElement Value)> group in rows.GroupBy(row => row.Category ?? string.Empty))
+            {
+                if (group.Key.Length > 0)
+                {
+                    Items.Add(new TextBlock { Text = group.Key, FontWeight = FontWeights.Bold, Margin = new Thickness(2, 4, 2, 2) });
+                }
+                foreach ((string Category, string Name, UIElement Value) row in group)
+                {
+                    Items.Add(CreateRow(row.Name, row.Value));
+                }
+            }
+        }
+
+        private Grid CreateRow(string name, UIElement value)
+        {
+            Grid row = new Grid();
+            for (int i = 0; i < 2; i++)
+            {
+                ColumnDefinition column = new ColumnDefinition();
+                if (i < Columns.Count)
+                {
+                    column.SetBinding(ColumnDefinition.WidthProperty,
+                        new Binding { Source = Columns[i], Path = new PropertyPath(ColumnDefinition.WidthProperty) });
+                }
+                row.ColumnDefinitions.Add(column);
+            }
+            row.Children.Add(new TextBlock
+            {
+                Text = name,
+                Margin = new Thickness(12, 2, 4, 2),
+                TextTrimming = TextTrimming.CharacterEllipsis,
+                VerticalAlignment = VerticalAlignment.Center,
+            });
+            Grid.SetColumn(value, 1);
+            row.Children.Add(value);
+            return row;
+        }
+    }
+}
