@@ -327,8 +327,8 @@ namespace SDManager3.IFU
 
                 //インターロック
                 eCmdType = ECommandType.CMD_PARAM_AREA_INTERLOCK;
-                CInterlockSetting dclData3 = DclSettingParameter.GetInterlockSetting();
-                strSendCmd = IFUCmd.CInterlockSettingCmd.GetRequestCommand(true, eCmdType, dclData3);
+                CInterlockSetting dclInterlockSetting = DclSettingParameter.GetInterlockSetting();
+                strSendCmd = IFUCmd.CInterlockSettingCmd.GetRequestCommand(true, eCmdType, dclInterlockSetting);
                 // The index 0 here identifies no particular unit. It is the value used for every
                 // system-wide setting.
                 Dictionary<EDestination, CCommandInfo> dclResCmdList2 = this.ExecMultiSendCommand(strSendCmd, eCmdType, 0, ESensorMode.NONE, true);

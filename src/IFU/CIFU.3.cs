@@ -168,7 +168,7 @@ namespace SDManager3.IFU
                 // leave the flag false.
                 switch(DeInPrimarySensorVer)
                 {
-                    case ESensorVer.VerR1:
+                    case ESensorVer.V100:
 
                         DbflagResponseTime = false;
 
@@ -390,7 +390,7 @@ namespace SDManager3.IFU
         /// <param name="DeSensorMode">センサーモード</param>
         /// <param name="DbWMode">Ｗモードフラグ</param>
         /// <returns></returns>
-        private Dictionary<EDestination, CCommandInfo> ExecMultiSendCommand(String DstrInCommand, ECommandType DeInCommandType, int DiChannel, ESensorMode DeSensorMode, bool DbWMode = false)
+        private Dictionary<EDestination, CCommandInfo> ExecMultiSendCommand(String DstrInCommand, ECommandType DeInCommandType, int DiChannel = 0, ESensorMode DeSensorMode = ESensorMode.NONE, bool DbWMode = false)
         {
             Dictionary<EDestination, CCommandInfo> DclCommandInfoList = new Dictionary<EDestination, CCommandInfo>();
 

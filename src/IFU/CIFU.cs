@@ -98,7 +98,6 @@ namespace SDManager3.IFU
         private Mutex m_DclMutex = new Mutex();
         public static EExternalTestInputLogicSetting monitorExternalTestInputLogicSetting { get; set; }
         public static ERangeSelctionFuncSetting monitorERangeSelctionFuncSetting { get; set; }
-        private static int CiStandbyOutputReq;
         #endregion
 
         #region "CIFU phương thức"
@@ -327,8 +326,7 @@ namespace SDManager3.IFU
                 if (eErrorCode == EErrorCode.NORMAL)
                 {
                     eErrorCode = COpeCmd.AnalyzeResCommand(CommandInfos[key].GetCommand(), CommandRequest);
-                    // CiStandbyOutputReq is a static field that is never assigned in this file.
-                    // Unless it is set elsewhere, it is 0 and this Sleep only yields the thread.
+                    // CiStandbyOutputReq is the standby wait set in CIFU.6.cs (800 ms).
                     System.Threading.Thread.Sleep(CiStandbyOutputReq);
                 }
                 break;

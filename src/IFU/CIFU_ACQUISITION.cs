@@ -648,7 +648,7 @@ namespace SDManager3.IFU
             EErrorCode DiErrorCode = EErrorCode.NORMAL;
             Common.Data.CSettingParameterInfo DclRet = new Common.Data.CSettingParameterInfo();
 
-            ECommandType DiCmd = isITap ? ECommandType.CMD_OPE_C_DISPLAY_MODE_SETTING_AREA : ECommandType.CMD_OPE_C_PARAMTER_INIT;
+            ECommandType DiCmd = isITap ? ECommandType.CMD_OPE_C_RECOVERY_SHIP_STTS_ITAP : ECommandType.CMD_OPE_C_RECOVERY_SHIP_STTS;
             string DstrCmdBuffer = COpeCmd.GetRequestCommand(DiCmd, "");
             var DstrRes = ExecMultiSendCommand(DstrCmdBuffer, DiCmd, DiChannel, ESensorMode.NONE, false);
             // There is no break here: every destination is checked, and DiErrorCode holds the last
@@ -665,7 +665,7 @@ namespace SDManager3.IFU
             if (DiErrorCode == EErrorCode.NORMAL)
             {
                 // The second step runs only when the first ended NORMAL.
-                DiCmd = isITap ? ECommandType.CMD_OPE_C_SLAVE_DATA_INIT : ECommandType.CMD_OPE_C_SLAVE_DATA_READ;
+                DiCmd = isITap ? ECommandType.CMD_OPE_C_DATA_ENABLE_ITAP : ECommandType.CMD_OPE_C_DATA_ENABLE_SENSOR;
                 DstrCmdBuffer = COpeCmd.GetRequestCommand(DiCmd, "");
                 DstrRes = ExecMultiSendCommand(DstrCmdBuffer, DiCmd, DiChannel, ESensorMode.NONE, false);
                 foreach (EDestination Keys in DstrRes.Keys)

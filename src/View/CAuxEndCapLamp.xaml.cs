@@ -9,9 +9,8 @@ using ActiproSoftware.Windows.Controls.Docking;
 using ActiproSoftware.Windows.Controls.Docking.Serialization;
 using ActiproSoftware.Windows.Controls.Grids;
 using ActiproSoftware.Windows.Controls.Grids.PropertyData;
-using ActiproSoftware.Windows.Serialization;
 using SDManager3.Common.Data;
-using SDManager3.Common.Serialization;
+using static SDManager3.Common.Serialization;
 using SDManager3.Common.Settings;
 using SDManager3.Graph;
 using SDManager3.Properties;
@@ -635,13 +634,13 @@ namespace SDManager3.View
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiSelectedChannel).DiBeamsNum;
 
             CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-            CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiSelectedChannel);
-            CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiSelectedChannel);
-            CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiSelectedChannel);
+            Common.Data.CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiSelectedChannel);
+            Common.Data.CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiSelectedChannel);
+            Common.Data.CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiSelectedChannel);
             this.DclChartGraph.SetFixBlankZone(DclFixBlankingFunc, DclFixBlanking_0, DclFixBlanking_1, DclFixBlanking_2);
 
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiSelectedChannel);
+            Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiSelectedChannel);
             // The floating-blanking zone is drawn as enabled when either floating blanking or
             // reduced resolution is on for this channel.
             if (CMainWindowViewModel.DbFltFunc[DiSelectedChannel] || CMainWindowViewModel.DbReducedFunc[DiSelectedChannel])
@@ -771,7 +770,7 @@ namespace SDManager3.View
                 CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiSelectedChannel),
                 CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiSelectedChannel));
 
-            CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiSelectedChannel);
+            Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiSelectedChannel);
             if (CMainWindowViewModel.DbFltFunc[DiSelectedChannel] || CMainWindowViewModel.DbReducedFunc[DiSelectedChannel])
             {
                 DclFltBlanking.SetFuncSetting(true);

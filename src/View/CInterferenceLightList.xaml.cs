@@ -214,21 +214,21 @@ namespace SDManager3.View
             // After a failed read with no settings file loaded, each zone function is switched off
             // in the shared settings object itself, not in a copy. This means the change is seen
             // outside this screen as well. The same test is repeated before each zone below.
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.FAILED && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclFixBlankingFunc.SetFixBlankingFunc(false);
             }
 
-            CFixBlanking DclFixBlanking2_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
-            CFixBlanking DclFixBlanking2_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
-            CFixBlanking DclFixBlanking2_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking2_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking2_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiTarget);
+            Common.Data.CFixBlanking DclFixBlanking2_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiTarget);
 
             DclListGraph.SetFixBlankZone(DclFixBlankingFunc, DclFixBlanking2_0, DclFixBlanking2_1, DclFixBlanking2_2);
 
             //フレキシブルブランキング機能情報を取得
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
             //フレキシブルブランキング情報を取得
-            CFltBlanking DclFlexibleBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFlexibleBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             //Fltfunc or ReducedFunc が有効の場合
             if (CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget])
             {
@@ -239,7 +239,7 @@ namespace SDManager3.View
                 DclFlexibleBlanking.SetFuncSetting(false);
             }
 
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.FAILED && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclFlexibleBlanking.SetFuncSetting(false);
             }
@@ -250,7 +250,7 @@ namespace SDManager3.View
 
             //警告ゾーン情報を取得
             CWarningZoneFunc DclWarnFunc = CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiTarget);
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.FAILED && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclWarnFunc.SetWarningZoneType(EWarningZoneType.DISABLED);
             }
@@ -259,7 +259,7 @@ namespace SDManager3.View
 
             //ミュート機能情報を取得
             CMutFunc DclMutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.FAILED && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclMutFunc.DbMutSetting = false;
             }
@@ -270,7 +270,7 @@ namespace SDManager3.View
 
             //特定ビーム機能情報を取得
             CSpecifiedBeamSetting DclSpecifiedBeamSetting = CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting(DiTarget);
-            if (CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.FAILED && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclSpecifiedBeamSetting.SetFuncSetting(false);
             }

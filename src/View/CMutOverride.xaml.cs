@@ -14,7 +14,7 @@ using System.ComponentModel;
 using ActiproSoftware.Windows.Controls.Grids.PropertyData;
 using SDManager3.Common;
 using SDManager3.Common.Data;
-using SDManager3.Common.Serialization;
+using static SDManager3.Common.Serialization;
 using SDManager3.Common.Settings;
 using SDManager3.Graph;
 using SDManager3.ViewModel;
@@ -515,9 +515,9 @@ namespace SDManager3.View
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiChannel).DiBeamsNum;
 
             CFixBlankingFunc DclFixBlankFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-            CFixBlanking DclFixBlank_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiChannel);
-            CFixBlanking DclFixBlank_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiChannel);
-            CFixBlanking DclFixBlank_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiChannel);
+            Common.Data.CFixBlanking DclFixBlank_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiChannel);
+            Common.Data.CFixBlanking DclFixBlank_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiChannel);
+            Common.Data.CFixBlanking DclFixBlank_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiChannel);
 
             //-------------------------------------
             // 固定遮光対象範囲
@@ -527,7 +527,7 @@ namespace SDManager3.View
 
 
             CFltBlankingFunc DclFltBlankFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlank = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChannel);
+            Common.Data.CFltBlanking DclFltBlank = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChannel);
 
             if (CMainWindowViewModel.DbFltFunc[DiChannel] ||
                 CMainWindowViewModel.DbReducedFunc[DiChannel])

@@ -231,9 +231,9 @@ namespace SDManager3.View
                     switch (func.DeMutOpeMode)
                     {
                         // 連続モード
-                        case EMutOpeMode.CONTINUOUS_MODE:
+                        case EMutOpeMode.TEMPORAL_DIFF_INPUT_MODE_2:
                         // シングルモード
-                        case EMutOpeMode.SINGLE_MODE:
+                        case EMutOpeMode.TEMPORAL_DIFF_INPUT_MODE_1:
                             DstrT1min = func.DstrMutInputTimeLimMin;
                             DstrT1max = func.DstrMutInputTimeLimMax;
                             DclViewModel.SixSigma_T1minData = DstrT1min;

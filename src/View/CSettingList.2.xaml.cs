@@ -344,9 +344,9 @@ namespace SDManager3.View
                 strParameterValue = Properties.Resources.Fix_Func_Disable;
             }
 
-            bool diff = IsChangedDFixBlankingFunc(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+            bool diff = IsChangedDFixBlankingFunc(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
             CFunctionLimitation functionLimitation = new CFunctionLimitation();
-            bool isIllegal = functionLimitation.IsIllegalFixBlanking(DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+            bool isIllegal = functionLimitation.IsIllegalFixBlanking(DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
             this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk1Func", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, isIllegal));
 
             // The zone, monitoring and allowable-beam rows are listed only while this blanking
@@ -361,13 +361,13 @@ namespace SDManager3.View
                 strParameterName = Properties.Resources.SetList_Param_FIXB1_FixedBlankingZoneBottomBeam;
                 // The bottom and top beams are shown as the strings the setup returns.
                 string value = DclSettingParameter.GetFixBlanking_0(DiChannel).GetLowestLvBeam();
-                diff = IsChangedDFixBlankingLowerBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+                diff = IsChangedDFixBlankingLowerBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk1LB", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
 
                 strParameterName = Properties.Resources.SetList_Param_FIXB1_FixedBlankingZoneTopBeam;
                 value = DclSettingParameter.GetFixBlanking_0(DiChannel).GetHighestLvBeam();
-                diff = IsChangedDFixBlankingUpperBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+                diff = IsChangedDFixBlankingUpperBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk1UB", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
 
@@ -389,9 +389,9 @@ namespace SDManager3.View
                         value = Properties.Resources.Fix_FuncMonSet_QuickBlanking;
                         break;
                 }
-                diff = IsChangedDFixBlankingMonitor(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+                diff = IsChangedDFixBlankingMonitor(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
                 strParameterValue = value;
-                isIllegal = functionLimitation.IsIllegalFixMonitoring(DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+                isIllegal = functionLimitation.IsIllegalFixMonitoring(DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk1Mntr", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, isIllegal));
 
                 strParameterName = Properties.Resources.SetList_Param_FIXB1_AllowableBeam;
@@ -421,7 +421,7 @@ namespace SDManager3.View
                 {
                     value = Properties.Resources.FixAllowBeam_5Beams;
                 }
-                diff = IsChangedDFixBlankingAllowableUpper(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+                diff = IsChangedDFixBlankingAllowableUpper(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk1AllwUpp", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
 
@@ -452,7 +452,7 @@ namespace SDManager3.View
                 {
                     value = Properties.Resources.FixAllowBeam_5Beams;
                 }
-                diff = IsChangedDFixBlankingAllowableLower(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING1);
+                diff = IsChangedDFixBlankingAllowableLower(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_0);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk1AllwLwr", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
             }
@@ -483,9 +483,9 @@ namespace SDManager3.View
                 strParameterValue = Properties.Resources.Fix_Func_Disable;
             }
 
-            bool diff = IsChangedDFixBlankingFunc(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+            bool diff = IsChangedDFixBlankingFunc(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
             CFunctionLimitation functionLimitation = new CFunctionLimitation();
-            bool isIllegal = functionLimitation.IsIllegalFixBlanking(DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+            bool isIllegal = functionLimitation.IsIllegalFixBlanking(DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
             this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk2Func", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, isIllegal));
 
             // As with blanking 1, the detail rows appear only while this setup is enabled.
@@ -498,13 +498,13 @@ namespace SDManager3.View
                 strMenuName = "";
                 strParameterName = Properties.Resources.SetList_Param_FIXB1_FixedBlankingZoneBottomBeam;
                 string value = DclSettingParameter.GetFixBlanking_1(DiChannel).GetLowestLvBeam();
-                diff = IsChangedDFixBlankingLowerBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+                diff = IsChangedDFixBlankingLowerBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk2LB", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
 
                 strParameterName = Properties.Resources.SetList_Param_FIXB1_FixedBlankingZoneTopBeam;
                 value = DclSettingParameter.GetFixBlanking_1(DiChannel).GetHighestLvBeam();
-                diff = IsChangedDFixBlankingUpperBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+                diff = IsChangedDFixBlankingUpperBeam(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk2UB", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
 
@@ -524,8 +524,8 @@ namespace SDManager3.View
                         value = Properties.Resources.Fix_FuncMonSet_QuickBlanking;
                         break;
                 }
-                diff = IsChangedDFixBlankingMonitor(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
-                isIllegal = functionLimitation.IsIllegalFixMonitoring(DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING3);
+                diff = IsChangedDFixBlankingMonitor(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
+                isIllegal = functionLimitation.IsIllegalFixMonitoring(DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_2);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk2Mntr", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, isIllegal));
 
@@ -556,7 +556,7 @@ namespace SDManager3.View
                 {
                     value = Properties.Resources.FixAllowBeam_5Beams;
                 }
-                diff = IsChangedDFixBlankingAllowableUpper(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+                diff = IsChangedDFixBlankingAllowableUpper(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk2AllwUpp", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
 
@@ -585,7 +585,7 @@ namespace SDManager3.View
                 {
                     value = Properties.Resources.FixAllowBeam_5Beams;
                 }
-                diff = IsChangedDFixBlankingAllowableLower(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EAreaBiForFixedBlanking.SETTING2);
+                diff = IsChangedDFixBlankingAllowableLower(DclSettingParameter, DbMuting, DstrChannel, DiChannel, (int)Common.Settings.EFixBlankingIndex.EIndex_1);
                 strParameterValue = value;
                 this.ListParam.Items.Add(new CSettingParamListItemInfo("FixBlnk2AllwLwr", DstrChannel, strMenuName, strParameterName, strParameterValue, diff, false));
             }

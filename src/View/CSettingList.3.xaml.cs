@@ -28,9 +28,9 @@ namespace SDManager3.View
             // 設定一覧追加
             // 2段固定ブランキング
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_FixedBlanking_3;
+            string tstrFunction = Properties.Resources.SetList_Func_FixedBlanking_3;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_FIXB1_FixedBlankingFunction;
+            string tstrParameter = Properties.Resources.SetList_Param_FIXB1_FixedBlankingFunction;
 
             // This list covers the two-step fixed blanking, so every read uses GetFixBlanking_2
             // and every change check passes index 2 for the same channel.
@@ -39,11 +39,11 @@ namespace SDManager3.View
             //ブランキング状態
             if (tbSetting)
             {
-                tstrContent = Resources.Fix_Func_Enable;
+                tstrContent = Properties.Resources.Fix_Func_Enable;
             }
             else
             {
-                tstrContent = Resources.Fix_Func_Disable;
+                tstrContent = Properties.Resources.Fix_Func_Disable;
             }
 
             // 変更対象チェック
@@ -63,7 +63,7 @@ namespace SDManager3.View
                 tstrFunction = "";
                 // パラメータ
                 // ブランキングゾーン下段
-                tstrParameter = Resources.SetList_Param_FIXB1_FixedBlankingZoneBottomBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FIXB1_FixedBlankingZoneBottomBeam;
                 // ブランキングゾーン下段を表示
                 string tstrLowestLvBeam = DclSettingParameter.GetFixBlanking_2(DiChannel).GetLowestLvBeam();
 
@@ -74,7 +74,7 @@ namespace SDManager3.View
 
                 // パラメータ
                 // ブランキングゾーン上段
-                tstrParameter = Resources.SetList_Param_FIXB1_FixedBlankingZoneTopBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FIXB1_FixedBlankingZoneTopBeam;
                 // ブランキングゾーン上段を表示
                 string tstrHighestLvBeam = DclSettingParameter.GetFixBlanking_2(DiChannel).GetHighestLvBeam();
 
@@ -87,23 +87,23 @@ namespace SDManager3.View
                 // 2段固定ブランキング
                 // パラメータ
                 // 固定検出エリアモニタリング
-                tstrParameter = Resources.SetList_Param_FIXB1_FixedBlankingMonitoringFunction;
+                tstrParameter = Properties.Resources.SetList_Param_FIXB1_FixedBlankingMonitoringFunction;
                 //固定検出エリアモニタリング
                 switch (DclSettingParameter.GetFixBlanking_2(DiChannel).GetFixMonFuncSetting())
                 {
                     // An unlisted monitoring value keeps the previous tstrContent, which here is
                     // still the enable or disable text of the function row.
                     case EFixMonFuncSetting.DISABLED:
-                        tstrContent = Resources.Fix_FuncMonSet_Disabled;
+                        tstrContent = Properties.Resources.Fix_FuncMonSet_Disabled;
                         break;
                     case EFixMonFuncSetting.LOCKOUT:
-                        tstrContent = Resources.Fix_FuncMonSet_Lockout;
+                        tstrContent = Properties.Resources.Fix_FuncMonSet_Lockout;
                         break;
                     case EFixMonFuncSetting.BLANKING_FUNC_DISABLED:
-                        tstrContent = Resources.Fix_FuncMonSet_BlkZoneCancel;
+                        tstrContent = Properties.Resources.Fix_FuncMonSet_BlkZoneCancel;
                         break;
                     case EFixMonFuncSetting.QUICK_BLANKING:
-                        tstrContent = Resources.Fix_FuncMonSet_QuickBlanking;
+                        tstrContent = Properties.Resources.Fix_FuncMonSet_QuickBlanking;
                         break;
                 }
 
@@ -116,31 +116,31 @@ namespace SDManager3.View
 
                 // パラメータ
                 //  許容光軸数（上段検出）
-                tstrParameter = Resources.SetList_Param_FIXB1_AllowableBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FIXB1_AllowableBeam;
                 // 設定許容光軸数
                 if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetUpperLvAllowBeamSetting().ToString() == EAllowBeamSetting.DISABLED.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_Disabled;
+                    tstrContent = Properties.Resources.FixAllowBeam_Disabled;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetUpperLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_1.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_1Beam;
+                    tstrContent = Properties.Resources.FixAllowBeam_1Beam;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetUpperLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_2.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_2Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_2Beams;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetUpperLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_3.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_3Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_3Beams;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetUpperLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_4.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_4Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_4Beams;
                 }
                 else
                 {
-                    tstrContent = Resources.FixAllowBeam_5Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_5Beams;
                 }
 
                 // 変更対象チェック
@@ -150,31 +150,31 @@ namespace SDManager3.View
 
                 // パラメータ
                 //  許容光軸数（下段検出）
-                tstrParameter = Resources.SetList_Param_FIXB1_AllowableLowerBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FIXB1_AllowableLowerBeam;
                 // 設定許容光軸数
                 if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetLowerLvAllowBeamSetting().ToString() == EAllowBeamSetting.DISABLED.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_Disabled;
+                    tstrContent = Properties.Resources.FixAllowBeam_Disabled;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetLowerLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_1.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_1Beam;
+                    tstrContent = Properties.Resources.FixAllowBeam_1Beam;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetLowerLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_2.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_2Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_2Beams;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetLowerLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_3.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_3Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_3Beams;
                 }
                 else if (DclSettingParameter.GetFixBlanking_2(DiChannel).GetLowerLvAllowBeamSetting().ToString() == EAllowBeamSetting.ALLOW_BEAM_4.ToString())
                 {
-                    tstrContent = Resources.FixAllowBeam_4Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_4Beams;
                 }
                 else
                 {
-                    tstrContent = Resources.FixAllowBeam_5Beams;
+                    tstrContent = Properties.Resources.FixAllowBeam_5Beams;
                 }
 
                 // 変更対象チェック
@@ -195,9 +195,9 @@ namespace SDManager3.View
             // 設定一覧追加
             // フローティングブランキング
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_FloatingBlanking_1;
+            string tstrFunction = Properties.Resources.SetList_Func_FloatingBlanking_1;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_FLTB1_FloatingBlankingFunction;
+            string tstrParameter = Properties.Resources.SetList_Param_FLTB1_FloatingBlankingFunction;
 
             // The on/off state and the floating beam count come from static arrays on
             // CMainWindowViewModel indexed by channel, not from DclSettingParameter; DiChannel has
@@ -207,11 +207,11 @@ namespace SDManager3.View
             //ブランキング状態
             if (tbSetting)
             {
-                tstrContent = Resources.Flt_Func_Enable;
+                tstrContent = Properties.Resources.Flt_Func_Enable;
             }
             else
             {
-                tstrContent = Resources.Flt_Func_Disable;
+                tstrContent = Properties.Resources.Flt_Func_Disable;
             }
 
             // 変更対象チェック
@@ -229,7 +229,7 @@ namespace SDManager3.View
             {
                 // パラメータ
                 // ブランキングゾーン下段
-                tstrParameter = Resources.SetList_Param_FLTB1_BlankingZoneBottomBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FLTB1_BlankingZoneBottomBeam;
                 string tstrLowestLvBeam = DclSettingParameter.GetFltBlanking_0(DiChannel).GetLowestLvBeam();
 
                 // 変更対象チェック
@@ -239,7 +239,7 @@ namespace SDManager3.View
 
                 // パラメータ
                 // ブランキングゾーン上段
-                tstrParameter = Resources.SetList_Param_FLTB1_BlankingZoneTopBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FLTB1_BlankingZoneTopBeam;
                 string tstrHighestLvBeam = DclSettingParameter.GetFltBlanking_0(DiChannel).GetHighestLvBeam();
 
                 // 変更対象チェック
@@ -249,15 +249,15 @@ namespace SDManager3.View
 
                 // パラメータ
                 // フローティングブランキング設定
-                tstrParameter = Resources.SetList_Param_FLTB1_FloatingBlankingMode;
+                tstrParameter = Properties.Resources.SetList_Param_FLTB1_FloatingBlankingMode;
                 // The mode row always shows sequential-beam floating and is never flagged as
                 // changed or restricted.
-                tstrContent = Resources.Flt_FuncMode_SeqBeam;
+                tstrContent = Properties.Resources.Flt_FuncMode_SeqBeam;
                 ListParam.Items.Add(new CSettingParamListItemInfo("FltSeqBeam", DstrChannel, tstrFunction, tstrParameter, tstrContent, false, false));
 
                 // パラメータ
                 // フローティングブランキング設定
-                tstrParameter = Resources.SetList_Param_FLTB1_NumberOfFloatingBeams;
+                tstrParameter = Properties.Resources.SetList_Param_FLTB1_NumberOfFloatingBeams;
                 tstrContent = CMainWindowViewModel.DstrFltBeams[DiChannel];
 
                 // 変更対象チェック
@@ -266,7 +266,7 @@ namespace SDManager3.View
 
                 // パラメータ
                 // 許容光軸数
-                tstrParameter = Resources.SetList_Param_FLTB1_AllowableBeam;
+                tstrParameter = Properties.Resources.SetList_Param_FLTB1_AllowableBeam;
                 tstrContent = DclSettingParameter.GetFltBlanking_0(DiChannel).GetAllowBeamsNum();
 
                 // 変更対象チェック
@@ -275,19 +275,19 @@ namespace SDManager3.View
 
                 // パラメータ
                 // フローティングブランキングモニタリング
-                tstrParameter = Resources.SetList_Param_FLTB1_FloatingBlankingMonitoringFunction;
+                tstrParameter = Properties.Resources.SetList_Param_FLTB1_FloatingBlankingMonitoringFunction;
                 switch (DclSettingParameter.GetFltBlanking_0(DiChannel).GetFltMonFuncSetting())
                 {
                     case EFltMonFuncSetting.DISABLED:
-                        tstrContent = Resources.Flt_FuncMonSet_Disable;
+                        tstrContent = Properties.Resources.Flt_FuncMonSet_Disable;
                         break;
                     case EFltMonFuncSetting.LOCKOUT:
                     // LOCKOUT_DISABLED is shown with the same lockout text as LOCKOUT.
                     case EFltMonFuncSetting.LOCKOUT_DISABLED:
-                        tstrContent = Resources.Flt_FuncMonSet_Lockout;
+                        tstrContent = Properties.Resources.Flt_FuncMonSet_Lockout;
                         break;
                     case EFltMonFuncSetting.FIX_BLANKING_ZONE_DISABLED:
-                        tstrContent = Resources.Flt_FuncMonSet_CancelBlkZone;
+                        tstrContent = Properties.Resources.Flt_FuncMonSet_CancelBlkZone;
                         break;
                 }
 
@@ -303,15 +303,15 @@ namespace SDManager3.View
                 if (DiChannel == 0)
                 {
                     // パラメータ：フローティングブランキング仮解除
-                    tstrParameter = Resources.SetList_Param_FLTB1_TempDisableMonFunc;
+                    tstrParameter = Properties.Resources.SetList_Param_FLTB1_TempDisableMonFunc;
                     //フローティングブランキング仮解除
                     if (DclSettingParameter.GetFltBlankingFunc().GetLockoutDisabledByWriting())
                     {
-                        tstrContent = Resources.Flt_Func_Enable;
+                        tstrContent = Properties.Resources.Flt_Func_Enable;
                     }
                     else
                     {
-                        tstrContent = Resources.Flt_Func_Disable;
+                        tstrContent = Properties.Resources.Flt_Func_Disable;
                     }
 
                     // 変更対象チェック
@@ -322,11 +322,11 @@ namespace SDManager3.View
                     ListParam.Items.Add(new CSettingParamListItemInfo("FltTmpDisable", DstrChannel, tstrFunction, tstrParameter, tstrContent, tbEditSetting, tbLimit));
 
                     // パラメータ：仮解除モニタ時間制限
-                    tstrParameter = Resources.SetList_Param_FLTB1_MaximumTimeOfTemporaryDisablingDuration;
+                    tstrParameter = Properties.Resources.SetList_Param_FLTB1_MaximumTimeOfTemporaryDisablingDuration;
                     //仮解除モニタ時間制限
                     tstrContent = DclSettingParameter.GetFltBlankingFunc().GetDisableBlankingMonLimTime();
                     // The extra-maximum limit time is shown as "∞" instead of its stored text.
-                    if (tstrContent == CFltBlanking.CstrExMaxDisableBlankingMonLimTime)
+                    if (tstrContent == Common.Data.CFltBlanking.CstrExMaxDisableBlankingMonLimTime)
                     {
                         tstrContent = "∞";
                     }
@@ -347,15 +347,15 @@ namespace SDManager3.View
                 if (DiChannel == 0)
                 {
                     // パラメータ：フローティングブランキング仮解除
-                    tstrParameter = Resources.SetList_Param_FLTB1_TempDisableMonFunc;
+                    tstrParameter = Properties.Resources.SetList_Param_FLTB1_TempDisableMonFunc;
                     //フローティングブランキング仮解除
                     if (DclSettingParameter.GetFltBlankingFunc().GetLockoutDisabledByWriting())
                     {
-                        tstrContent = Resources.Flt_Func_Enable;
+                        tstrContent = Properties.Resources.Flt_Func_Enable;
                     }
                     else
                     {
-                        tstrContent = Resources.Flt_Func_Disable;
+                        tstrContent = Properties.Resources.Flt_Func_Disable;
                     }
 
                     // 変更対象チェック
@@ -367,10 +367,10 @@ namespace SDManager3.View
 
                     // パラメータ：仮解除モニタ時間制限
                     tstrFunction = "";
-                    tstrParameter = Resources.SetList_Param_FLTB1_MaximumTimeOfTemporaryDisablingDuration;
+                    tstrParameter = Properties.Resources.SetList_Param_FLTB1_MaximumTimeOfTemporaryDisablingDuration;
                     //仮解除モニタ時間制限
                     tstrContent = DclSettingParameter.GetFltBlankingFunc().GetDisableBlankingMonLimTime();
-                    if (tstrContent == CFltBlanking.CstrExMaxDisableBlankingMonLimTime)
+                    if (tstrContent == Common.Data.CFltBlanking.CstrExMaxDisableBlankingMonLimTime)
                     {
                         tstrContent = "∞";
                     }
@@ -394,9 +394,9 @@ namespace SDManager3.View
             // 設定一覧追加
             // 範囲縮小機能
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_ReducedResolution;
+            string tstrFunction = Properties.Resources.SetList_Func_ReducedResolution;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_RR_ReducedResolutionFunction;
+            string tstrParameter = Properties.Resources.SetList_Param_RR_ReducedResolutionFunction;
 
             // The enable state and beam count come from static per-channel arrays on
             // CMainWindowViewModel, not from DclSettingParameter.
@@ -404,11 +404,11 @@ namespace SDManager3.View
             string tstrContent = "";
             if (tbSetting)
             {
-                tstrContent = Resources.Reduced_Function_Enable;
+                tstrContent = Properties.Resources.Reduced_Function_Enable;
             }
             else
             {
-                tstrContent = Resources.Reduced_Function_Disable;
+                tstrContent = Properties.Resources.Reduced_Function_Disable;
             }
 
             // 変更対象チェック
@@ -428,7 +428,7 @@ namespace SDManager3.View
                 tstrFunction = "";
                 // パラメータ
                 //範囲縮小光軸数
-                tstrParameter = Resources.SetList_Param_RR_numberOfBeamReduction;
+                tstrParameter = Properties.Resources.SetList_Param_RR_numberOfBeamReduction;
                 tstrContent = CMainWindowViewModel.DstrReducedBeams[DiChannel];
 
                 // 変更対象チェック
@@ -455,19 +455,19 @@ namespace SDManager3.View
             // 設定一覧追加
             // 指定光軸出力
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_DesignatedBeamOutput;
+            string tstrFunction = Properties.Resources.SetList_Func_DesignatedBeamOutput;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_DO_DesignatedBeamFunction;
+            string tstrParameter = Properties.Resources.SetList_Param_DO_DesignatedBeamFunction;
 
             bool tbSetting = tclSpecifiedBeamSetting.GetFuncSetting();
             string tstrContent = "";
             if (tbSetting)
             {
-                tstrContent = Resources.Designated_beam_function_Enable;
+                tstrContent = Properties.Resources.Designated_beam_function_Enable;
             }
             else
             {
-                tstrContent = Resources.Designated_beam_function_Disable;
+                tstrContent = Properties.Resources.Designated_beam_function_Disable;
             }
 
             // 変更対象チェック
@@ -481,16 +481,16 @@ namespace SDManager3.View
                 tstrFunction = "";
                 // パラメータ
                 //指定光軸出力時の遮光・受光設定
-                tstrParameter = Resources.SetList_Param_DO_DesignatedBeamIncidenceState;
+                tstrParameter = Properties.Resources.SetList_Param_DO_DesignatedBeamIncidenceState;
 
                 // Any value other than ON_INTERRUPTED is shown as on-when-receiving.
                 if (tclSpecifiedBeamSetting.GetLightReceptionSttsSetting() == ELightReceptionSttsSetting.ON_INTERRUPTED)
                 {
-                    tstrContent = Resources.Designated_beam_OnWhenInterrupted;
+                    tstrContent = Properties.Resources.Designated_beam_OnWhenInterrupted;
                 }
                 else
                 {
-                    tstrContent = Resources.Designated_beam_OnWhenReceiving;
+                    tstrContent = Properties.Resources.Designated_beam_OnWhenReceiving;
                 }
 
                 // 変更対象チェック
@@ -498,7 +498,7 @@ namespace SDManager3.View
                 ListParam.Items.Add(new CSettingParamListItemInfo("DBOtpt", DstrChannel, tstrFunction, tstrParameter, tstrContent, tbEditSetting, false));
 
                 // パラメータ：指定光軸
-                tstrParameter = Resources.SetList_Param_DO_DesignatedBeams;
+                tstrParameter = Properties.Resources.SetList_Param_DO_DesignatedBeams;
                 // 指定光軸の設定
                 tstrContent = "";
                 // Both arrays are sized to the beam count, which is the most ranges the loop below
@@ -602,9 +602,9 @@ namespace SDManager3.View
             // 設定一覧追加
             // 補助出力
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_AuxiliaryOutput;
+            string tstrFunction = Properties.Resources.SetList_Func_AuxiliaryOutput;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_AO_OutputOperationMode;
+            string tstrParameter = Properties.Resources.SetList_Param_AO_OutputOperationMode;
             
             string tstrOutOpeModeSetting;
 
@@ -639,28 +639,28 @@ namespace SDManager3.View
                 tstrFunction = "";
                 // パラメータ
                 //逆転出力
-                tstrParameter = Resources.SetList_Param_AO_ReverseOutputMode;
+                tstrParameter = Properties.Resources.SetList_Param_AO_ReverseOutputMode;
 
                 if (DbMuting)
                 {
                     if (DclSettingParameter.GetAuxiliaryOutput().GetMuteOutputLogicSetting() == EOutputLogicSetting.REVERSAL_DISABLED)
                     {
-                        tstrOutOpeModeSetting = Resources.Aux_ReverseOut_Disable;
+                        tstrOutOpeModeSetting = Properties.Resources.Aux_ReverseOut_Disable;
                     }
                     else
                     {
-                        tstrOutOpeModeSetting = Resources.Aux_ReverseOut_Enable;
+                        tstrOutOpeModeSetting = Properties.Resources.Aux_ReverseOut_Enable;
                     }
                 }
                 else
                 {
                     if (DclSettingParameter.GetAuxiliaryOutput().GetOutputLogicSetting() == EOutputLogicSetting.REVERSAL_DISABLED)
                     {
-                        tstrOutOpeModeSetting = Resources.Aux_ReverseOut_Disable;
+                        tstrOutOpeModeSetting = Properties.Resources.Aux_ReverseOut_Disable;
                     }
                     else
                     {
-                        tstrOutOpeModeSetting = Resources.Aux_ReverseOut_Enable;
+                        tstrOutOpeModeSetting = Properties.Resources.Aux_ReverseOut_Enable;
                     }
                 }
                 // 変更対象チェック
@@ -670,16 +670,16 @@ namespace SDManager3.View
 
                 // パラメータ
                 // 出力点灯パターン
-                tstrParameter = Resources.SetList_Param_AO_LightingUpPattern;
+                tstrParameter = Properties.Resources.SetList_Param_AO_LightingUpPattern;
                 if (DbMuting)
                 {
                     if (DclSettingParameter.GetAuxiliaryOutput().GetMuteOutputPattern() == EOutputPattern.SOLID_ON)
                     {
-                        tstrContent = Resources.OutPattern_On;
+                        tstrContent = Properties.Resources.OutPattern_On;
                     }
                     else
                     {
-                        tstrContent = Resources.OutPattern_Flash1;
+                        tstrContent = Properties.Resources.OutPattern_Flash1;
                     }
                 }
                 else
@@ -688,11 +688,11 @@ namespace SDManager3.View
                     {
                         // The solid-on wording differs by state: the muting branch uses
                         // OutPattern_On and the normal branch uses Aux_On.
-                        tstrContent = Resources.Aux_On;
+                        tstrContent = Properties.Resources.Aux_On;
                     }
                     else
                     {
-                        tstrContent = Resources.OutPattern_Flash1;
+                        tstrContent = Properties.Resources.OutPattern_Flash1;
                     }
                 }
 
@@ -714,26 +714,26 @@ namespace SDManager3.View
             // 設定一覧追加
             // 応答時間
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_ResponseTime;
+            string tstrFunction = Properties.Resources.SetList_Func_ResponseTime;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_RT_ResponseTime; ;
+            string tstrParameter = Properties.Resources.SetList_Param_RT_ResponseTime; ;
             string tstrContent = "";
             // Any response time other than NORMAL, 2 times or 4 times is shown as 8 times.
             if (DclSettingParameter.GetResponseTimeSelectionSetting().GetResponseTime() == EResponseTime.NORMAL)
             {
-                tstrContent = Resources.ResponseTime_Normal;
+                tstrContent = Properties.Resources.ResponseTime_Normal;
             }
             else if (DclSettingParameter.GetResponseTimeSelectionSetting().GetResponseTime() == EResponseTime.TIMES_2)
             {
-                tstrContent = Resources.SlowRes_Time_2times;
+                tstrContent = Properties.Resources.SlowRes_Time_2times;
             }
             else if (DclSettingParameter.GetResponseTimeSelectionSetting().GetResponseTime() == EResponseTime.TIMES_4)
             {
-                tstrContent = Resources.SlowRes_Time_4times;
+                tstrContent = Properties.Resources.SlowRes_Time_4times;
             }
             else
             {
-                tstrContent = Resources.SlowRes_Time_8times;
+                tstrContent = Properties.Resources.SlowRes_Time_8times;
             }
             // Response time is shared by all channels, so no channel index is passed.
             bool tbEditSetting = IsChangedResponseTime(DclSettingParameter, DbMuting, DstrChannel);
@@ -752,23 +752,23 @@ namespace SDManager3.View
             // 設定一覧追加
             // 警告ゾーン
             // 機能設定
-            string tstrFunction = Resources.SetList_Func_WarningZone;
+            string tstrFunction = Properties.Resources.SetList_Func_WarningZone;
             // パラメータ
-            string tstrParameter = Resources.SetList_Param_WZ_WarningZoneFunction;
+            string tstrParameter = Properties.Resources.SetList_Param_WZ_WarningZoneFunction;
 
             string tstrContent = "";
             // Any type other than DISABLED or ENABLED_UPPER is shown as enabled on the lower side.
             if (DclSettingParameter.GetWarningZoneFunc(DiChannel).GetWarningZoneType() == EWarningZoneType.DISABLED)
             {
-                tstrContent = Resources.WarZone_Fucn_Disable;
+                tstrContent = Properties.Resources.WarZone_Fucn_Disable;
             }
             else if (DclSettingParameter.GetWarningZoneFunc(DiChannel).GetWarningZoneType() == EWarningZoneType.ENABLED_UPPER)
             {
-                tstrContent = Resources.WarZone_Fucn_EnableUp;
+                tstrContent = Properties.Resources.WarZone_Fucn_EnableUp;
             }
             else
             {
-                tstrContent = Resources.WarZone_Func_EnableLow;
+                tstrContent = Properties.Resources.WarZone_Func_EnableLow;
             }
 
             // 変更対象チェック
@@ -786,7 +786,7 @@ namespace SDManager3.View
                 tstrFunction = "";
                 // パラメータ
                 //警告ゾーン設定
-                tstrParameter = Resources.SetList_Param_WZ_WarningZoneSetting;
+                tstrParameter = Properties.Resources.SetList_Param_WZ_WarningZoneSetting;
                 tstrContent = DclSettingParameter.GetWarningZoneFunc(DiChannel).GetWarningZoneBeamNum();
 
                 // 変更対象チェック

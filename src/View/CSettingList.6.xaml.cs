@@ -14,6 +14,9 @@ namespace SDManager3.View
 	/// </summary>
 	public partial class CSettingList : Window
 	{
+        private bool _contentLoaded;
+        internal ListView ListParam;
+        internal Button button1, button2, button3;
 
         /// <summary>
         /// 画面レイアウトを構築します
@@ -77,7 +80,7 @@ namespace SDManager3.View
             string strSetFixBlankingHighest;                                     //フィックスブランキング機能における最高照射レベルビーム番号
             // The analyzer is built for the same sensor type used to index both the device strings
             // and the edited parameter; a mismatch would compare unrelated data.
-            CFixBlanking fixBlank = new CFixBlanking( DiTarget );
+            Common.Data.CFixBlanking fixBlank = new Common.Data.CFixBlanking( DiTarget );
             string fixBlankHighest = "";
 
             // ---------------------------------------------
@@ -129,7 +132,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             EFixMonFuncSetting setFixMonFuncSetting;                                     //フィックスブランキング機能のキュビクルモニタ機能設定
-            CFixBlanking fixBlank = new CFixBlanking( DiTarget );
+            Common.Data.CFixBlanking fixBlank = new Common.Data.CFixBlanking( DiTarget );
             // The LOCKOUT start value only survives for an area outside 0 to 2, where it is
             // compared against an unloaded analyzer.
             EFixMonFuncSetting fixMonFuncSetting = EFixMonFuncSetting.LOCKOUT;
@@ -183,7 +186,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             EAllowBeamSetting setAllowBeam;                                     //フィックスブランキング機能の入力アップ（下側）ビームステータスエリア信号設定
-            CFixBlanking fixBlank = new CFixBlanking( DiTarget );
+            Common.Data.CFixBlanking fixBlank = new Common.Data.CFixBlanking( DiTarget );
             // ALLOW_BEAM_1 is only a starting value; every valid area replaces it with the edited
             // setting before the comparison.
             EAllowBeamSetting allowBeamSetting = EAllowBeamSetting.ALLOW_BEAM_1;
@@ -235,7 +238,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             EAllowBeamSetting setAllowBeam;                                     //フィックスブランキング機能の入力アップ（上側）ビームステータスエリア信号設定
-            CFixBlanking fixBlank = new CFixBlanking( DiTarget );
+            Common.Data.CFixBlanking fixBlank = new Common.Data.CFixBlanking( DiTarget );
             // As for the lower side, the start value is replaced for every area from 0 to 2.
             EAllowBeamSetting allowBeamSetting = EAllowBeamSetting.ALLOW_BEAM_1;
 
@@ -875,7 +878,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             bool setFuncSetting;                        //フローティングブランキング機能の機能設定の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定
@@ -918,7 +921,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             string strFltBlanking0Lowest;                                     //フローティングブランキング機能の機能設定(下限レベルビーム)の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
 
@@ -953,7 +956,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             string strFltBlanking0Highest;                                     //フローティングブランキング機能の機能設定(上限レベルビーム)の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定
@@ -986,7 +989,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             string setBeamsNum;                                     //フローティングブランキング機能の機能設定(ビーム本数)の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定
@@ -1019,7 +1022,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             string strSetAllowBeamsNum;                                     //フローティングブランキング機能の機能設定(許容ビーム本数)
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定
@@ -1051,7 +1054,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             EFltMonFuncSetting setFltMonFuncSetting;                                     //フローティングブランキング機能の機能設定(キュビクルモニタ機能設定)の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定
@@ -1153,7 +1156,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             bool setFuncSetting;                        //軽量化分解能機能の機能設定の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定
@@ -1195,7 +1198,7 @@ namespace SDManager3.View
             bool bChanged = false;                      //配列変更フラグ
 
             string setBeamsNum;                                     //軽量化分解能機能の機能設定(ビーム本数)の格納変数
-            CFltBlanking analyzeFltBlank = new CFltBlanking( DiChannel );
+            Common.Data.CFltBlanking analyzeFltBlank = new Common.Data.CFltBlanking( DiChannel );
 
 
             //DIFUメモリ設定

@@ -1,6 +1,6 @@
 using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
-using SDManager3.Common.Serialization;
+using static SDManager3.Common.Serialization;
 using SDManager3.ViewModel;
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,6 @@ using System.Threading;
 using System.Windows.Threading;
 using SDManager3.Graph;
 using ActiproSoftware.Windows.Controls.Ribbon;
-using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using ActiproSoftware.Windows.Controls.Docking.Serialization;
 using ActiproSoftware.Windows.Controls.Grids.PropertyData;
 using ActiproSoftware.Windows.Controls.Docking;
@@ -427,7 +426,7 @@ namespace SDManager3.View
                 CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiChNum));
 
             // 浮遊ビーム検出機能、浮遊ビーム低減機能の各設定を反映
-            CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChNum);
+            Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChNum);
             // The floating-blanking zone counts as enabled when either the floating-beam or the
             // reduced-resolution flag is set for this channel.
             if (CMainWindowViewModel.DbFltFunc[DiChNum] || CMainWindowViewModel.DbReducedFunc[DiChNum])
@@ -559,7 +558,7 @@ namespace SDManager3.View
             DclChartGraph.SetFixBlankZone(DclFixFunc, DclFixBlanking, DclFixBlanking1, DclFixBlanking2);
             // 浮遊ビーム検出機能、浮遊ビーム低減機能の各設定を反映
             CFltBlankingFunc DclFltFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChNum);
+            Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChNum);
             if (CMainWindowViewModel.DbFltFunc[DiChNum] || CMainWindowViewModel.DbReducedFunc[DiChNum])
             {
                 DclFltBlanking.SetFuncSetting(true);

@@ -168,14 +168,14 @@ namespace SDManager3.View
 
 			//固定ブランキング1～3のゾーン計算・描画
 			CFixBlankingFunc cFixBlankingFunc = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-			CFixBlanking cFixBlanking1 = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(iSelectCh);
-			CFixBlanking cFixBlanking2 = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(iSelectCh);
-			CFixBlanking cFixBlanking3 = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(iSelectCh);
+			Common.Data.CFixBlanking cFixBlanking1 = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(iSelectCh);
+			Common.Data.CFixBlanking cFixBlanking2 = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(iSelectCh);
+			Common.Data.CFixBlanking cFixBlanking3 = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(iSelectCh);
 			DclChartGraph.SetFixBlankZone(cFixBlankingFunc, cFixBlanking1, cFixBlanking2, cFixBlanking3);
 
 			//フローティングブランキングのゾーン計算・描画
 			CFltBlankingFunc cFltBlankingFunc = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-			CFltBlanking cFltBlanking = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(iSelectCh);
+			Common.Data.CFltBlanking cFltBlanking = SDManager3.ViewModel.CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(iSelectCh);
 			// The beams are drawn in resolution mode when floating blanking or reduced resolution
 			// is on for the channel; otherwise they are drawn in radial mode.
 			if (SDManager3.ViewModel.CMainWindowViewModel.DbFltFunc[iSelectCh] == true || SDManager3.ViewModel.CMainWindowViewModel.DbReducedFunc[iSelectCh] == true)

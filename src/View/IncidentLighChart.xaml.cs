@@ -193,18 +193,18 @@ namespace SDManager3.View {
       CFixBlankingFunc DclFixBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc( );
       // With no database and no file read, each function is switched off before being passed on.
       // This writes into the shared setting objects, not into a copy.
-      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NODATABASE ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
+      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
         //基本設定値を入れる
         DclFixBlankingFunc.SetFixBlankingFunc( false );
       }
-      CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0( DiTarget );
-      CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1( DiTarget );
-      CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2( DiTarget );
+      Common.Data.CFixBlanking DclFixBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0( DiTarget );
+      Common.Data.CFixBlanking DclFixBlanking_1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1( DiTarget );
+      Common.Data.CFixBlanking DclFixBlanking_2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2( DiTarget );
       _DclChartGraph.SetFixBlankZone( DclFixBlankingFunc, DclFixBlanking_0, DclFixBlanking_1, DclFixBlanking_2 );
 
       //flt-blanking
       CFltBlankingFunc DclFaultBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc( );
-      CFltBlanking DclFaultBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiTarget );
+      Common.Data.CFltBlanking DclFaultBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiTarget );
       // Floating blanking is marked active when either floating blanking or reduced resolution is
       // enabled for the channel.
       if ( CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget] ) {
@@ -213,7 +213,7 @@ namespace SDManager3.View {
       else {
         DclFaultBlanking.SetFuncSetting( false );
       }
-      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NODATABASE ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
+      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
         //基本設定値を入れる
         DclFaultBlankingFunc.SetFltBlankingFunc( false );
       }
@@ -224,7 +224,7 @@ namespace SDManager3.View {
 
       //warning zone
       CWarningZoneFunc DclWarningZoneFunc = CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc( DiTarget );
-      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NODATABASE ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
+      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
         //基本設定値を入れる
         DclWarningZoneFunc.SetWarningZoneType(EWarningZoneType.DISABLED);
       }
@@ -232,7 +232,7 @@ namespace SDManager3.View {
 
       //MUT
       CMutFunc DclMutFunc = CMainWindowViewModel.DclSettingParameter.GetMutFunc();
-      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NODATABASE ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
+      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
         //基本設定値を入れる
         DclMutFunc.DbMutSetting = false;
       }
@@ -241,7 +241,7 @@ namespace SDManager3.View {
 
       //指定ビーム
       CSpecifiedBeamSetting DclBSetting = CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting( DiTarget );
-      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == EReadState.NODATABASE ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
+      if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
         //基本設定値を入れる
         DclBSetting.SetFuncSetting( false );
       }

@@ -201,7 +201,7 @@ namespace SDManager3.View
             //Fix Blanking
             Common.Data.CFixBlankingFunc DclFixBlankingFunc = ViewModel.CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
             //Edge Sensing功能开关
-            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == ViewModel.CApplicationInfo.EReadState.Default && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == Common.Data.ReadState.INIT && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclFixBlankingFunc.SetFixBlankingFunc(false);
             }
@@ -225,7 +225,7 @@ namespace SDManager3.View
                 DclFltBlanking_0.SetFuncSetting(false);
             }
             //Edge Sensing功能开关
-            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == ViewModel.CApplicationInfo.EReadState.Default && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == Common.Data.ReadState.INIT && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclFltBlankingFunc.SetFltBlankingFunc(false);
             }
@@ -237,7 +237,7 @@ namespace SDManager3.View
 
             //Warning Zone
             Common.Data.CWarningZoneFunc DclWarningZoneFunc = ViewModel.CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiTarget);
-            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == ViewModel.CApplicationInfo.EReadState.Default && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == Common.Data.ReadState.INIT && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclWarningZoneFunc.SetWarningZoneType(Common.Settings.EWarningZoneType.DISABLED);
             }
@@ -245,7 +245,7 @@ namespace SDManager3.View
 
             //MUT Zone
             Common.Data.CMutFunc DclMutFunc = ViewModel.CMainWindowViewModel.DclSettingParameter.GetMutFunc();
-            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == ViewModel.CApplicationInfo.EReadState.Default && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == Common.Data.ReadState.INIT && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclMutFunc.DbMutSetting = false;
             }
@@ -254,7 +254,7 @@ namespace SDManager3.View
 
             //Specified Beam
             Common.Data.CSpecifiedBeamSetting DclSpecifiedBeamSetting = ViewModel.CMainWindowViewModel.DclSettingParameter.GetSpecifiedBeamSetting(DiTarget);
-            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == ViewModel.CApplicationInfo.EReadState.Default && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
+            if (ViewModel.CMainWindowViewModel.DclAppInfo.DeReadState == Common.Data.ReadState.INIT && ViewModel.CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
                 DclSpecifiedBeamSetting.SetFuncSetting(false);
             }

@@ -1,8 +1,7 @@
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
-using SDManager3.Common.Serialization;
-using ActiproSoftware.Windows.Serialization;
+using static SDManager3.Common.Serialization;
 using ActiproSoftware.Windows.Controls.Docking.Serialization;
 using ActiproSoftware.Windows.Controls.Docking;
 

@@ -17,9 +17,9 @@ namespace SDManager3.View
     /// </summary>
     public partial class CSettingList : Window
     {
-        private object VM
+        private CSettingListViewModel VM
         {
-            get { return this.DataContext; }
+            get { return this.DataContext as CSettingListViewModel; }
         }
         private IEnumerable<COutOpeModeInfo> DenumOutOpeMode = COutOpeModeInfo.Create();
 

@@ -323,16 +323,16 @@ namespace SDManager3.View {
             int DiBeamsNum = CMainWindowViewModel.DclSettingParameter.GetSensorBasic( DiSelectChannel ).DiBeamsNum;
             // 固定ブランキングゾーンに関する情報のDB取得
             CFixBlankingFunc DclFixBlankint = CMainWindowViewModel.DclSettingParameter.GetFixBlankingFunc();
-            CFixBlanking DclFixBlanking0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0( DiSelectChannel );
-            CFixBlanking DclFixBlanking1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1( DiSelectChannel );
-            CFixBlanking DclFixBlanking2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2( DiSelectChannel );
+            Common.Data.CFixBlanking DclFixBlanking0 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0( DiSelectChannel );
+            Common.Data.CFixBlanking DclFixBlanking1 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1( DiSelectChannel );
+            Common.Data.CFixBlanking DclFixBlanking2 = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2( DiSelectChannel );
 
             // 固定ブランキングゾーンの描画
             DclChartGraph.SetFixBlankZone( DclFixBlankint, DclFixBlanking0, DclFixBlanking1, DclFixBlanking2 );
 
             // フローティングブランキングゾーンに関する情報のDB取得
             CFltBlankingFunc DclFltBlankandFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
-            CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiSelectChannel );
+            Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiSelectChannel );
 
             if( CMainWindowViewModel.DbFltFunc[DiSelectChannel] ||
                 CMainWindowViewModel.DbReducedFunc[DiSelectChannel] ) {
@@ -416,7 +416,7 @@ namespace SDManager3.View {
 
             }
            #if LINE2
-            if( CMainWindowViewModel.DclVmWarningZone.IsDesignateChart && ( DclWarningZoneViewModel.SelectWarningZoneType != EWarningZoneType.OFF ) ) {
+            if( CMainWindowViewModel.DclVmWarningZone.IsDesignateChart && ( DclWarningZoneViewModel.SelectWarningZoneType != EWarningZoneType.DISABLED ) ) {
 
                 if( DclWarningZoneViewModel.SelectWarningZoneType != EWarningZoneType.ENABLED_UPPER ) {
 

@@ -2,7 +2,6 @@ using SDManager3.Common.Data;
 using SDManager3.ViewModel;
 using System.Windows;
 using System.Windows.Controls;
-using static SDManager3.DLL.CRoboSDM;
 
 namespace SDManager3.View
 {

@@ -2189,7 +2189,7 @@ namespace SDManager3.ViewModel
                 }
 
                 // 固定エリアA(or 固定エリア指定)エリアと警告エリアの重複チェック
-                if (DclWrnZoneFunc[DiSelectChannel].GetWarningZoneType() != EWarningZoneType.NONE)
+                if (DclWrnZoneFunc[DiSelectChannel].GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     for (var DiCnt = 0; DiCnt < DclFixZoneBeams[DiSelectChannel].Count; DiCnt++)
                     {
@@ -2233,7 +2233,7 @@ namespace SDManager3.ViewModel
                         }
                     }
 
-                    if (DclWrnZoneFunc[DiCntCh].GetWarningZoneType() != EWarningZoneType.NONE)
+                    if (DclWrnZoneFunc[DiCntCh].GetWarningZoneType() != EWarningZoneType.DISABLED)
                     {
                         DclFixAreaBeams[DiCntCh].Merge(DclWrnZoneBeams[DiCntCh]);
                     }
@@ -2307,7 +2307,7 @@ namespace SDManager3.ViewModel
                 }
 
                 // 警告注意のゾーンチェック
-                if (DclWarningZoneFunc.GetWarningZoneType() != EWarningZoneType.NONE)
+                if (DclWarningZoneFunc.GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     // The warning zone is counted as occupied, so the floating zone has to fit
                     // outside both it and the fixed zones.

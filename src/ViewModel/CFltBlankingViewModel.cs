@@ -1457,7 +1457,7 @@ namespace SDManager3.ViewModel
                     // This is true if any of the three fixed zones is on or a warning zone type is
                     // set. Either of these blocks floating blanking while muting is on.
                     if (!(false == fix[0].GetFuncSetting() && false == fix[1].GetFuncSetting() && false == fix[2].GetFuncSetting())
-                        || warningZoneFunc.GetWarningZoneType() != EWarningZoneType.NONE)
+                        || warningZoneFunc.GetWarningZoneType() != EWarningZoneType.DISABLED)
                     {
                         // 移動領域を１ビーム以上に設定して下さい
                         CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Resources.WarMess_Floating_Muting_All_Beams);
@@ -1485,7 +1485,7 @@ namespace SDManager3.ViewModel
                     // active, the else branch gives floating blanking the full range from 1 to the
                     // total beam count.
                     if (!(false == fix[0].GetFuncSetting() && false == fix[1].GetFuncSetting() && false == fix[2].GetFuncSetting())
-                        || warningZoneFunc.GetWarningZoneType() != EWarningZoneType.NONE)
+                        || warningZoneFunc.GetWarningZoneType() != EWarningZoneType.DISABLED)
                     {
                         // Reduced resolution cannot be combined with a partial floating area, so
                         // any active fixed or warning zone is refused here.
@@ -1507,7 +1507,7 @@ namespace SDManager3.ViewModel
                             }
 
                             if (warningZoneFunc.GetWarningZoneType() !=
-                                EWarningZoneType.NONE)
+                                EWarningZoneType.DISABLED)
                             {
                                 zoneBeams.Merge(warningZoneBeams);
                             }

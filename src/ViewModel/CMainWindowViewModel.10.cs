@@ -8,8 +8,6 @@ using SDManager3.Common.Settings;
 using SDManager3.Common.Data;
 using SDManager3.SettingParameterCtrl;
 using Microsoft.Win32;
-using Xceed.Wpf.Toolkit;
-using Xceed.Wpf.DataGrid;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Effects;

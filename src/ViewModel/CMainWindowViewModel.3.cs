@@ -542,7 +542,7 @@ namespace SDManager3.ViewModel
             // COMポート読出し
             string cOMName = DclToolSetting.GetCOMPort();
             // The port is opened before InitApp runs, using the name read from the tool settings.
-            this.InitCOMPortConnection(cOMName);
+            InitCOMPortConnection(cOMName);
 
             // Initialized application
             string Dresult = "";

@@ -1,6 +1,6 @@
 using SDManager3.Common;
 using SDManager3.Common.Data;
-using static SDManager3.Common.Settings;
+using SDManager3.Common.Settings;
 
 namespace SDManager3.ViewModel
 {

@@ -1,6 +1,4 @@
 using ActiproSoftware.Windows.Controls.Docking;
-using ActiproSoftware.Windows.Controls.Ribbon.Controls;
-using ActiproSoftware.Windows.Controls.Ribbon.Primitives;
 using Microsoft.Win32;
 using SDManager3.Common;
 using SDManager3.Common.Data;
@@ -14,7 +12,6 @@ using System.IO;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using System.Xml;
 using System.Linq;
 
 namespace SDManager3.ViewModel
@@ -645,7 +642,7 @@ namespace SDManager3.ViewModel
                     // DiConnection; the per-channel arrays must cover that count.
                     for (int i = 0; i < DiConnectCntAct; i++)
                     {
-                        CFltBlanking cFlt = new CFltBlanking(i);
+                        Common.Data.CFltBlanking cFlt = new Common.Data.CFltBlanking(i);
                         cFlt.RefreshData(CIFUData.DstrFltBlanking0[i]);
 
                         // The stored blanking flags and beam counts are compared with what the
@@ -685,7 +682,7 @@ namespace SDManager3.ViewModel
                     }
                     // Either a parameter mismatch or a blanking mismatch triggers the discard
                     // prompt; Cancel stops the read without touching the device.
-                    if (cfrmSettingParameterLoadInfo.CheckParameter(DclAppInfo.DiConnection, false) == false || bDifferentFlg == true)
+                    if (cfrmSettingParameterLoadInfo.CheckParameter(DclAppInfo.DiConnection, false, 0) == false || bDifferentFlg == true)
                     {
                         if (MessageBox.Show(Resources.Msg_Delete_Edit_Data,
                                         "",

@@ -1,11 +1,8 @@
 using System;
 using System.Windows;
 using ActiproSoftware.Windows.Controls.Ribbon;
-using ActiproSoftware.Windows.Controls.Ribbon.Controls;
 using ActiproSoftware.Windows.Controls.Docking;
 using ActiproSoftware.Windows.Controls.Grids;
-using ActiproSoftware.Windows.Controls.Grids.Visuals;
-using ActiproSoftware.Windows.Data;
 using System.Collections.ObjectModel;
 using Microsoft.Win32;
 using System.Printing;

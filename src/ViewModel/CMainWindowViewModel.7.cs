@@ -499,13 +499,13 @@ namespace SDManager3.ViewModel
             CUpdate.SetSettingParameter(DclSettingParameter);
 
             // 新規作成の状態かつ、初期状態から設定を変更しているか。
-            if (DclAppInfo.DeReadState != ReadState.NONE || DclAppInfo.IsFileRead)
+            if (DclAppInfo.DeReadState != ReadState.INIT || DclAppInfo.IsFileRead)
             {
                 bool UpdateFlg = false;
 
                 for (int i = 0; i < diConnectNum; i++)
                 {
-                    CFltBlanking FltVM = new CFltBlanking(i);
+                    Common.Data.CFltBlanking FltVM = new Common.Data.CFltBlanking(i);
                     FltVM.RefreshData(CIFUData.DstrFltBlanking0[i]);
                     // 固定ブロックが設定されているか否かのチェック
                     //	・閾光エリア幅不足警告:無効   AND  閾光エリア単独警告:無効   =>	固定ブロック:未設定
@@ -609,7 +609,7 @@ namespace SDManager3.ViewModel
                 DclAppInfo.IsSaveLocate = false;
 
                 // 統計情報の初期化(入力-重要な保持データ統計情報)
-                this.DclMutStatisticsData = new CMutStatisticsData();
+                DclMutStatisticsData = new CMutStatisticsData();
                 DclMutStatisticsData.GetMutStatisticsDataDtl().Clear();
 
                 // INITログ初期化(検出ログ初期化)
@@ -661,14 +661,14 @@ namespace SDManager3.ViewModel
                 if (DclSettingParameter.GetSensorBasic(0).DePitch.ToString().Contains("BODY") == false)
                 {
                     // 新規作成の状態かつ、初期状態から設定を変更しているか。
-                    if (DclAppInfo.DeReadState != ReadState.NONE || DclAppInfo.IsFileRead)
+                    if (DclAppInfo.DeReadState != ReadState.INIT || DclAppInfo.IsFileRead)
                     {
                         bool UpdateFlg = false;
 
                             // Unlike NewFileCreate, only the currently selected channel is
                             // compared here. Edits made on other channels do not trigger the
                             // prompt.
-                            CFltBlanking FltVM = new CFltBlanking(diChannelNum);
+                            Common.Data.CFltBlanking FltVM = new Common.Data.CFltBlanking(diChannelNum);
                             FltVM.RefreshData(CIFUData.DstrFltBlanking0[diChannelNum]);
                             // 固定ブロックが設定されているか否かのチェック
                             //	・閾光エリア幅不足警告:無効   AND  閾光エリア単独警告:無効   =>	固定ブロック:未設定

@@ -238,6 +238,7 @@ namespace SDManager3.ViewModel
       set
       {
         isEnableSave = value;
+        static_isEnableSave = value;
         OpacitySave = GetOpacity(value);
         RaisePropertyChanged("IsEnableSave");
       }
@@ -270,6 +271,7 @@ namespace SDManager3.ViewModel
       set
       {
         isEnableSaveAs = value;
+        static_isEnableSaveAs = value;
         OpacitySaveAs = GetOpacity(value);
         RaisePropertyChanged("IsEnableSaveAs");
       }

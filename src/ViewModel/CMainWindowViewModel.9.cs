@@ -313,9 +313,9 @@ namespace SDManager3.ViewModel
 			{ 
 				CMutOverride.StopWorkerThred();
 			}
-			if (CFixBlanking.m_DclWorker != null)
+			if (View.CFixBlanking.m_DclWorker != null)
 			{
-				CFixBlanking.StopWorkerThred();
+				View.CFixBlanking.StopWorkerThred();
 			}
 			if (CWarningZone.m_DclWorker != null)
 			{
@@ -382,7 +382,7 @@ namespace SDManager3.ViewModel
 		{
 			ESensorMode DeMode = DclAppInfo.DeSensorMode;
 			// When disconnected the port name is not shown, only the offline label.
-			if (DeMode == ESensorMode.DISCONNECT)
+			if (DeMode == ESensorMode.NONE)
 			{
 				ComInfo = Resources.Com_Offline + "    ";
 				return;
@@ -961,7 +961,7 @@ namespace SDManager3.ViewModel
 			{
 				for (int i = 0; i < TotalSensor; i++)
 				{
-					CFltBlanking FltBlanking = DclSettingParameter.GetFltBlanking_0(i);
+					Common.Data.CFltBlanking FltBlanking = DclSettingParameter.GetFltBlanking_0(i);
 					// With the floating blanking function off, every connected sensor is reset to
 					// no floating and a reduced beam count of "1", and the function flag is then
 					// set to true in the shared data text.
@@ -982,7 +982,7 @@ namespace SDManager3.ViewModel
 					// 読込の場合は、iが開いた対象と違えば、このループは実行されない
 					if (DbIsFileOpen == false || (DbIsFileOpen == true && i == DiTarget))
 					{
-						CFltBlanking FltBlanking = DclSettingParameter.GetFltBlanking_0(i);
+						Common.Data.CFltBlanking FltBlanking = DclSettingParameter.GetFltBlanking_0(i);
 						if (FltBlanking.GetFuncSetting() == false)
 						{
 							DbFltFunc[i] = false;
@@ -1023,9 +1023,9 @@ namespace SDManager3.ViewModel
 				for (int i = 0; i < TotalSensor; i++)
 				{
 					//固定無効対象のビーム数を0に設定する
-					CFixBlanking FixBlanking0 = DclSettingParameter.GetFixBlanking_0(i);
-					CFixBlanking FixBlanking1 = DclSettingParameter.GetFixBlanking_1(i);
-					CFixBlanking FixBlanking2 = DclSettingParameter.GetFixBlanking_2(i);
+					Common.Data.CFixBlanking FixBlanking0 = DclSettingParameter.GetFixBlanking_0(i);
+					Common.Data.CFixBlanking FixBlanking1 = DclSettingParameter.GetFixBlanking_1(i);
+					Common.Data.CFixBlanking FixBlanking2 = DclSettingParameter.GetFixBlanking_2(i);
 					FixBlanking0.SetFuncSetting(false);
 					FixBlanking1.SetFuncSetting(false);
 					FixBlanking2.SetFuncSetting(false);

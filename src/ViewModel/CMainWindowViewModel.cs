@@ -40,19 +40,14 @@ namespace SDManager3.ViewModel
         public static bool DIPSwStatus;
 
         public ESpaceViewConrol ESpaceClearCallBack = null;
-        public delegate void ESpaceViewConrol();
 
         public AutoHideSize AutoHideCallBack = null;
-        public delegate void AutoHideSize();
 
         public FocusSpaceE FocusCallBack = null;
-        public delegate void FocusSpaceE();
 
         public ReturnFocusTree ReturnFocusCallBack = null;
-        public delegate void ReturnFocusTree(string tag);
 
         public ResetLayout ResetLayoutCallBack = null;
-        public delegate void ResetLayout();
 
         private ICommand cmdInitialize;
         private ICommand cmd_Logout;
@@ -79,6 +74,7 @@ namespace SDManager3.ViewModel
         public static CFltBlankingViewModel DclVmFltBlanking;
         public static CMutOverrideViewModel DclVmMutOverride;
         public static CPreResetViewModel DclVmPreReset;
+        public static CBackupRestoreViewModel DclVmBackupRestore;
         public static CReducedResolutionViewModel DclVmReducedResolution;
         public static CWarningZoneViewModel DclVmWarningZone;
         public static CSlowResponseViewModel DclVmSlowResponse;
@@ -103,6 +99,8 @@ namespace SDManager3.ViewModel
         private bool isEnableSave;
         private double opacitySave;
         private bool isEnableSaveAs;
+        public static bool static_isEnableSave;
+        public static bool static_isEnableSaveAs;
         private double opacitySaveAs;
         private Visibility visibilityMutingPrint;
         private bool isEnablePrint;

@@ -29,12 +29,12 @@ namespace SDManager3.ViewModel
       {
         // The CRC check runs before any dialog opens, so the user is never asked for a file name
         // for settings that would be refused anyway.
-        EErrorCode DeErrCode = DclSettingParameterCtrl.CheckCRCforWrite(this.DclSettingParameter, this.DclAppInfo.DiConnection);
+        EErrorCode DeErrCode = DclSettingParameterCtrl.CheckCRCforWrite(DclSettingParameter, DclAppInfo.DiConnection);
         if(DeErrCode == EErrorCode.NORMAL)
         {
           // A settings set that has never been saved has no path yet, so a plain save is turned
           // into a save-as here.
-          if(this.DclAppInfo.DstrFilePath == "") DbSaveAs = true;
+          if(DclAppInfo.DstrFilePath == "") DbSaveAs = true;
 
           if(DbSaveAs)
           {
@@ -42,10 +42,10 @@ namespace SDManager3.ViewModel
 
             // Only the folder of the current path survives, because FileName is replaced below
             // with the name from GetSaveAsString.
-            if (this.DclAppInfo.DstrFilePath != "")
+            if (DclAppInfo.DstrFilePath != "")
             {
-              saveFileDialog.FileName = Path.GetFileName(this.DclAppInfo.DstrFilePath);
-              saveFileDialog.InitialDirectory = Path.GetDirectoryName(this.DclAppInfo.DstrFilePath);
+              saveFileDialog.FileName = Path.GetFileName(DclAppInfo.DstrFilePath);
+              saveFileDialog.InitialDirectory = Path.GetDirectoryName(DclAppInfo.DstrFilePath);
             }
             else
             {
@@ -84,7 +84,7 @@ namespace SDManager3.ViewModel
           {
             // Overwrites the known file without asking. Success gives no feedback, and only
             // failure shows a message.
-            EErrorCode errorCode = DclSettingParameterCtrl.SaveFile(this.DclAppInfo.DstrFilePath, DclSettingParameter, DclAppInfo.DiConnection);
+            EErrorCode errorCode = DclSettingParameterCtrl.SaveFile(DclAppInfo.DstrFilePath, DclSettingParameter, DclAppInfo.DiConnection);
 
             if(errorCode != EErrorCode.NORMAL)
             {

@@ -7,20 +7,10 @@ using SDManager3.Common.Data;
 using SDManager3.Common.Settings;
 using System.Windows.Input;
 using ActiproSoftware.Windows.Controls.Docking;
-using ActiproSoftware.Windows.Controls.NavigationControls;
-using ActiproSoftware.Windows.Controls.Ribbon.Controls;
-using ActiproSoftware.Windows.Data;
-using ActiproSoftware.Windows.Media;
 using System.Windows.Threading;
 using ActiproSoftware.Windows.Controls.Ribbon;
 using ActiproSoftware.Windows.Controls.Grids;
-using ActiproSoftware.Windows.Controls.Container;
-using ActiproSoftware.Windows.Controls.Grids.Controls;
 using System.Runtime.CompilerServices;
-using Net = ActiproSoftware.Windows.Controls.Grids.Controls;
-using ActiproSoftware.Windows.Drawing;
-using ActiproSoftware.Windows.Controls.Docking.Presentation;
-using ActiproSoftware.ComponentModel;
 using SDManager3.ViewModel.Parameter;
 
 namespace SDManager3.ViewModel
@@ -434,7 +424,7 @@ namespace SDManager3.ViewModel
                         if (!(fixBlankings[(int)EFixBlankingIndex.EIndex_0].GetFuncSetting() == false
                             && fixBlankings[(int)EFixBlankingIndex.EIndex_1].GetFuncSetting() == false
                             && fixBlankings[(int)EFixBlankingIndex.EIndex_2].GetFuncSetting() == false
-                            && warningZoneFunc.GetWarningZoneType() == EWarningTypeMode.EMode_Off))
+                            && warningZoneFunc.GetWarningZoneType() == EWarningZoneType.DISABLED))
                         {
                             CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Properties.Resources.WarMess_Floating_Muting_All_Beams);
                             return ret;
@@ -463,7 +453,7 @@ namespace SDManager3.ViewModel
                 if (!(fixBlankings[(int)EFixBlankingIndex.EIndex_0].GetFuncSetting() == false
                   && fixBlankings[(int)EFixBlankingIndex.EIndex_1].GetFuncSetting() == false
                   && fixBlankings[(int)EFixBlankingIndex.EIndex_2].GetFuncSetting() == false
-                  && warningZoneFunc.GetWarningZoneType() == EWarningTypeMode.EMode_Off))
+                  && warningZoneFunc.GetWarningZoneType() == EWarningZoneType.DISABLED))
                 {
                     //解像度低減　1ビーム　＆　浮動エリア　＋　固定エリアの自動調整　アリア入れ替え　仕様バグ対応　＆　MR700チケット対応
 
@@ -499,7 +489,7 @@ namespace SDManager3.ViewModel
                                 zoneBeams.Merge(dlstFixZoneBeams[i]);
                             }
                         }
-                        if (warningZoneFunc.GetWarningZoneType() != EWarningTypeMode.EMode_Off)
+                        if (warningZoneFunc.GetWarningZoneType() != EWarningZoneType.DISABLED)
                         {
                             zoneBeams.Merge(warningArea);
                         }

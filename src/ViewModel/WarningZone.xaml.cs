@@ -821,10 +821,10 @@ namespace SDManager3.ViewModel
                 }
 
 
-                CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChannel);
+                Common.Data.CFltBlanking DclFltBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiChannel);
 
                 // NUM_OF_FIX_ARIAS分のCFixBlankingのインスタンスを確保する
-                CFixBlanking[,] DclFixBlankings = new CFixBlanking[DiConnection, NUM_OF_FIX_ARIAS];
+                Common.Data.CFixBlanking[,] DclFixBlankings = new Common.Data.CFixBlanking[DiConnection, NUM_OF_FIX_ARIAS];
                 List<CFixZoneBeams>[] DclFixZoneBeams = new List<CFixZoneBeams>[DiConnection];
                 for (int i = 0; i < DiConnection; i++)
                 {

@@ -9,6 +9,7 @@ namespace SDManager3.Common.Settings
         /// OTHER means not connected.
         /// </summary>
         V100,               // 1.0.0
-        OTHER               // 未接続
+        OTHER,              // 未接続
+        VerR2               // a version with the response-time selection (412C); not reported by any unit today
     }
 }

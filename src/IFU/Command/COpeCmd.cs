@@ -71,7 +71,7 @@ namespace SDManager3.IFU.Command
         /// <param name="DeCommandType">ステータス種別</param>
         /// <param name="DstrPassword">対象パスワード</param>
         /// <returns>リクエストコマンド</returns>
-        public static string GetRequestCommand(ECommandType DeCommandType, string DstrPassword)
+        public static string GetRequestCommand(ECommandType DeCommandType, string DstrPassword = "")
         {   
             // The request is "3005", the operation code from this table, then the password or
             // extra data unchanged; lookup of a type missing from the table throws.

@@ -687,15 +687,15 @@ namespace SDManager3.ViewModel.Parameter
                 bool DbABIInputLinkage = false;
                 bool DbFixMon = false;
 
-                if (dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE && dclFixBlanking0.GetFuncSetting())
+                if (dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED && dclFixBlanking0.GetFuncSetting())
                 {
                     DbFixMon = true;
                 }
-                if (dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE && dclFixBlanking1.GetFuncSetting())
+                if (dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED && dclFixBlanking1.GetFuncSetting())
                 {
                     DbFixMon = true;
                 }
-                if (dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE && dclFixBlanking2.GetFuncSetting())
+                if (dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED && dclFixBlanking2.GetFuncSetting())
                 {
                     DbFixMon = true;
                 }
@@ -734,15 +734,15 @@ namespace SDManager3.ViewModel.Parameter
                 bool DbTeachIn = false;
                 bool DbFixMon = false;
 
-                if (dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE && dclFixBlanking0.GetFuncSetting())
+                if (dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED && dclFixBlanking0.GetFuncSetting())
                 {
                     DbFixMon = true;
                 }
-                if (dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE && dclFixBlanking1.GetFuncSetting())
+                if (dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED && dclFixBlanking1.GetFuncSetting())
                 {
                     DbFixMon = true;
                 }
-                if (dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE && dclFixBlanking2.GetFuncSetting())
+                if (dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED && dclFixBlanking2.GetFuncSetting())
                 {
                     DbFixMon = true;
                 }
@@ -936,7 +936,7 @@ namespace SDManager3.ViewModel.Parameter
             }
 
             bool DbPsdi = false;
-            if (dclPsdiFunc.GetPsdiFunc() != EPsdiFuncSetting.NONE)
+            if (dclPsdiFunc.GetPsdiFunc() != EPsdiFuncSetting.DISABLE)
             {
                 DbPsdi = true;
             }
@@ -1151,7 +1151,7 @@ namespace SDManager3.ViewModel.Parameter
                 bool DbMutSetting = dclMutFunc.DbMutSetting;
                 bool DbWarningZone = false;
 
-                if (dclWarningZone.GetWarningZoneType() != EWarningZoneType.NONE)
+                if (dclWarningZone.GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     DbWarningZone = true;
                 }
@@ -1292,7 +1292,7 @@ namespace SDManager3.ViewModel.Parameter
             for (int i = DiStartCh; i < DiEndCh; i++)
             {
                 bool DbWarningZone;
-                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(i).GetWarningZoneType() != EWarningZoneType.NONE)
+                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(i).GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     DbWarningZone = true;
                 }
@@ -1323,7 +1323,7 @@ namespace SDManager3.ViewModel.Parameter
             bool DbResult = true;
             bool DbPsdi = false;
 
-            if (CMainWindowViewModel.DclSettingParameter.GetPsdiFunc().GetPsdiFunc() != EPsdiFuncSetting.NONE)
+            if (CMainWindowViewModel.DclSettingParameter.GetPsdiFunc().GetPsdiFunc() != EPsdiFuncSetting.DISABLE)
             {
                 DbPsdi = true;
             }
@@ -1509,7 +1509,7 @@ namespace SDManager3.ViewModel.Parameter
 
             for (int i = DiStartCh; i < DiEndCh; i++)
             {
-                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(i).GetWarningZoneType() != EWarningZoneType.NONE)
+                if (CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(i).GetWarningZoneType() != EWarningZoneType.DISABLED)
                 {
                     DbWarningZone = true;
                 }
@@ -1787,12 +1787,12 @@ namespace SDManager3.ViewModel.Parameter
             CTeachInMethodSetting dclTeachIn = CMainWindowViewModel.DclSettingParameter.GetTeachInMethodSetting();
             CABIFunc dclABIFunc = CMainWindowViewModel.DclSettingParameter.GetABIFunc();
 
-            if (dclFltBlanking.GetFuncSetting() && dclFltBlanking.GetFltMonFuncSetting() == EFltMonFuncSetting.TEMP_DISABLE &&
+            if (dclFltBlanking.GetFuncSetting() && dclFltBlanking.GetFltMonFuncSetting() == EFltMonFuncSetting.FIX_BLANKING_ZONE_DISABLED &&
                 dclTeachIn.GetTeachInMethodSetting() == ETeachInMethodSetting.TEACH_IN_SW_AND_WIRED)
             {
                 DbIllegal = true;
             }
-            if (dclFltBlanking.GetFuncSetting() && dclFltBlanking.GetFltMonFuncSetting() == EFltMonFuncSetting.TEMP_DISABLE &&
+            if (dclFltBlanking.GetFuncSetting() && dclFltBlanking.GetFltMonFuncSetting() == EFltMonFuncSetting.FIX_BLANKING_ZONE_DISABLED &&
                 dclABIFunc.GetABIOutputOpeMode() == EABIOutputOpeMode.INPUT_LINKAGE)
             {
                 DbIllegal = true;
@@ -1818,36 +1818,36 @@ namespace SDManager3.ViewModel.Parameter
             switch (zone)
             {
                 case 1:
-                    if (dclFixBlanking0.GetFuncSetting() && dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE &&
+                    if (dclFixBlanking0.GetFuncSetting() && dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED &&
                         dclTeachIn.GetTeachInMethodSetting() == ETeachInMethodSetting.TEACH_IN_SW_AND_WIRED)
                     {
                         DbIllegal = true;
                     }
-                    if (dclFixBlanking0.GetFuncSetting() && dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE &&
+                    if (dclFixBlanking0.GetFuncSetting() && dclFixBlanking0.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED &&
                         dclABIFunc.GetABIOutputOpeMode() == EABIOutputOpeMode.INPUT_LINKAGE)
                     {
                         DbIllegal = true;
                     }
                     break;
                 case 2:
-                    if (dclFixBlanking1.GetFuncSetting() && dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE &&
+                    if (dclFixBlanking1.GetFuncSetting() && dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED &&
                         dclTeachIn.GetTeachInMethodSetting() == ETeachInMethodSetting.TEACH_IN_SW_AND_WIRED)
                     {
                         DbIllegal = true;
                     }
-                    if (dclFixBlanking1.GetFuncSetting() && dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE &&
+                    if (dclFixBlanking1.GetFuncSetting() && dclFixBlanking1.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED &&
                         dclABIFunc.GetABIOutputOpeMode() == EABIOutputOpeMode.INPUT_LINKAGE)
                     {
                         DbIllegal = true;
                     }
                     break;
                 case 3:
-                    if (dclFixBlanking2.GetFuncSetting() && dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE &&
+                    if (dclFixBlanking2.GetFuncSetting() && dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED &&
                         dclTeachIn.GetTeachInMethodSetting() == ETeachInMethodSetting.TEACH_IN_SW_AND_WIRED)
                     {
                         DbIllegal = true;
                     }
-                    if (dclFixBlanking2.GetFuncSetting() && dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.TEMP_DISABLE &&
+                    if (dclFixBlanking2.GetFuncSetting() && dclFixBlanking2.GetFixMonFuncSetting() == EFixMonFuncSetting.BLANKING_FUNC_DISABLED &&
                         dclABIFunc.GetABIOutputOpeMode() == EABIOutputOpeMode.INPUT_LINKAGE)
                     {
                         DbIllegal = true;

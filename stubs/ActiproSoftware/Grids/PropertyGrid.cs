@@ -11,8 +11,9 @@ namespace ActiproSoftware.Windows.Controls.Grids
 {
     /// <summary>
     /// Lists its <see cref="Properties"/> (name and value template) and then the simple public
-    /// properties of <see cref="DataObject"/> (name and read-only value), grouped under category
-    /// headings. Column 0 holds the names, column 1 the values.
+    /// properties of <see cref="DataObject"/> (name and value: a two-way editor for writable
+    /// numbers, strings and enums, read-only text otherwise), grouped under category headings.
+    /// Column 0 holds the names, column 1 the values.
     /// </summary>
     public class PropertyGrid : TreeListView
     {
@@ -58,10 +59,7 @@ namespace ActiproSoftware.Windows.Controls.Grids
                     System.Type type = property.PropertyType;
                     if (property.IsBrowsable && (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)))
                     {
-                        TextBlock text = new TextBlock { VerticalAlignment = VerticalAlignment.Center };
-                        text.SetBinding(TextBlock.TextProperty,
-                            new Binding(property.Name) { Source = DataObject, Mode = BindingMode.OneWay });
-                        rows.Add((property.Category, property.DisplayName, text));
+                        rows.Add((property.Category, property.DisplayName, CreateValueElement(property, DataObject)));
                     }
                 }
             }
@@ -78,6 +76,31 @@ namespace ActiproSoftware.Windows.Controls.Grids
                     Items.Add(CreateRow(row.Name, row.Value));
                 }
             }
+        }
+
+        /// <summary>
+        /// Value cell of a DataObject property: a two-way editor for a writable number, string or
+        /// enum (text box, or combo box of the enum values), otherwise read-only text.
+        /// </summary>
+        private static UIElement CreateValueElement(PropertyDescriptor property, object source)
+        {
+            System.Type type = property.PropertyType;
+            if (!property.IsReadOnly && type != typeof(bool) && type != typeof(char))
+            {
+                Binding binding = new Binding(property.Name) { Source = source, Mode = BindingMode.TwoWay, ValidatesOnExceptions = true };
+                if (type.IsEnum)
+                {
+                    ComboBox combo = new ComboBox { ItemsSource = System.Enum.GetValues(type), VerticalAlignment = VerticalAlignment.Center };
+                    combo.SetBinding(System.Windows.Controls.Primitives.Selector.SelectedItemProperty, binding);
+                    return combo;
+                }
+                TextBox box = new TextBox { VerticalAlignment = VerticalAlignment.Center };
+                box.SetBinding(TextBox.TextProperty, binding);
+                return box;
+            }
+            TextBlock text = new TextBlock { VerticalAlignment = VerticalAlignment.Center };
+            text.SetBinding(TextBlock.TextProperty, new Binding(property.Name) { Source = source, Mode = BindingMode.OneWay });
+            return text;
         }
 
         private Grid CreateRow(string name, UIElement value)

@@ -1,4 +1,4 @@
-namespace SDManager3.Common
+namespace SDManager3.SettingParameterCtrl
 {
     /// <summary>
     /// CRC-32 (IEEE 802.3, reflected polynomial 0xEDB88320) 算出
