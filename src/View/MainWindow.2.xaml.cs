@@ -128,6 +128,26 @@ namespace SDManager3.View
 			{
 				new DockSiteLayoutSerializer().LoadFromString(Serialization.CurrentLayout.Main, dockSite);
 			}
+
+			// 各画面の初期化と処理デリゲートの設定 (the pages exist now)
+			((CMainWindowViewModel)DataContext).CmdInitialize.Execute(null);
+		}
+
+		// ************************************************ OnSizeChanged
+		// process		：ウィンドウのサイズ変更
+		// memo			：サイズの記録 (SizeObserverWindow) の後で画面サイズを再計算する
+		// ************************************************ 
+		private void OnSizeChanged(object sender, SizeChangedEventArgs e)
+		{
+			Dispatcher.BeginInvoke(new Action(() => ((CMainWindowViewModel)DataContext).Cmd_MainWindowSizeChanged.Execute(null)));
+		}
+
+		// ************************************************ OnTreeLostFocus
+		// process		：機能ツリーのフォーカス喪失 (the same node can be chosen again)
+		// ************************************************ 
+		private void OnTreeLostFocus(object sender, RoutedEventArgs e)
+		{
+			((CMainWindowViewModel)DataContext).Cmd_LostFocus.Execute(null);
 		}
 
 		// ************************************************ ReturnFocusTreeExe

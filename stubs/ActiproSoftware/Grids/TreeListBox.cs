@@ -12,7 +12,42 @@ namespace ActiproSoftware.Windows.Controls.Grids
     /// </summary>
     public class TreeListBox : TreeView
     {
-        private readonly TreeListBoxItemAdapter adapter = new TreeListBoxItemAdapter();
+        private readonly TreeListBoxItemAdapter defaultAdapter = new TreeListBoxItemAdapter();
+
+        /// <summary>Identifies the <see cref="ItemAdapter"/> property.</summary>
+        public static readonly DependencyProperty ItemAdapterProperty = DependencyProperty.Register(
+            nameof(ItemAdapter), typeof(TreeListBoxItemAdapter), typeof(TreeListBox));
+
+        /// <summary>Identifies the bindable <see cref="SelectedItem"/> property.</summary>
+        public static new readonly DependencyProperty SelectedItemProperty = DependencyProperty.Register(
+            nameof(SelectedItem), typeof(object), typeof(TreeListBox),
+            new FrameworkPropertyMetadata(null, FrameworkPropertyMetadataOptions.BindsTwoWayByDefault));
+
+        /// <summary>Reads the items' children and flags; a default adapter when none is set.</summary>
+        public TreeListBoxItemAdapter ItemAdapter
+        {
+            get { return (TreeListBoxItemAdapter)GetValue(ItemAdapterProperty); }
+            set { SetValue(ItemAdapterProperty, value); }
+        }
+
+        /// <summary>The item the user selected last (bindable, unlike the tree view's own).</summary>
+        public new object SelectedItem
+        {
+            get { return GetValue(SelectedItemProperty); }
+            set { SetValue(SelectedItemProperty, value); }
+        }
+
+        private TreeListBoxItemAdapter CurrentAdapter
+        {
+            get { return ItemAdapter ?? defaultAdapter; }
+        }
+
+        /// <inheritdoc/>
+        protected override void OnSelectedItemChanged(RoutedPropertyChangedEventArgs<object> e)
+        {
+            base.OnSelectedItemChanged(e);
+            SelectedItem = e.NewValue;
+        }
 
         /// <inheritdoc/>
         protected override DependencyObject GetContainerForItemOverride()
@@ -33,13 +68,13 @@ namespace ActiproSoftware.Windows.Controls.Grids
             {
                 return;
             }
-            IEnumerable children = adapter.GetChildren(this, item);
+            IEnumerable children = CurrentAdapter.GetChildren(this, item);
             if (children != null)
             {
                 container.ItemsSource = children;
             }
-            Bind(container, TreeViewItem.IsExpandedProperty, item, adapter.IsExpandedPath);
-            Bind(container, TreeViewItem.IsSelectedProperty, item, adapter.IsSelectedPath);
+            Bind(container, TreeViewItem.IsExpandedProperty, item, CurrentAdapter.IsExpandedPath);
+            Bind(container, TreeViewItem.IsSelectedProperty, item, CurrentAdapter.IsSelectedPath);
         }
 
         private static void Bind(TreeViewItem container, DependencyProperty property, object item, string path)
