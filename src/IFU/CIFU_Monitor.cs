@@ -438,7 +438,7 @@ namespace SDManager3.IFU
             // The receiver code wins whenever it is not NORMAL; when the receiver is NORMAL, the
             // emitter code is reported. Example: receiver NORMAL, emitter failed gives the emitter
             // failure; receiver failed gives the receiver failure whatever the emitter returned.
-            LeErrorCode = LeErrorCode_Rec == EErrorCode.NORMAL ? LeErrorCode_Rec : LeErrorCode_Emt;
+            LeErrorCode = LeErrorCode_Rec != EErrorCode.NORMAL ? LeErrorCode_Rec : LeErrorCode_Emt;
             LclErrorLogInfo.SetErrorCode(LeErrorCode);
 
             m_DclMutex.ReleaseMutex();
@@ -543,7 +543,7 @@ namespace SDManager3.IFU
 
             // Reports the receiver failure first, otherwise the emitter result, in the same way as
             // the error log.
-            LeErrorCode = LeErrorCode_Rec == EErrorCode.NORMAL ? LeErrorCode_Rec : LeErrorCode_Emt;
+            LeErrorCode = LeErrorCode_Rec != EErrorCode.NORMAL ? LeErrorCode_Rec : LeErrorCode_Emt;
             LclWarningLogInfo.SetErrorCode(LeErrorCode);
 
             m_DclMutex.ReleaseMutex();

@@ -105,13 +105,15 @@ namespace SDManager3.Common.Data
         public void RefreshData(byte[] DbyBytes)
         {
             byte[] wkbyBytes;
+            // The record arrives as ASCII hex text (16 characters for 8 bytes); take its bytes.
+            DbyBytes = Convert.FromHexString(System.Text.Encoding.ASCII.GetString(DbyBytes));
 
             // The record layout is bytes 0-3 for the power-on time, byte 4 for the device address
             // and bytes 5 onward reserved, so at least 5 bytes are needed.
             wkbyBytes = new byte[CiConnDeviceAddressStart - CiIntgPowerOnTimeStart];
             Array.Copy(DbyBytes, CiIntgPowerOnTimeStart, wkbyBytes, 0, wkbyBytes.Length);
-            // Only the first byte of the time field is formatted here, padded to eight hex digits.
-            DstrIntgPowerOnTime = wkbyBytes[0].ToString("X8");
+            // The four bytes of the time field, low byte first, as eight hex digits.
+            DstrIntgPowerOnTime = System.Buffers.Binary.BinaryPrimitives.ReadUInt32LittleEndian(wkbyBytes).ToString("X8");
 
             wkbyBytes = new byte[CiReservedStart - CiConnDeviceAddressStart];
             Array.Copy(DbyBytes, CiConnDeviceAddressStart, wkbyBytes, 0, wkbyBytes.Length);
