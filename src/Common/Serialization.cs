@@ -12,7 +12,7 @@ namespace SDManager3.Common
         /// <summary>
         /// The layout file lives per user under the local application data folder.
         /// </summary>
-        private static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "OMRON", "SD Manager 3", "CurrentLayout.xml");
+        internal static string path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "OMRON", "SD Manager 3", "CurrentLayout.xml");
 
         /// <summary>
         /// When the layout equals the default, nothing is written and an older saved file is left

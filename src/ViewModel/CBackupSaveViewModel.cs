@@ -66,8 +66,7 @@ namespace SDManager3.ViewModel
         public CBackupSaveViewModel()
         {
             // The same folder as the layout file (see Common.Serialization), plus "Backup".
-            BackupFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-                                        "OMRON", "SD Manager 3", CstrBackupSubFolder);
+            BackupFolder = Path.Combine(Path.GetDirectoryName(Common.Serialization.path), CstrBackupSubFolder);
             FileName = CreateFileName();
             IsBackupSaved = SaveBackup();
         }
