@@ -1,3 +1,4 @@
+using System.Reflection;
 using System.Windows;
 
 using ActiproSoftware.Windows.Themes;
@@ -23,6 +24,10 @@ namespace SDManager3.View
             // Bindings in this window resolve against the extracted icon, not against a view
             // model.
             DataContext = CIconImage.Extract("imageres.dll", 76, true);
+
+            // Nothing else provides the version, so it is read from the program's own assembly.
+            AssemblyName DclName = Assembly.GetExecutingAssembly().GetName();
+            lblVersion.Content = DclName.Name + " " + DclName.Version;
         }
 
         #endregion Methods

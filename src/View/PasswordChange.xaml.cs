@@ -47,6 +47,25 @@ namespace SDManager3.View
                 e.Handled = true;
             }
         }
+
+        /// <summary>
+        /// PasswordChangedイベント: a PasswordBox has no command and its Password cannot be bound,
+        /// so each box hands itself to its view-model command whenever its password changes.
+        /// </summary>
+        private void pbxOldPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ViewModel.CPasswordChangeViewModel)this.DataContext).Cmd_OldPasswordChangedCommand.Execute(sender);
+        }
+
+        private void pbxNewPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ViewModel.CPasswordChangeViewModel)this.DataContext).Cmd_NewPasswordChangedCommand.Execute(sender);
+        }
+
+        private void pbxConfirmPassword_PasswordChanged(object sender, RoutedEventArgs e)
+        {
+            ((ViewModel.CPasswordChangeViewModel)this.DataContext).Cmd_ConfirmPasswordChangedCommand.Execute(sender);
+        }
         #endregion
     }
 }

@@ -17,7 +17,9 @@ namespace SDManager3.ViewModel
         private bool isUiEnable = false;
         private bool isEDMEnable;
         private bool isEDMDisable;
-        private double allowableDelayTimeForSlider;
+        // Starts at the setting's initial value, inside the slider's range (set in the view's
+        // code-behind), so the bound slider does not coerce it and write the minimum back.
+        private double allowableDelayTimeForSlider = double.Parse(CEDMSetting.CstrInitAllowDelayTime);
         private string allowableDelayTime;
         private bool isInterlockStartEnable;
         private bool isInterlockStartDisable;
