@@ -1010,6 +1010,9 @@ namespace SDManager3.View
         /// <param name="DclEvent">システム引数</param>
         private void onSelectRangeX(Object DclSender, SelectionChangedEventArgs DclEvent)
         {
+            // The combo box is bound, so it first selects when the DataContext is set, before the
+            // constructor has created the chart; there is nothing to redraw yet.
+            if (DclChartGraph == null) return;
             int DiSelectedChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiSelectedChannel).DiBeamsNum;
             CAuxEndCapLampViewModel DclContext = GetContext();

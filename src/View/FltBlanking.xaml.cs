@@ -401,6 +401,9 @@ namespace SDManager3.View
 		/// <param name="DclEvent"></param>
 		private void onSelectRangeX(object DclSender, SelectionChangedEventArgs DclEvent)
 		{
+			// The combo box is bound, so it first selects when the DataContext is set, before the
+			// constructor has created the chart; there is nothing to redraw yet.
+			if (DclChartGraph == null) return;
 			DrawGraph();
 		}
     }

@@ -44,28 +44,6 @@ namespace SDManager3.View
         }
 
         /// <summary>
-        /// 機種選択変更: a combo box has no command, so a change of a unit's model runs the view
-        /// model's matching ChangeMOS command, which reloads that unit's beam list (and, for the
-        /// first unit, the models offered for the cascaded units).
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private void SensorType_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            ((ViewModel.CNewFileViewModel)this.DataContext).ChangeMOSCommand.Execute(null);
-        }
-
-        private void SensorType_2_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            ((ViewModel.CNewFileViewModel)this.DataContext).ChangeMOSCommand_2nd.Execute(null);
-        }
-
-        private void SensorType_3_SelectionChanged(object sender, SelectionChangedEventArgs e)
-        {
-            ((ViewModel.CNewFileViewModel)this.DataContext).ChangeMOSCommand_3rd.Execute(null);
-        }
-
-        /// <summary>
         /// キャンセルボタンクリック
         /// </summary>
         /// <param name="sender"></param>

@@ -22,19 +22,5 @@ namespace SDManager3.View
 			// model.
 			DataContext = CMainWindowViewModel.DclVmReducedResolution;
 		}
-
-		/// <summary>
-		/// A combo box has no Command, so the choice of the number of reduced beams runs the view
-		/// model's Cmd_SelectReducedBeams here, after the SelectedItem binding has stored it. A
-		/// selection that only clears the combo (no item added) is not passed on.
-		/// </summary>
-		private void OnSelectReducedBeams(object sender, SelectionChangedEventArgs e)
-		{
-			CReducedResolutionViewModel DclContext = DataContext as CReducedResolutionViewModel;
-			if ((DclContext != null) && (e.AddedItems.Count > 0))
-			{
-				DclContext.Cmd_SelectReducedBeams.Execute(null);
-			}
-		}
 	}
 }

@@ -531,6 +531,9 @@ namespace SDManager3.View {
 
 
         private void onChangedBeamsNum( object DclObject, SelectionChangedEventArgs DclEvent ) {
+            // The combo box is bound, so it first selects when the DataContext is set, before the
+            // constructor has created the chart; there is nothing to redraw yet.
+            if( DclChartGraph == null ) return;
 
             CWarningZoneViewModel DclWarningZoneViewModel = (CWarningZoneViewModel)this.DataContext;
             int DiBeamsNum = getShowBeamsNum();
@@ -549,6 +552,9 @@ namespace SDManager3.View {
         /// <param name="DclSender"></param>
         /// <param name="DclEvent"></param>
         private void onSelectRangeX( object DclSender, SelectionChangedEventArgs DclEvent ) {
+            // The combo box is bound, so it first selects when the DataContext is set, before the
+            // constructor has created the chart; there is nothing to redraw yet.
+            if( DclChartGraph == null ) return;
 
             int DiSelectChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic( DiSelectChannel ).DiBeamsNum;

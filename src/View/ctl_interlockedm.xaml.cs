@@ -33,20 +33,6 @@ namespace SDManager3.View
 
         }
 
-        /// <summary>
-        /// A combo box has no Command, so a PSDI choice runs the view model's CmdPSDISetting here,
-        /// after the SelectedIndex binding has stored it in PSDIIsSelected. A selection that only
-        /// clears the combo (no item added, e.g. while the PSDI list is replaced) is not passed on.
-        /// </summary>
-        private void OnSelectPSDI(object sender, SelectionChangedEventArgs e)
-        {
-            CInterlockEDMViewModel DclContext = DataContext as CInterlockEDMViewModel;
-            if ((DclContext != null) && (e.AddedItems.Count > 0))
-            {
-                DclContext.CmdPSDISetting.Execute(null);
-            }
-        }
-
 
     }
 }

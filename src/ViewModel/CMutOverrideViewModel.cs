@@ -553,13 +553,16 @@ namespace SDManager3.ViewModel
                     DdValue >= decimal.Parse(CMutFunc.CstrMinDynamicMutMeasurementTime) &&
                     DdValue <= decimal.Parse(CMutFunc.CstrMaxDynamicMutMeasurementTime))
                 {
-                    // The text is kept as typed; the stored value always has one decimal place.
-                    DclMutFunc.DstrDynamicMutMeasurementTime = DdValue.ToString("F1");
-                    if (measurementTime == value)
+                    // The text shown and the stored value both have one decimal place, as the
+                    // view's TextChanged handler writes them back; keeping the typed text instead
+                    // would let that handler overwrite the box while the user types.
+                    string DstrText = DdValue.ToString("F1");
+                    DclMutFunc.DstrDynamicMutMeasurementTime = DstrText;
+                    if (measurementTime == DstrText && value == DstrText)
                     {
                         return;
                     }
-                    measurementTime = value;
+                    measurementTime = DstrText;
                 }
                 else
                 {
