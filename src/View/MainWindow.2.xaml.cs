@@ -1046,6 +1046,8 @@ namespace SDManager3.View
 			this.Dispatcher.Invoke(DispatcherPriority.Normal, new Action(
 				delegate
 				{
+					// Offline there is no port to reconnect (DclIFU is null); only the worker restarts.
+					if (CMainWindowViewModel.DclAppInfo.IsOffline) return;
 					// ***** ポートの再接続
 					var preConnectedPortName = CMainWindowViewModel.DclIFU.GetPortName();
 					EErrorCode DeClosePortErrorCode = CMainWindowViewModel.DclIFU.ClosePort();

@@ -651,7 +651,7 @@ namespace SDManager3.ViewModel
             PowerOnTimeVisiblity = Visibility.Collapsed;
 
             // Setting of sensor - Shows multiple lines in Tap + EMT (version 2) setting
-            if (CMainWindowViewModel.DclAppInfo.DeSensorMode != ESensorMode.NORMAL && CMainWindowViewModel.DclIFU.IsOnlyTAP == false)
+            if (!CMainWindowViewModel.DclAppInfo.IsOffline && CMainWindowViewModel.DclAppInfo.DeSensorMode != ESensorMode.NORMAL && CMainWindowViewModel.DclIFU.IsOnlyTAP == false)
             {
                 // Setting of receiver and emitter
                 bool isReceiver = CMainWindowViewModel.DclIFU.IsReceiver[iChannel];
@@ -690,8 +690,8 @@ namespace SDManager3.ViewModel
             }
             else
             {
-                // In normal mode, or when the device is TAP only, both lines are always shown in
-                // the default order.
+                // Offline, in normal mode, or when the device is TAP only, both lines are always
+                // shown in the default order.
                 PowerOnTimeEMTVisiblity = Visibility.Visible;
                 PowerOnTimeVisiblity = Visibility.Visible;
 

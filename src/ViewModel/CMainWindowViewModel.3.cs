@@ -550,6 +550,8 @@ namespace SDManager3.ViewModel
             // splash Close call below still runs, because Shutdown does not leave the constructor.
             if (!this.InitApp(ref Dresult))
             {
+                // The window is not shown when the start failed (App checks DbIsRaunch).
+                DclAppInfo.DbIsRaunch = false;
                 MessageBox.Show(Dresult);
                 Application.Current.Shutdown();
             }

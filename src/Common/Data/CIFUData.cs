@@ -41,7 +41,7 @@ namespace SDManager3.Common.Data
         /// <summary>
         /// 床メット情報0フィールド
         /// </summary>
-        public static string[] DstrFltBlanking0 = new string[] { "", "", "" };
+        public static string[] DstrFltBlanking0 = new string[] { "0000010100010100", "0000010100010100", "0000010100010100" };
 
         /// <summary>
         /// 床メット情報1フィールド

@@ -99,7 +99,7 @@ namespace ActiproSoftware.Windows.Controls.Docking.Serialization
                 XAttribute title = element.Attribute("Title");
                 if (title != null)
                 {
-                    window.Title = title.Value;
+                    window.SetCurrentValue(DockingWindow.TitleProperty, title.Value);
                 }
             }
         }
