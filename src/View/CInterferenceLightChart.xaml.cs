@@ -481,43 +481,6 @@ namespace SDManager3.View
         }
         #endregion
 
-        #region コンボボックス選択
-        /// <summary>
-        /// Selection handlers of the beam, X-axis and Y-axis combo boxes: each runs its view-model
-        /// command, which redraws the chart.
-        /// </summary>
-        private void OnSelectGraphBeam(object sender, SelectionChangedEventArgs e)
-        {
-            RunAfterSelection(e, (DataContext as CInterferenceLightChartViewModel)?.Cmd_SelectGraphBeam);
-        }
-
-        private void OnSelectRangeX(object sender, SelectionChangedEventArgs e)
-        {
-            RunAfterSelection(e, (DataContext as CInterferenceLightChartViewModel)?.Cmd_SelectRangeX);
-        }
-
-        private void OnSelectRangeY(object sender, SelectionChangedEventArgs e)
-        {
-            RunAfterSelection(e, (DataContext as CInterferenceLightChartViewModel)?.Cmd_SelectRangeY);
-        }
-
-        /// <summary>
-        /// Runs the command once the combo box has finished its selection change, so the view model
-        /// already holds the new choice (the beam combo box writes it back through its Text, which
-        /// changes after SelectionChanged). Changes raised while the view is still being built (not
-        /// yet loaded) or that only clear the selection are ignored; the constructor draws the
-        /// first chart.
-        /// </summary>
-        private void RunAfterSelection(SelectionChangedEventArgs e, ICommand command)
-        {
-            if (!IsLoaded || command == null || e.AddedItems.Count == 0)
-            {
-                return;
-            }
-            Dispatcher.BeginInvoke(DispatcherPriority.Normal, (Action)(() => command.Execute(null)));
-        }
-        #endregion
-
         #region パブリック 関数
 
         /// <summary>

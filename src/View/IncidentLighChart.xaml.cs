@@ -419,34 +419,6 @@ namespace SDManager3.View {
       return DbRet;
     }
 
-    /// <summary>
-    /// Selection handlers of the beam, X-axis and Y-axis combo boxes: each runs its view-model
-    /// command, which redraws the chart.
-    /// </summary>
-    private void OnSelectGraphBeam( object sender, SelectionChangedEventArgs e ) {
-      this.RunAfterSelection( e, ( this.DataContext as CIncidentLighChartViewModel )?.Cmd_SelectGraphBeam );
-    }
-
-    private void OnSelectRangeX( object sender, SelectionChangedEventArgs e ) {
-      this.RunAfterSelection( e, ( this.DataContext as CIncidentLighChartViewModel )?.Cmd_SelectRangeX );
-    }
-
-    private void OnSelectRangeY( object sender, SelectionChangedEventArgs e ) {
-      this.RunAfterSelection( e, ( this.DataContext as CIncidentLighChartViewModel )?.Cmd_SelectRangeY );
-    }
-
-    /// <summary>
-    /// Runs the command once the combo box has finished its selection change, so the view model
-    /// already holds the new choice. Changes raised while the view is still being built (not yet
-    /// loaded) or that only clear the selection are ignored; the constructor draws the first chart.
-    /// </summary>
-    private void RunAfterSelection( SelectionChangedEventArgs e, ICommand command ) {
-      if ( !this.IsLoaded || command == null || e.AddedItems.Count == 0 ) {
-        return;
-      }
-      this.Dispatcher.BeginInvoke( DispatcherPriority.Normal, (Action)( () => command.Execute( null ) ) );
-    }
-
     private bool IsToolTipView() {
       if ((Application.Current.MainWindow == null) || (Application.Current.MainWindow.IsActive == false)) {
         return false;

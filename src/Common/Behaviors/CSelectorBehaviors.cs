@@ -7,7 +7,7 @@ namespace SDManager3.Common.Behaviors
 {
     /// <summary>
     /// Gives a Selector (combo box) the command a button has: Command runs after the user changes
-    /// the selection, once the bound SelectedItem / SelectedValue has reached the view model.
+    /// the selection, once the bound SelectedItem / SelectedValue / Text has reached the view model.
     /// Selections made by the view model itself, and the first selection when the list is loaded,
     /// do not run it, and a selection changed while the command runs does not run it again.
     /// </summary>
@@ -65,15 +65,20 @@ namespace SDManager3.Common.Behaviors
             ICommand DclCommand = GetCommand(DclSelector);
             if (DclCommand == null || !DclCommand.CanExecute(null)) return;
 
-            DbIsExecuting = true;
-            try
+            // Run once the combo box has finished its change: a Text binding is written back only
+            // after SelectionChanged.
+            DclSelector.Dispatcher.BeginInvoke(new System.Action(() =>
             {
-                DclCommand.Execute(null);
-            }
-            finally
-            {
-                DbIsExecuting = false;
-            }
+                DbIsExecuting = true;
+                try
+                {
+                    DclCommand.Execute(null);
+                }
+                finally
+                {
+                    DbIsExecuting = false;
+                }
+            }));
         }
     }
 }
