@@ -60,6 +60,8 @@ namespace SDManager3
             }
             else
             {
+                // The setting list, maintenance-log and 6σ CSV files are read and written as Shift_JIS.
+                System.Text.Encoding.RegisterProvider(System.Text.CodePagesEncodingProvider.Instance);
                 ThemeManager.CurrentTheme = ThemeName.VisualStudio2013.ToString();
 
                 ViewModels = new Dictionary<Type, Type>();

@@ -121,8 +121,8 @@ namespace SDManager3.ViewModel
         ////////////////////////////////////////////////////////////////////////////////
         /// <summary>
         /// File name: "Backup_" + date and time + "_&lt;form&gt;_chN" for each connected sensor +
-        /// the setting-file extension, e.g. Backup_20240305_142530_FORMA_ch1.f3sg. The time keeps
-        /// several backups of one day apart.
+        /// ".sdm3", the one extension the setting-file loader accepts, e.g.
+        /// Backup_20240305_142530_FORMA_ch1.sdm3. The time keeps several backups of one day apart.
         /// </summary>
         //--------------
         private static string CreateFileName()
@@ -149,7 +149,7 @@ namespace SDManager3.ViewModel
                 DstrName = DstrName.Replace(DcInvalid, '_');
             }
 
-            return DstrName + CSettings.F3SG_FILE_EXTENSION;
+            return DstrName + ".sdm3";
         }
 
         ////////////////////////////////////////////////////////////////////////////////
