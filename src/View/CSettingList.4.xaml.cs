@@ -331,9 +331,9 @@ namespace SDManager3.View
 
         private void AddPowerOnTimeList(SDManager3.Common.Data.CSettingParameter DclSettingParameter, bool DbMuting, string DstrChannel, int DiChannel)
         {
-            // In NORMAL_MODE the row is always added. In other modes it is added only when this
-            // channel is a receiver. DiChannel must be a valid index into IsReceiver.
-            if ((ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL) || ViewModel.CMainWindowViewModel.DclIFU.IsReceiver[DiChannel])
+            // Offline or in NORMAL mode the row is always added. In other modes it is added only
+            // when this channel is a receiver. DiChannel must be a valid index into IsReceiver.
+            if ((ViewModel.CMainWindowViewModel.DclAppInfo.IsOffline == true) || (ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL) || ViewModel.CMainWindowViewModel.DclIFU.IsReceiver[DiChannel])
             {
                 string La_sFunction = SDManager3.Properties.Resources.SetList_Func_PowerOnTimeRec;
                 string La_sParam = SDManager3.Properties.Resources.SetList_Param_PT_PowerOnTimeThresh;
@@ -365,7 +365,7 @@ namespace SDManager3.View
         /// </summary>
         private void AddPowerOnTimeListEmt(SDManager3.Common.Data.CSettingParameter DclSettingParameter, bool DbMuting, string DstrChannel, int DiChannel)
         {
-            if ((ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL ) || ViewModel.CMainWindowViewModel.DclIFU.IsEmitter[DiChannel])
+            if ((ViewModel.CMainWindowViewModel.DclAppInfo.IsOffline == true) || (ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL ) || ViewModel.CMainWindowViewModel.DclIFU.IsEmitter[DiChannel])
             {
                 string La_sFunction = SDManager3.Properties.Resources.SetList_Func_PowerOnTimeEmt;
                 string La_sParam = SDManager3.Properties.Resources.SetList_Param_PT_PowerOnTimeThresh;

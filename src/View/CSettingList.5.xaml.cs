@@ -31,10 +31,10 @@ namespace SDManager3.View
                 DstrData += "[" + Properties.Resources.Reciever + "]\n";
                 for (int DiCnt = 0; DiCnt < DiConnection; DiCnt++)
                 {
-                    // In NORMAL mode every channel gets a form and serial block. In any other
-                    // mode, only channels that IsReceiver marks are written. IsReceiver,
+                    // Offline or in NORMAL mode every channel gets a form and serial block. In any
+                    // other mode, only channels that IsReceiver marks are written. IsReceiver,
                     // DlstSensorForm and GetStringArea must all cover indexes 0 to DiConnection-1.
-                    if (ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL || ViewModel.CMainWindowViewModel.DclIFU.IsReceiver[DiCnt])
+                    if (ViewModel.CMainWindowViewModel.DclAppInfo.IsOffline == true || ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL || ViewModel.CMainWindowViewModel.DclIFU.IsReceiver[DiCnt])
                     {
                         // Channel labels are 1-based. Index 0 becomes "1CH".
                         string DstrChannelForSensorForm = (DiCnt + 1).ToString() + "CH";
@@ -93,7 +93,7 @@ namespace SDManager3.View
                     // This mirrors the receiver block but filters on IsEmitter. It uses the same
                     // form list and serial area per channel, so a channel that is both receiver
                     // and emitter shows identical lines in both sections.
-                    if (ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL || ViewModel.CMainWindowViewModel.DclIFU.IsEmitter[DiCnt])
+                    if (ViewModel.CMainWindowViewModel.DclAppInfo.IsOffline == true || ViewModel.CMainWindowViewModel.DclAppInfo.DeSensorMode == Common.Settings.ESensorMode.NORMAL || ViewModel.CMainWindowViewModel.DclIFU.IsEmitter[DiCnt])
                     {
                         string DstrChannelForSensorForm = (DiCnt + 1).ToString() + "CH";
                         string DstrSensorFrom = ViewModel.CMainWindowViewModel.DclAppInfo.DlstSensorForm[DiCnt];

@@ -34,6 +34,12 @@ namespace SDManager3.View
             root.RowDefinitions.Add( new RowDefinition { Height = GridLength.Auto } );
 
             ListParam = new ListView();
+            GridView gridView = new GridView();
+            gridView.Columns.Add( new GridViewColumn { Header = "Channel", DisplayMemberBinding = new System.Windows.Data.Binding( "DstrChannel" ) } );
+            gridView.Columns.Add( new GridViewColumn { Header = "Function", DisplayMemberBinding = new System.Windows.Data.Binding( "DstrFunc" ) } );
+            gridView.Columns.Add( new GridViewColumn { Header = "Parameter", DisplayMemberBinding = new System.Windows.Data.Binding( "DstrParameter" ) } );
+            gridView.Columns.Add( new GridViewColumn { Header = "Value", DisplayMemberBinding = new System.Windows.Data.Binding( "DstrValue" ) } );
+            ListParam.View = gridView;
             Grid.SetRow( ListParam, 0 );
             root.Children.Add( ListParam );
 
@@ -44,6 +50,9 @@ namespace SDManager3.View
 
             button1 = new Button { Content = "OK", Margin = new Thickness( 4 ), MinWidth = 80 };
             button1.Click += OnClickOK;
+            // OK writes: shown only for Write, enabled only when the view model allows the write.
+            button1.SetBinding( Button.IsEnabledProperty, "IsWriteEnable" );
+            button1.SetBinding( Button.VisibilityProperty, "IsWriteVisible" );
             buttonPanel.Children.Add( button1 );
 
             button2 = new Button { Content = "Save", Margin = new Thickness( 4 ), MinWidth = 80 };

@@ -136,9 +136,9 @@ namespace SDManager3.View
                     DstrChannel = "";
                 } // end if(Receiver)
 
-                // In NORMAL mode, or when this channel is a receiver, the receiver-side functions
-                // are listed. An emitter in a setting mode skips them.
-                if ((CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
+                // Offline, in NORMAL mode, or when this channel is a receiver, the receiver-side
+                // functions are listed. An emitter in a setting mode skips them.
+                if ((CMainWindowViewModel.DclAppInfo.IsOffline == true) || (CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
                 {
 
                     AddLoadSwitchCntList(DclSettingParameter, DbMuting, DstrChannel);
@@ -190,7 +190,7 @@ namespace SDManager3.View
                     AddExternalTestFunction(DclSettingParameter, DbMuting, DstrChannel);
                 } // end if(externaltest)
 
-                if ((CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
+                if ((CMainWindowViewModel.DclAppInfo.IsOffline == true) || (CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
                 {
                     AddPSDI(DclSettingParameter, DbMuting, DstrChannel);
                     AddTeachIn(DclSettingParameter, DbMuting, DstrChannel);
@@ -202,7 +202,7 @@ namespace SDManager3.View
                     AddRangeSelection(DclSettingParameter, DbMuting, DstrChannel);
                 }  // end if (外部入力)
 
-                if ((CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
+                if ((CMainWindowViewModel.DclAppInfo.IsOffline == true) || (CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
                 {
                     AddResetInputSpiltTime(DclSettingParameter, DbMuting, DstrChannel);
                 } // end if (receiver)
@@ -224,7 +224,7 @@ namespace SDManager3.View
                     DstrChannel = "";
                 }
 
-                if ((CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
+                if ((CMainWindowViewModel.DclAppInfo.IsOffline == true) || (CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
                 {
                     AddReducedResolutionList(DclSettingParameter, DbMuting, DstrChannel, DiChannel);
                     AddDesignedBeamOutList(DclSettingParameter, DbMuting, DstrChannel, DiChannel);
@@ -268,7 +268,7 @@ namespace SDManager3.View
                     DstrChannel = "";
                 } // end if(Receiver)
 
-                if ((CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
+                if ((CMainWindowViewModel.DclAppInfo.IsOffline == true) || (CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.NORMAL) || (CMainWindowViewModel.DclIFU.IsReceiver[DiChannel] == true))
                 {
                     AddLoadSwitchCntList(DclSettingParameter, DbMuting, DstrChannel);
                 }
