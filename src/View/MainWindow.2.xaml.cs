@@ -142,6 +142,19 @@ namespace SDManager3.View
 			Dispatcher.BeginInvoke(new Action(() => ((CMainWindowViewModel)DataContext).Cmd_MainWindowSizeChanged.Execute(null)));
 		}
 
+		// ************************************************ OnRibbonMinimizedChanged
+		// process		：リボンの最小化切替
+		// memo			：利用者による切替のときだけ実行する (a change from the view model already matches it)
+		// ************************************************ 
+		private void OnRibbonMinimizedChanged(object sender, EventArgs e)
+		{
+			CMainWindowViewModel DclViewModel = DataContext as CMainWindowViewModel;
+			if (DclViewModel != null && RibbonControl.IsMinimized != DclViewModel.RibbonIsMinimalized)
+			{
+				DclViewModel.Cmd_RibbonMinimizedChanged.Execute(null);
+			}
+		}
+
 		// ************************************************ OnTreeLostFocus
 		// process		：機能ツリーのフォーカス喪失 (the same node can be chosen again)
 		// ************************************************ 
@@ -213,6 +226,11 @@ namespace SDManager3.View
 				e.Cancel = true;
 				// Handled stays false so the DockSite still processes the cancelled event.
 				e.Handled = false;
+				// The document space stays open; closing it shows the top page again.
+				if (e.Windows[0] == SpaceE)
+				{
+					((CMainWindowViewModel)DataContext).Cmd_ESpaceClosed.Execute(null);
+				}
 			}
 			else
 			{

@@ -11,8 +11,8 @@ namespace ActiproSoftware.Windows.Controls.Docking
 {
     /// <summary>
     /// Shows its content (a tree of split containers and tool window containers) and keeps track
-    /// of the tool windows in it. The stand-in has no docking commands, so the docking events
-    /// below are declared for handlers but never raised.
+    /// of the tool windows in it. Of the docking events below, only <see cref="WindowsClosing"/> is
+    /// raised (by a tool window's close button); the stand-in has no docking menus or auto-hide.
     /// </summary>
     public class DockSite : ContentControl
     {

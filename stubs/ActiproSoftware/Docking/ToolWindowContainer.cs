@@ -5,17 +5,26 @@ using System.Windows.Data;
 
 namespace ActiproSoftware.Windows.Controls.Docking
 {
-    /// <summary>Shows its tool windows as tabs headed by their titles; a collapsed window hides its tab.</summary>
+    /// <summary>
+    /// Shows its tool windows as tabs headed by their titles and, while a window can be closed, a
+    /// close button; a collapsed window hides its tab.
+    /// </summary>
     public class ToolWindowContainer : TabControl
     {
         /// <inheritdoc/>
         protected override void PrepareContainerForItemOverride(DependencyObject element, object item)
         {
             base.PrepareContainerForItemOverride(element, item);
-            if (element is TabItem tab && item is DockingWindow window)
+            if (element is TabItem tab && item is ToolWindow window)
             {
-                tab.SetBinding(HeaderedContentControl.HeaderProperty,
+                TextBlock title = new TextBlock();
+                title.SetBinding(TextBlock.TextProperty,
                     new Binding { Source = window, Path = new PropertyPath(DockingWindow.TitleProperty) });
+                Button close = new Button { Content = "×", Margin = new Thickness(6, 0, 0, 0), Padding = new Thickness(3, 0, 3, 0) };
+                close.SetBinding(VisibilityProperty,
+                    new Binding { Source = window, Path = new PropertyPath(ToolWindow.CanCloseProperty), Converter = new BooleanToVisibilityConverter() });
+                close.Click += (sender, e) => window.Close();
+                tab.Header = new StackPanel { Orientation = Orientation.Horizontal, Children = { title, close } };
                 tab.SetBinding(VisibilityProperty,
                     new Binding { Source = window, Path = new PropertyPath(VisibilityProperty) });
             }

@@ -1,6 +1,7 @@
 // Stand-in for the commercial control library: saves and restores the tool window layout of a DockSite.
 using System;
 using System.Windows;
+using System.Windows.Data;
 using System.Xml;
 using System.Xml.Linq;
 
@@ -47,7 +48,8 @@ namespace ActiproSoftware.Windows.Controls.Docking.Serialization
         }
 
         /// <summary>
-        /// Applies a string from <see cref="SaveToString"/> to the tool windows of the same names.
+        /// Applies a string from <see cref="SaveToString"/> to the tool windows of the same names; a
+        /// title that is bound to data is left to its binding.
         /// Unknown names and values are skipped; a null, empty or unreadable string changes nothing.
         /// </summary>
         public void LoadFromString(string layout, DockSite dockSite)
@@ -96,8 +98,9 @@ namespace ActiproSoftware.Windows.Controls.Docking.Serialization
                         window.Visibility = Visibility.Visible;
                     }
                 }
+                // A title bound to data keeps its binding's value.
                 XAttribute title = element.Attribute("Title");
-                if (title != null)
+                if (title != null && BindingOperations.GetBindingExpressionBase(window, DockingWindow.TitleProperty) == null)
                 {
                     window.SetCurrentValue(DockingWindow.TitleProperty, title.Value);
                 }
