@@ -13,7 +13,8 @@ namespace ActiproSoftware.Windows.Controls.Grids
     /// Lists its <see cref="Properties"/> (name and value template) and then the simple public
     /// properties of <see cref="DataObject"/> (name and value: a two-way editor for writable
     /// numbers, strings and enums, read-only text otherwise), grouped under category headings.
-    /// Column 0 holds the names, column 1 the values.
+    /// Column 0 holds the names, column 1 the values. The names and headings of <see cref="Properties"/>
+    /// follow later changes of their models' values.
     /// </summary>
     public class PropertyGrid : TreeListView
     {
@@ -44,13 +45,13 @@ namespace ActiproSoftware.Windows.Controls.Grids
         private void Refresh()
         {
             object data = DataObject ?? DataContext;
-            List<(string Category, string Name, UIElement Value)> rows = new List<(string, string, UIElement)>();
+            List<(string Category, string Name, UIElement Value, PropertyModel Model)> rows = new List<(string, string, UIElement, PropertyModel)>();
             foreach (PropertyModel model in Properties)
             {
                 UIElement value = model.ValueTemplate == null
                     ? new TextBlock()
                     : new ContentPresenter { Content = data, ContentTemplate = model.ValueTemplate };
-                rows.Add((model.Category, model.DisplayName, value));
+                rows.Add((model.Category, model.DisplayName, value, model));
             }
             if (DataObject != null)
             {
@@ -59,21 +60,23 @@ namespace ActiproSoftware.Windows.Controls.Grids
                     System.Type type = property.PropertyType;
                     if (property.IsBrowsable && (type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)))
                     {
-                        rows.Add((property.Category, property.DisplayName, CreateValueElement(property, DataObject)));
+                        rows.Add((property.Category, property.DisplayName, CreateValueElement(property, DataObject), null));
                     }
                 }
             }
 
             Items.Clear();
-            foreach (IGrouping<string, (string Category, string Name, UIElement Value)> group in rows.GroupBy(row => row.Category ?? string.Empty))
+            foreach (IGrouping<string, (string Category, string Name, UIElement Value, PropertyModel Model)> group in rows.GroupBy(row => row.Category ?? string.Empty))
             {
                 if (group.Key.Length > 0)
                 {
-                    Items.Add(new TextBlock { Text = group.Key, FontWeight = FontWeights.Bold, Margin = new Thickness(2, 4, 2, 2) });
+                    TextBlock heading = new TextBlock { Text = group.Key, FontWeight = FontWeights.Bold, Margin = new Thickness(2, 4, 2, 2) };
+                    Follow(heading, group.First().Model, PropertyModel.CategoryProperty);
+                    Items.Add(heading);
                 }
-                foreach ((string Category, string Name, UIElement Value) row in group)
+                foreach ((string Category, string Name, UIElement Value, PropertyModel Model) row in group)
                 {
-                    Items.Add(CreateRow(row.Name, row.Value));
+                    Items.Add(CreateRow(row.Name, row.Value, row.Model));
                 }
             }
         }
@@ -103,7 +106,16 @@ namespace ActiproSoftware.Windows.Controls.Grids
             return text;
         }
 
-        private Grid CreateRow(string name, UIElement value)
+        /// <summary>Keeps a text showing a model's property, when the text came from a model.</summary>
+        private static void Follow(TextBlock text, PropertyModel model, DependencyProperty property)
+        {
+            if (model != null)
+            {
+                text.SetBinding(TextBlock.TextProperty, new Binding { Source = model, Path = new PropertyPath(property) });
+            }
+        }
+
+        private Grid CreateRow(string name, UIElement value, PropertyModel model)
         {
             Grid row = new Grid();
             for (int i = 0; i < 2; i++)
@@ -116,13 +128,15 @@ namespace ActiproSoftware.Windows.Controls.Grids
                 }
                 row.ColumnDefinitions.Add(column);
             }
-            row.Children.Add(new TextBlock
+            TextBlock nameText = new TextBlock
             {
                 Text = name,
                 Margin = new Thickness(12, 2, 4, 2),
                 TextTrimming = TextTrimming.CharacterEllipsis,
                 VerticalAlignment = VerticalAlignment.Center,
-            });
+            };
+            Follow(nameText, model, PropertyModel.DisplayNameProperty);
+            row.Children.Add(nameText);
             Grid.SetColumn(value, 1);
             row.Children.Add(value);
             return row;
