@@ -77,6 +77,12 @@ namespace SDManager3.ViewModel
 		{
 			CPasswordChange w = new CPasswordChange();
 			w.ShowDialog();
+			// After a successful change the held admin password is the new one, as after a login.
+			string passWord = (w.DataContext as CPasswordChangeViewModel).ChangedPassword;
+			if (passWord != "")
+			{
+				this.DstrAdminPassword = passWord;
+			}
 		}
 
 		/// <summary>

@@ -41,6 +41,11 @@ namespace SDManager3.ViewModel
         private ICommand cmd_OnClickOk;
         private ICommand cmd_OnClickCancel;
 
+        /// <summary>
+        /// The new password once the sensor has taken and enabled it; empty otherwise.
+        /// </summary>
+        public string ChangedPassword { get; private set; } = "";
+
         public ImageSource Tools
         {
             get { return tools; }
@@ -250,6 +255,7 @@ namespace SDManager3.ViewModel
                         {
                             // エラーモニタリング（パスワード変更に成功しました。）
                             CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Resources.PWChange_Success);
+                            ChangedPassword = newPasswordSetting;
 
                         }
                         else

@@ -334,7 +334,9 @@ namespace SDManager3.ViewModel.Parameter
                 UpdateFltSave();
             }
 
-            if (System.Convert.ToDouble(CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMin) >= System.Convert.ToDouble(CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax))
+            // T1min must stay below T1max, unless T1max is unlimited (∞).
+            if ((CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != CMutFunc.CstrExInfiMutInputTimeLimMax) &&
+                (System.Convert.ToDouble(CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMin) >= System.Convert.ToDouble(CMainWindowViewModel.DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax)))
             {
                 DbResult = false;
             }
