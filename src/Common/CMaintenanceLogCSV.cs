@@ -237,7 +237,7 @@ namespace SDManager3.Common
                         // 遮光刻み量記録
                         List<CMomentaryStopLogDtl> DlstMomentaryStopLogDtl = CMainWindowViewModel.DclIFU.GetMomentaryStopLog(DiTargetSP).GetMomentaryStopLog().GetMomentaryStopLogDtl();
                         sw.WriteLine("Momentary stop log");
-                        sw.WriteLine("Index,Shaded optical axis number,Reserve,Energization time cumulative value");
+                        sw.WriteLine("Index,Shaded optical axis number,Reserve,Off time,Energization time cumulative value");
                         DiIndex = 1;
                         foreach (CMomentaryStopLogDtl DclMomentaryLogDtl in DlstMomentaryStopLogDtl)
                         {
