@@ -59,12 +59,10 @@ namespace SDManager3.Common.Data
           */
         public void SetErrorLogDtl_CPUA(CErrorLogDtl DclInErrorLogDtl)
         {
-            // The match found here is not used further.
+            // The match found here decides whether older entries are removed.
             CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_CPUA.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
-            // Entries with the same sequence number are removed only once the list holds more than
-            // 50 entries. Below that, an entry is added even if its sequence number is already
-            // present.
-            if (DlstErrorLogDtl_CPUA.Count > 50)
+            // Entries with the same sequence number are removed before the new entry is added.
+            if (DclWrkErrorLogDtl != null)
 			{
                 DlstErrorLogDtl_CPUA.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
 			}
