@@ -111,7 +111,7 @@ namespace SDManager3.Common.Data
             // Conversion throws if the bytes are not ASCII hex digits.
             DiWkDataTextData = Convert.ToInt32(DstrWkDataText, 16);
             // 10進数の文字列として出力
-            this.DstrOFFCount =  DbyWkData[0].ToString("D");
+            this.DstrOFFCount =  DiWkDataTextData.ToString("D");
             DiWkOffset = DiWkOffset + CiLightreceptOffCnt;
 
             // 平均化ONカウント
@@ -119,7 +119,7 @@ namespace SDManager3.Common.Data
             Array.Copy(DbyLightReception, DiWkOffset, DbyWkData, 0, CiLightreceptOnCnt);
             DstrWkDataText = "0x" + System.Text.Encoding.ASCII.GetString(DbyWkData);
             DiWkDataTextData = Convert.ToInt32(DstrWkDataText, 16);
-            this.DstrONCount = DbyWkData[0].ToString("D");
+            this.DstrONCount = DiWkDataTextData.ToString("D");
             DiWkOffset = DiWkOffset + CiLightreceptOnCnt;
 
             // 予約１
