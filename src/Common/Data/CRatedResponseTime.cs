@@ -3,8 +3,8 @@ using System;
 namespace SDManager3.Common.Data
 {
     /// <summary>
-    /// Rated response time, which is read-only. Both values are parsed from the start of the same
-    /// text.
+    /// Rated response time, which is read-only. The ms value is parsed from bytes 0-1 and the us
+    /// value from bytes 2-3.
     /// </summary>
     public class CRatedResponseTime : CDataAddrress
     {
@@ -12,11 +12,10 @@ namespace SDManager3.Common.Data
         private string DstrResponseTimeUs;
 
         /// <summary>
-        /// The ms value takes 4 hex characters (2 bytes) and the us value 8 hex characters (4
-        /// bytes).
+        /// The ms value and the us value take 4 hex characters (2 bytes) each.
         /// </summary>
         int CiResTimeMsSize = 4;
-        int CiResTimeUsSize = 8;
+        int CiResTimeUsSize = 4;
 
         /// <summary>
         /// 생성자
@@ -55,11 +54,9 @@ namespace SDManager3.Common.Data
             DiValue = Convert.ToInt32(DstrTempValue, 16);
             DstrResponseTimeMs = DiValue.ToString("D");
 
-            // Reads again from the same offset, not from after the ms field.
-            DstrTempValue = DstrDataText.Substring(IdxAddr, CiResTimeUsSize);
-            // Reverses the bytes within each 16-bit half but keeps the halves in the same order.
-            // "14000000" becomes 0x00140000.
-            DstrTempValue = "0x" + DstrTempValue.Substring(2, 2) + DstrTempValue.Substring(0, 2) + DstrTempValue.Substring(6, 2) + DstrTempValue.Substring(4, 2);
+            // The us field follows the ms field: little-endian, 2 bytes, "14003200" gives 0x0032.
+            DstrTempValue = DstrDataText.Substring(IdxAddr + CiResTimeMsSize, CiResTimeUsSize);
+            DstrTempValue = "0x" + DstrTempValue.Substring(2, 2) + DstrTempValue.Substring(0, 2);
             DiValue = Convert.ToInt32(DstrTempValue, 16);
             DstrResponseTimeUs = DiValue.ToString("D");
         }
