@@ -582,13 +582,8 @@ namespace SDManager3.Graph
 
             PreCreateIncidentLevel(DiInBeams);
 
-            int DistinyCon = DiInBeams;
-            // At most the first 32 rows are redrawn here.
-            if (DiInBeams >= 32)
-            {
-                DistinyCon = 32;
-            }
-            for (int rowcnt = 0; rowcnt < DistinyCon; rowcnt++)
+            // Every row is redrawn here.
+            for (int rowcnt = 0; rowcnt < DiInBeams; rowcnt++)
             {
                 CreateIncidentLevel(DiInBeams, rowcnt, newWidthRatio, newHightRatio);
                 CreateLevelText(DiInBeams, rowcnt, 1, newHightRatio);
