@@ -132,7 +132,7 @@ namespace SDManager3.Graph
       {
         //古いデータから消す
         Int32 IntDataDiff = DlstGraphData.Count() - MAX_NUM_OF_RETENTION_DATA;
-        DlstGraphData.RemoveRange(MAX_NUM_OF_RETENTION_DATA - 1, IntDataDiff);
+        DlstGraphData.RemoveRange(0, IntDataDiff);
       }
       //最低限描画するのに必要なデータ数はそろっているか
       if (NUM_OF_NECESSARY_DATA_FOR_DRAW_GRAPH <= DlstGraphData.Count())
