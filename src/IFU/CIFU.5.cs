@@ -33,52 +33,57 @@ namespace SDManager3.IFU
             // Every exchange on the shared serial link runs under this mutex, so only one request
             // and reply is in flight at a time; each exit path below must release it.
             m_DclMutex.WaitOne();
-
-            // ｺﾏﾝﾄﾞ種別を取得
-            DeCmd = ECommandType.CMD_PARAM_AREA_LOAD_OPEN_CLOSE_CNT_THRESHOLD;
-
-            // ﾌﾚｰﾑ切り出し
-            DstrSendCom = CLoadOpenCloseCountThresholdCmd.GetRequestCommand(false, DeCmd, DclSetData);
-
-            // ﾃﾞｰﾀ送受信
-            DclReciveComList = ExecMultiSendCommand(DstrSendCom, DeCmd);
-
-            // 判定
-            foreach (EDestination DeDst in DclReciveComList.Keys)
+            try
             {
-                // ﾃﾞｰﾀ送受信結果判定
-                DeErrorCode = DclReciveComList[DeDst].GetErrorCode();
-                // The reply is parsed only when the transport succeeded; otherwise the transport
-                // error becomes the result.
-                if (DeErrorCode == EErrorCode.NORMAL)
-                {
-                    // 通信設定情報取得
-                    DclControllerInfo = CLoadOpenCloseCountThresholdCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
-                    // A frame that arrived but failed to parse replaces the transport NORMAL with
-                    // the parser's error code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                // ｺﾏﾝﾄﾞ種別を取得
+                DeCmd = ECommandType.CMD_PARAM_AREA_LOAD_OPEN_CLOSE_CNT_THRESHOLD;
 
+                // ﾌﾚｰﾑ切り出し
+                DstrSendCom = CLoadOpenCloseCountThresholdCmd.GetRequestCommand(false, DeCmd, DclSetData);
+
+                // ﾃﾞｰﾀ送受信
+                DclReciveComList = ExecMultiSendCommand(DstrSendCom, DeCmd);
+
+                // 判定
+                foreach (EDestination DeDst in DclReciveComList.Keys)
+                {
+                    // ﾃﾞｰﾀ送受信結果判定
+                    DeErrorCode = DclReciveComList[DeDst].GetErrorCode();
+                    // The reply is parsed only when the transport succeeded; otherwise the transport
+                    // error becomes the result.
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
-                        // The stored value is only overwritten on a fully successful read, so a
-                        // failed read keeps the previous setting.
-                        DclSettingParameterInfo.GetSettingParameter().SetLoadOpenCloseCnt(DclControllerInfo.GetLoadOpenCloseCnt());
+                        // 通信設定情報取得
+                        DclControllerInfo = CLoadOpenCloseCountThresholdCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                        // A frame that arrived but failed to parse replaces the transport NORMAL with
+                        // the parser's error code.
+                        DeErrorCode = DclControllerInfo.GetErrorCode();
+
+                        if (DeErrorCode == EErrorCode.NORMAL)
+                        {
+                            // The stored value is only overwritten on a fully successful read, so a
+                            // failed read keeps the previous setting.
+                            DclSettingParameterInfo.GetSettingParameter().SetLoadOpenCloseCnt(DclControllerInfo.GetLoadOpenCloseCnt());
+                        }
                     }
+
+                    // ｴﾗｰｺｰﾄﾞ設定
+                    DclSettingParameterInfo.SetErrorCode(DeErrorCode);
+
+                    // 1回分なので終了
+                    break;
                 }
 
-                // ｴﾗｰｺｰﾄﾞ設定
-                DclSettingParameterInfo.SetErrorCode(DeErrorCode);
-
-                // 1回分なので終了
-                break;
+                // The 50 ms pause is taken while the mutex is still held, so the next command on the
+                // link always starts at least 50 ms after this reply.
+                Thread.Sleep(50);
             }
-
-            // The 50 ms pause is taken while the mutex is still held, so the next command on the
-            // link always starts at least 50 ms after this reply.
-            Thread.Sleep(50);
-            // Released only after the pause, which keeps the gap between commands from other
-            // threads.
-            m_DclMutex.ReleaseMutex();
+            finally
+            {
+                // On the normal path, released only after the pause, which keeps the gap between
+                // commands from other threads.
+                m_DclMutex.ReleaseMutex();
+            }
             // With several destinations, only the first enumerated one is judged, because the loop
             // breaks after one pass.
             return DeErrorCode;
