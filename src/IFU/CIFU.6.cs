@@ -331,6 +331,10 @@ namespace SDManager3.IFU
                         break;
                     }
                 }
+                else
+                {
+                    DclCVibrationDetectionDataInfo.SetErrorCode(DeErrCode);
+                }
             }
             // The pause also runs when no destination was found, unlike in GetABIAllocation.
             Thread.Sleep(50); // システム負荷軽減のため50msスリープする
