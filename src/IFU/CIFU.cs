@@ -761,9 +761,8 @@ namespace SDManager3.IFU
                     {                       
                         CommandRequest = CSensorLocalParameter2ndHalfMonitorCmd.GetRequestCommand(DeCommandType, DiChannel);
                         commandInfo = ExecSendCommand(CommandRequest, DeCommandType, DiChannel, ESensorMode.NONE, DeDestinationList);                       
-                        // The error code checked here still comes from the request step, not from
-                        // this send; the response's own error code is never read. Keep this in
-                        // mind before relying on the result of the monitor send.
+                        // The error code checked here comes from the response of this monitor send.
+                        eErrorCode = commandInfo.GetErrorCode();
                         DclSettingParameterInfo.SetErrorCode(eErrorCode);
                         if (eErrorCode == EErrorCode.NORMAL)
                         {
