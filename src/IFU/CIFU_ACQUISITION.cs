@@ -280,6 +280,7 @@ namespace SDManager3.IFU
                     DclLoadOpenCloseCntLogDtl = CLoadOpenCloseCountLogCmd.AnalyzeResCommand(DclCommand.GetCommand(), DiCmd);
                     DiErrCode = DclLoadOpenCloseCntLogDtl.GetErrorCode();
                 }
+                DclRet.SetErrorCode(DiErrCode);
 
                 //通算IO動作回数ログ
                 if (DiErrCode == EErrorCode.NORMAL)
