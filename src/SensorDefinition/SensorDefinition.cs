@@ -155,18 +155,18 @@ namespace SDManager3.SensorDefinition
                     TagString = reader.ReadInnerXml();
                 });
                 // The embedded value is parsed as a decimal unsigned integer. If parsing fails,
-                // the exception is swallowed below and defCRC keeps the caller's value.
+                // the exception is swallowed below and defCRC is set so it cannot match the result.
                 defCRC = uint.Parse(CRC32);
                 //文字列をUTF-8でByte配列に変換
                 Encoding enc = Encoding.UTF8;
                 byte[] bytSrc = enc.GetBytes(TagString);
                 // The checksum starts from a seed of 0 over the UTF-8 bytes of the inner XML, so
                 // any change to whitespace or formatting inside the element changes the result.
-                CrcValue = Crc32Helper.UpdateCrc32(0, bytSrc, 0, TagString.Length);
+                CrcValue = Crc32Helper.UpdateCrc32(0, bytSrc, 0, bytSrc.Length);
             }
             catch (Exception e)
             {
-
+                defCRC = ~CrcValue;
             }
             // Returns 0 whenever loading, the attribute lookup or parsing throws.
             return CrcValue;
