@@ -396,7 +396,7 @@ namespace SDManager3.SettingParameterCtrl
 
             for (int DiloopGetByte = 0; DiloopGetByte < CMainWindowViewModel.DclAppInfo.DiConnection; DiloopGetByte++)
             {
-                DstrByte = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiloopGetByte).GetDataText();
+                DstrByte += CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiloopGetByte).GetDataText();
                 DstrByte += CIFUData.DstrPowerOnTime[DiloopGetByte];
                 DstrByte += CIFUData.DstrPowerOnTimeEmt[DiloopGetByte];
                 DstrByte += CIFUData.DstrMutZone[DiloopGetByte];
@@ -470,8 +470,8 @@ namespace SDManager3.SettingParameterCtrl
                 DstrByte += DclParam.GetWarningZoneFunc(DiloopGetByte).GetDataText();
                 DstrByte += DclParam.GetSpecifiedBeamSetting(DiloopGetByte).GetDataText();
             }
-            // Pads the head area up to three heads with '0' characters. One head adds 496 = 2 ×
-            // 248, two heads add 248, and three heads add nothing. The data area therefore always
+            // Pads the head area up to three heads with '0' characters. No head adds 744 = 3 ×
+            // 248, one head 496 = 2 × 248, two heads 248, and three heads nothing. The data area therefore always
             // comes to 482 + 3 × 248 = 1226 characters, the size LoadFile_V130 reads.
             if (CMainWindowViewModel.DclAppInfo.DiConnection == 1)
             {
@@ -485,6 +485,13 @@ namespace SDManager3.SettingParameterCtrl
                 if (CMainWindowViewModel.DclAppInfo.DiConnection == 2)
                 {
                     for (int Count = 0; Count < 496 / 2; Count++)
+                    {
+                        DstrByte += "0";
+                    }
+                }
+                else if (CMainWindowViewModel.DclAppInfo.DiConnection == 0)
+                {
+                    for (int Count = 0; Count < 496 + 496 / 2; Count++)
                     {
                         DstrByte += "0";
                     }
