@@ -526,6 +526,7 @@ namespace SDManager3.View
             Int32 DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiSelectedChannel).DiBeamsNum;
             outDclIncidentLightLv = CMainWindowViewModel.DclIFU.GetIncidentLightLv(DiSelectedChannel);
             DeErrorCode = outDclIncidentLightLv.GetErrorCode();
+            lock (DlstTeachInArea)
             if (DeErrorCode == EErrorCode.NORMAL)
             {
                 // チェック（切り出し）
@@ -811,9 +812,11 @@ namespace SDManager3.View
         /// </returns>
         private List<string> GetTeachInArea()
         {
-            // The live list is returned, not a copy, so the caller sees whatever the polling loop
-            // last wrote.
-            return DlstTeachInArea;
+            // A copy taken under the lock, so the caller never sees a half-rewritten list.
+            lock (DlstTeachInArea)
+            {
+                return new List<string>(DlstTeachInArea);
+            }
         }
 
         #endregion
