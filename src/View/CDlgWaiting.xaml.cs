@@ -11,6 +11,7 @@ namespace SDManager3.View
 		//Action 대리자 선언.  (변수임)
 		private Action action;
 		private BackgroundWorker m_DclWorker = new BackgroundWorker();
+		private bool workDone = false;
 
 		// Dialog 생성자
 		public CDlgWaiting(string title, Action action)
@@ -45,7 +46,8 @@ namespace SDManager3.View
 			}
 
 			// Set before Close, or OnClosing would cancel it.
-			isComplete = true;
+			isComplete = e.Error == null;
+			workDone = true;
 			Close();
 		}
 
@@ -54,7 +56,7 @@ namespace SDManager3.View
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			if(!isComplete)
+			if(!workDone)
 			{
 				e.Cancel = true;
 			}
