@@ -69,6 +69,10 @@ namespace SDManager3.View
 
             // The worker is static, so each new instance of this view replaces the one StopWorker
             // and IsWorking refer to.
+            if (m_DclWorker != null && m_DclWorker.IsBusy)
+            {
+                m_DclWorker.CancelAsync();
+            }
             m_DclWorker = new BackgroundWorker();
             m_DclWorker.DoWork += new DoWorkEventHandler(OnDoWorkChart);
             m_DclWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(OnRunWorkerCompletedChart);
@@ -143,7 +147,7 @@ namespace SDManager3.View
                 // Cancellation is checked only after a full pass, so a stop request takes effect
                 // after the current draw and before the 50 ms sleep. The output-stop request is
                 // sent from this worker thread before it ends.
-                if (m_DclWorker.CancellationPending)
+                if (((BackgroundWorker)DclSender).CancellationPending)
                 {
                     DeErrorCode = CMainWindowViewModel.DclIFU.RequestOutputaStop();
                     return;
@@ -199,9 +203,12 @@ namespace SDManager3.View
             if (!(m_DclWorker.IsBusy && CMainWindowViewModel.DclAppInfo.DeSensorMode != ESensorMode.SETTING_USER)
                 || CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.SETTING_ADMIN)
             {
-                // Convert.ToInt32 throws on non-numeric text. Unlike the worker, this path has no
-                // TryParse fallback.
-                int DiGraphBeam = Convert.ToInt32(CMainWindowViewModel.DclVmInterferenceLightChart.SelectedGraphBeam);
+                // Non-numeric text falls back to showing every beam.
+                int DiGraphBeam;
+                if (!int.TryParse(CMainWindowViewModel.DclVmInterferenceLightChart.SelectedGraphBeam, out DiGraphBeam))
+                {
+                    DiGraphBeam = DiBeams;
+                }
                 // The selected beam count is capped at the sensor's beam count, so a value left
                 // over from a sensor with more beams is cut back. For example, a selection of 60
                 // on a 40-beam sensor becomes 40, and the combo is updated to match.
@@ -469,8 +476,12 @@ namespace SDManager3.View
             double DdCanvasHeight = (double)scrollViewer1.ViewportHeight;
             int DiChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiChannel).DiBeamsNum;
-            // This throws if the combo text is not numeric at the moment of a resize.
-            int DiGraphBeam = Convert.ToInt32(CMainWindowViewModel.DclVmInterferenceLightChart.SelectedGraphBeam);
+            // Non-numeric combo text at the moment of a resize falls back to every beam.
+            int DiGraphBeam;
+            if (!int.TryParse(CMainWindowViewModel.DclVmInterferenceLightChart.SelectedGraphBeam, out DiGraphBeam))
+            {
+                DiGraphBeam = DiBeams;
+            }
             // One pixel is taken off the width, and the canvas width and height are updated on
             // every scroll change before the graph is redrawn.
             DclChartGraph.DdDefaultWidth = DdCanvasWidth - 1;
