@@ -61,6 +61,10 @@ namespace SDManager3.View
             // The worker is held in a static field, so a newly created screen replaces the worker
             // that StopWorker and IsWorking refer to. WorkerSupportsCancellation must be true for
             // CancelAsync in StartStopMonitoring and StopWorker to work.
+            if (m_DclWorker != null && m_DclWorker.IsBusy)
+            {
+                m_DclWorker.CancelAsync();
+            }
             m_DclWorker = new BackgroundWorker();
             m_DclWorker.DoWork += OnDoWorkChart;
             m_DclWorker.RunWorkerCompleted += OnRunWorkerCompletedChart;
@@ -93,8 +97,6 @@ namespace SDManager3.View
                 //選択監視対象が変わった場合
                 if (DiTarget != DiPreTarget)
                 {
-                    //ピークボトムのリスト初期化
-                    DclListGraph.InitPeakBottom(DiBeams);
                     DiPreTarget = DiTarget;
 
                     // Invoke is synchronous, so the rebuild finishes on the UI thread before this
@@ -102,6 +104,8 @@ namespace SDManager3.View
                     // touched directly from this worker.
                     Dispatcher.Invoke(DispatcherPriority.Normal, new Action(() =>
                     {
+                        //ピークボトムのリスト初期化
+                        DclListGraph.InitPeakBottom(DiBeams);
                         DclListGraph.SetInterferenceLightData(DclInterferenceLightLv);
                         DclListGraph.CreateGraph(DiBeams);
                     }));
@@ -124,7 +128,7 @@ namespace SDManager3.View
                 // takes effect on the next pass, up to about 200 ms plus one round trip later. The
                 // output-stop request is sent from this worker thread before the loop exits, never
                 // from the UI thread.
-                if (m_DclWorker.CancellationPending)
+                if (((BackgroundWorker)DclSender).CancellationPending)
                 {
                     DeErrorCode = CMainWindowViewModel.DclIFU.RequestOutputaStop();
                     break;
