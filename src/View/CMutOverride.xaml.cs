@@ -188,6 +188,10 @@ namespace SDManager3.View
                 DlstTeachInArea.Add("0");
             }
 
+            if (m_DclWorker != null)
+            {
+                m_DclWorker.CancelAsync();
+            }
             m_DclWorker = new BackgroundWorker();
             m_DclWorker.DoWork += new DoWorkEventHandler(OnDoWorkChart);
             m_DclWorker.RunWorkerCompleted +=
@@ -304,14 +308,14 @@ namespace SDManager3.View
             // and pause.
             Thread.Sleep(1000);
             // メインスレッドからの通知がない限りループ
-            while (m_DclWorker.CancellationPending == false)
+            while (((BackgroundWorker)DclSender).CancellationPending == false)
             {
                 int DiChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
                 int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiChannel).DiBeamsNum;
 
                 CIncidentLightLv DclIncidentLightLv = new CIncidentLightLv();
-                // This runs on the worker thread and rewrites DlstTeachInArea there.
-                // GetTeachInArea hands out that same list instance.
+                // This runs on the worker thread and rewrites DlstTeachInArea there, under a lock
+                // on that list. GetTeachInArea hands out a copy taken under the same lock.
                 EErrorCode DeErrorCode = GetIncidentLightLv(out DclIncidentLightLv);
 
 
@@ -414,36 +418,39 @@ namespace SDManager3.View
 
                 IncidentLightLv = outDclIncidentLightLv.GetIncidentLightLv();
 
-                //-------------------------------------
-                // 現状保持していた、Teach In Areaをリストから消す
-                // Erase Teach In Area that was remained from list.
-                //-------------------------------------
-                if (DlstTeachInArea.Count != DiBeams)
+                lock (DlstTeachInArea)
                 {
-                    InitTeachInAreaList();
-                }
-
-                //-------------------------------------
-                // 最新の、Teach In Areaを保存する
-                // Latest Teach In Area is saved.
-                //-------------------------------------
-                for (DiIndex = 0; DiIndex < DiBeams; DiIndex++)
-                {
-                    // 入射光レベルのしきい値(設定値+1)(MUTのOFFのしきい値
-                    // Threshold of incident light level (setting value + 1) (OFF threshold of MUT
-                    if (IncidentLightLv[DiIndex] > int.Parse(DclOperatingRange.GetOFFThreshold()))     
+                    //-------------------------------------
+                    // 現状保持していた、Teach In Areaをリストから消す
+                    // Erase Teach In Area that was remained from list.
+                    //-------------------------------------
+                    if (DlstTeachInArea.Count != DiBeams)
                     {
-                        // RemoveAt followed by Insert at the same index replaces one entry and
-                        // keeps the count at 256. "0" marks a beam above the OFF threshold, "1" a
-                        // beam at or below it. DiBeams must not exceed the list size or the length
-                        // of the received level array.
-                        DlstTeachInArea.RemoveAt(DiIndex);
-                        DlstTeachInArea.Insert(DiIndex, "0");
+                        InitTeachInAreaList();
                     }
-                    else
+
+                    //-------------------------------------
+                    // 最新の、Teach In Areaを保存する
+                    // Latest Teach In Area is saved.
+                    //-------------------------------------
+                    for (DiIndex = 0; DiIndex < DiBeams; DiIndex++)
                     {
-                        DlstTeachInArea.RemoveAt(DiIndex);
-                        DlstTeachInArea.Insert(DiIndex, "1");
+                        // 入射光レベルのしきい値(設定値+1)(MUTのOFFのしきい値
+                        // Threshold of incident light level (setting value + 1) (OFF threshold of MUT
+                        if (IncidentLightLv[DiIndex] > int.Parse(DclOperatingRange.GetOFFThreshold()))     
+                        {
+                            // RemoveAt followed by Insert at the same index replaces one entry and
+                            // keeps the count at 256. "0" marks a beam above the OFF threshold, "1" a
+                            // beam at or below it. DiBeams must not exceed the list size or the length
+                            // of the received level array.
+                            DlstTeachInArea.RemoveAt(DiIndex);
+                            DlstTeachInArea.Insert(DiIndex, "0");
+                        }
+                        else
+                        {
+                            DlstTeachInArea.RemoveAt(DiIndex);
+                            DlstTeachInArea.Insert(DiIndex, "1");
+                        }
                     }
                 }
             }
@@ -746,9 +753,11 @@ namespace SDManager3.View
         /// <returns></returns>
         private List<string> GetTeachInArea()
         {
-            // Returns the live list rather than a copy, so the caller sees every later rewrite by
-            // the polling loop.
-            return this.DlstTeachInArea;
+            // Returns a copy taken under the lock, so the caller never sees a half-rewritten list.
+            lock (DlstTeachInArea)
+            {
+                return new List<string>(DlstTeachInArea);
+            }
         }
 
         #region Events
