@@ -33,6 +33,11 @@ namespace SDManager3.View
         private static BackgroundWorker DclWorkerThred = new BackgroundWorker();
 
         /// <summary>
+        /// ワーカーに登録中のDoWorkハンドラ
+        /// </summary>
+        private static DoWorkEventHandler DclWorkHandler;
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         public CMutSixSigmaAnalyze()
@@ -62,9 +67,14 @@ namespace SDManager3.View
             canvasT5.Visibility = Visibility.Visible;
 
             this.UpdateGraph();
-            // The worker is static and shared by all instances, so each construction adds one more
-            // DoWork handler and RunWorkerAsync then runs every one of them.
-            DclWorkerThred.DoWork += DrawNormalDistributionGraph;
+            // The worker is static and shared by all instances, so each construction replaces the
+            // DoWork handler registered by the previous instance.
+            if (DclWorkHandler != null)
+            {
+                DclWorkerThred.DoWork -= DclWorkHandler;
+            }
+            DclWorkHandler = DrawNormalDistributionGraph;
+            DclWorkerThred.DoWork += DclWorkHandler;
             DclWorkerThred.WorkerSupportsCancellation = true;
         }
         /// <summary>
@@ -343,7 +353,7 @@ namespace SDManager3.View
 
                 int[] DiSelectedIndexs = DclSender.SelectedItems
                          .OfType<MutAnalysisData>()
-                         .Select(i => DclSender.Items.IndexOf(i))
+                         .Select(i => DclViewModel.MutAnalysisDatas.IndexOf(i))
                          .ToArray();
 
                 // 復元対応の為、降順にソート
