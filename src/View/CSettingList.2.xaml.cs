@@ -128,7 +128,8 @@ namespace SDManager3.View
                 strParameterValue = DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMin;
                 diff = IsChangedMutingInputimeLimMin(DclSettingParameter, DbMuting, DstrChannel);
                 bool isOverLimit = false;
-                if (DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != "∞")
+                if (DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != "∞"
+                    && DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != CMutFunc.CstrExInfiMutInputTimeLimMax)
                 {
                     string minTime = DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMin;
                     string maxTime = DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax;
