@@ -567,10 +567,9 @@ namespace SDManager3.View
                 // ポイント数はすべて同じなので１しか調査しない
                 tiPointIncre = 0;
                 // Only the start array is checked, since every recorded range has both a start and
-                // an end. If every beam is specified the ranges fill all slots and the scan goes
-                // past the array end; with one beam and flag "1" the index reaches 1 on a
-                // one-element array.
-                while (tthstrPoint1[tiPointIncre] != "0")
+                // an end. If the ranges fill all slots, such as one beam with flag "1", the scan
+                // stops at the array end.
+                while (tiPointIncre < tiBeamsNum && tthstrPoint1[tiPointIncre] != "0")
                 {
                     // Ranges are joined as "start-end" with two spaces after each, so flags
                     // 1,1,0,1 on 4 beams show "1-2  4-4  ".
