@@ -761,7 +761,7 @@ namespace SDManager3.View
             return Check;
         }
         /// <summary>
-        /// The beam lists go through IsChangedArea, so differences in length alone are not
+        /// The beam lists go through IsChangedArea, so a difference in length alone is also
         /// reported.
         /// </summary>
         private bool IsChangedDesignatedBeamArea(Common.Data.CSettingParameter DclSettingParameter, bool DbMuting, string DstrChannel, int DiTarget)
@@ -777,10 +777,9 @@ namespace SDManager3.View
             return Check;
         }
         /// <summary>
-        /// Reports a change only when the two lists differ at some index both of them have. Entries
-        /// past the shorter list are never compared, so a list that only gained or lost trailing
-        /// entries counts as unchanged. For example, originals {"1","2"} against settings
-        /// {"1","2","3"} return false. Two empty lists, or one empty list, also return false.
+        /// Reports a change when the two lists differ in length or differ at some index both of
+        /// them have. For example, originals {"1","2"} against settings {"1","2","3"} return true.
+        /// Two empty lists return false.
         /// </summary>
         private bool IsChangedArea(List<string> listOriginal, List<string> listSetting)
         {
@@ -800,6 +799,10 @@ namespace SDManager3.View
                 Start = CountOriginal;
             }
 
+            if (CountOriginal != CountSetting)
+            {
+                Check = true;
+            }
             for (int i = 0; i < Start; i++)
             {
                 // This is ordinal string equality. Values that mean the same but are written
