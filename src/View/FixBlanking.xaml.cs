@@ -338,25 +338,28 @@ namespace SDManager3.View
 
                 // ティーチインのエリア表示用
                 // ビーム数とリストのオブジェクト数が一致しない場合は、リストに再生成する
-                if (!(DlstTeachInArea.Count == DiBeams))
+                lock (DlstTeachInArea)
                 {
-                    InitTeachInAreaList(DiBeams);
-                }
-
-                for (i = 0; i < DiBeams; i++)
-                {
-                    // エリア内　かつ　1.固定機能が無効 または 2.固定機能が有効で設定エリアと一致 した場合　ビームは消える
-                    if (DiIncidentLightLv[i] <= int.Parse(DclOperatingRange.GetOFFThreshold()))
+                    if (!(DlstTeachInArea.Count == DiBeams))
                     {
-                        DlstTeachInArea.RemoveAt(i);
-                        DlstTeachInArea.Insert(i, "1");
+                        InitTeachInAreaList(DiBeams);
                     }
 
-                    // 固定機能エリア外
-                    if (DiIncidentLightLv[i] > int.Parse(DclOperatingRange.GetOFFThreshold()))
+                    for (i = 0; i < DiBeams; i++)
                     {
-                        DlstTeachInArea.RemoveAt(i);
-                        DlstTeachInArea.Insert(i, "0");
+                        // エリア内　かつ　1.固定機能が無効 または 2.固定機能が有効で設定エリアと一致 した場合　ビームは消える
+                        if (DiIncidentLightLv[i] <= int.Parse(DclOperatingRange.GetOFFThreshold()))
+                        {
+                            DlstTeachInArea.RemoveAt(i);
+                            DlstTeachInArea.Insert(i, "1");
+                        }
+
+                        // 固定機能エリア外
+                        if (DiIncidentLightLv[i] > int.Parse(DclOperatingRange.GetOFFThreshold()))
+                        {
+                            DlstTeachInArea.RemoveAt(i);
+                            DlstTeachInArea.Insert(i, "0");
+                        }
                     }
                 }
 
@@ -663,8 +666,11 @@ namespace SDManager3.View
         /// </summary>
         private List<string> GetTeachInArea()
         {
-            List<string> DlstTeachInAreaClone = new List<string>(DlstTeachInArea);
-            return DlstTeachInAreaClone;
+            lock (DlstTeachInArea)
+            {
+                List<string> DlstTeachInAreaClone = new List<string>(DlstTeachInArea);
+                return DlstTeachInAreaClone;
+            }
         }
 
         /// <summary>
