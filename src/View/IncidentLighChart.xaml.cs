@@ -162,7 +162,10 @@ namespace SDManager3.View {
       // graph when the worker is idle, or when the mode is SETTING_USER or SETTING_ADMIN.
       if ( !( m_DclWorker.IsBusy && CMainWindowViewModel.DclAppInfo.DeSensorMode != ESensorMode.SETTING_USER ) || ( CMainWindowViewModel.DclAppInfo.DeSensorMode == ESensorMode.SETTING_ADMIN ) ) {
         //表示ビーム数
-        int DiSelectedBeam = Convert.ToInt32( CMainWindowViewModel.DclVmIncidentLightChart.SelectedGraphBeam );
+        int DiSelectedBeam;
+        if ( !int.TryParse( CMainWindowViewModel.DclVmIncidentLightChart.SelectedGraphBeam, out DiSelectedBeam ) ) {
+          DiSelectedBeam = DiBeams;
+        }
         // A count above the channel's beam count is clamped to the maximum, and the view model is
         // updated to match.
         if ( DiSelectedBeam > DiBeams ) {
@@ -387,7 +390,10 @@ namespace SDManager3.View {
       int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic( DiSelectChannel ).DiBeamsNum;
 
       //表示ビーム数
-      int DiSelectedBeam = Convert.ToInt32( CMainWindowViewModel.DclVmIncidentLightChart.SelectedGraphBeam );
+      int DiSelectedBeam;
+      if ( !int.TryParse( CMainWindowViewModel.DclVmIncidentLightChart.SelectedGraphBeam, out DiSelectedBeam ) ) {
+        DiSelectedBeam = DiBeams;
+      }
 
       // The graph gets the viewport width minus 1 here, while the constructor subtracted 10.
       _DclChartGraph.DdDefaultWidth = width - 1;
