@@ -59,6 +59,7 @@ namespace SDManager3.View
 
             // A new worker replaces the static one each time this view is built. StopWorker and
             // IsWorking always refer to the most recent instance.
+            StopWorker();
             m_DclWorker = new BackgroundWorker();
             m_DclWorker.DoWork += OnDoWorkChart;
             m_DclWorker.RunWorkerCompleted += OnRunWorkerCompletedChart;
@@ -115,7 +116,7 @@ namespace SDManager3.View
                 // Cancellation is checked once per cycle, after drawing, so a stop takes effect
                 // within one poll and sleep. The device is told to stop output before the worker
                 // ends.
-                if (m_DclWorker.CancellationPending)
+                if (((BackgroundWorker)DclSender).CancellationPending)
                 {
                     DeErrorCode = ViewModel.CMainWindowViewModel.DclIFU.RequestOutputaStop();
                     return;
