@@ -443,12 +443,12 @@ namespace SDManager3.View
 										// リセット
 										CMainWindowViewModel.DclIFU.ClosePort();
 										bool isConnected = false;
-										// This retries until a connection succeeds, with no limit
-										// and no delay. It runs on the UI thread, so the window
-										// does not respond while the controller is absent. The
+										// This makes one connection attempt per poll; a failed
+										// attempt is retried on a later pass of the polling loop,
+										// so the UI thread is released between attempts. The
 										// per-view workers are stopped on each try so they do not
 										// use the port during reinitialisation.
-										while (!isConnected)
+										if (!isConnected)
 										{
 											WorkerThreadStop();
 											CMainWindowViewModel.InitCOMPortConnection("");
@@ -475,7 +475,7 @@ namespace SDManager3.View
 									// リセット
 									EErrorCode DeClosePortErrorCode = CMainWindowViewModel.DclIFU.ClosePort();
 									bool isConnected = false;
-									while (!isConnected)
+									if (!isConnected)
 									{
 										WorkerThreadStop();
 										CMainWindowViewModel.InitCOMPortConnection("");
@@ -1070,7 +1070,7 @@ namespace SDManager3.View
 					var preConnectedPortName = CMainWindowViewModel.DclIFU.GetPortName();
 					EErrorCode DeClosePortErrorCode = CMainWindowViewModel.DclIFU.ClosePort();
 					bool isConnected = false;
-					while (!isConnected)
+					if (!isConnected)
 					{
 						CMainWindowViewModel.InitCOMPortConnection(preConnectedPortName);
 						string dummyStr = "";
