@@ -262,6 +262,7 @@ namespace SDManager3.View {
                 DiLightLv = outDclIncidentLightLv.GetIncidentLightLv();
 
             #if LINE2
+              lock( DlstTeachInArea ) {
                 if( DlstTeachInArea.Count != DiBeams ) {
                     InitTeachInAreaList( DiBeams );
                 }
@@ -281,6 +282,7 @@ namespace SDManager3.View {
                         DlstTeachInArea.Insert( DiBeamsNum, "0" );
                     }
                 }
+              }
              #endif
             }
 
@@ -288,11 +290,13 @@ namespace SDManager3.View {
         }
 
         private void InitTeachInAreaList( int DiBeams ) {
-            if( DlstTeachInArea != null ) {
-                DlstTeachInArea.Clear();
-            }
-            for( int i = 0; i < DiBeams; i++ ) {
-                DlstTeachInArea.Add( "0" );
+            lock( DlstTeachInArea ) {
+                if( DlstTeachInArea != null ) {
+                    DlstTeachInArea.Clear();
+                }
+                for( int i = 0; i < DiBeams; i++ ) {
+                    DlstTeachInArea.Add( "0" );
+                }
             }
         }
 
@@ -469,7 +473,9 @@ namespace SDManager3.View {
         /// </summary>
         /// <returns></returns>
         private List<string> GetTeachInArea() {
-            return DlstTeachInArea;
+            lock( DlstTeachInArea ) {
+                return new List<string>( DlstTeachInArea );
+            }
         }
         #endregion
 
