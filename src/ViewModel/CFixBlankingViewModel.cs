@@ -1090,8 +1090,23 @@ namespace SDManager3.ViewModel
             if (!DbResult)
             {
                 // This reassignment goes through the setter, so the rejected value becomes the new
-                // previous value. The stored setting written above is not reverted here.
+                // previous value. The stored setting is then set back to the restored value.
                 SelectAllowBeamLower = DePreSelectAllowBeamLower;
+                if (fixZoneSelected == "0")
+                {
+                    CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiSelectChannel)
+                        .SetLowerLvAllowBeamSetting(selectAllowBeamLower);
+                }
+                else if (fixZoneSelected == "1")
+                {
+                    CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiSelectChannel)
+                        .SetLowerLvAllowBeamSetting(selectAllowBeamLower);
+                }
+                else
+                {
+                    CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiSelectChannel)
+                        .SetLowerLvAllowBeamSetting(selectAllowBeamLower);
+                }
             }
 
             if (DrawGraphCallback != null)
@@ -1282,8 +1297,8 @@ namespace SDManager3.ViewModel
 
                     // SetFunc内でUpdateBeamComboBoxを呼んでいるのでその前に変更
                     // IsSetManualがTrueになる前にEntryTeachingの処理が動くためIsTeachingの判定が取れない対応
-                    IsSetTeach = true;
-                    IsSetManual = isSetTeach;
+                    IsSetTeach = false;
+                    IsSetManual = !isSetTeach;
                 }
 
                 UpdateBeamComboBox();
