@@ -1316,6 +1316,7 @@ namespace SDManager3.ViewModel
             if (flt0.GetFltMonFuncSetting() == EFltMonFuncSetting.LOCKOUT_DISABLED)
             {
                 SelectFltMonFunc = EFltMonFuncSetting.LOCKOUT;
+                flt0.SetFltMonFuncSetting(EFltMonFuncSetting.LOCKOUT_DISABLED);
             }
             else
             {
