@@ -138,10 +138,10 @@ namespace SDManager3.ViewModel
                 width = ToolWindowWidth;
                 this.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
             }
-            // GridLength rejects negative values, so a height under 20 throws.
-            this.RD1Height = new GridLength(height - 20);//タイトルバーの高さを差し引く:マジックナンバー
-            // A width under 470 throws, and the example width of 957 leaves 487.
-            this.CD1Width = new GridLength(width - 470);//ダイヤグラムエリアの下限幅
+            // A row or column cannot be negative, so a height under 20 gives 0.
+            this.RD1Height = new GridLength(Math.Max(0, height - 20));//タイトルバーの高さを差し引く:マジックナンバー
+            // A width under 470 gives 0, and the example width of 957 leaves 487.
+            this.CD1Width = new GridLength(Math.Max(0, width - 470));//ダイヤグラムエリアの下限幅
 
         }
 
