@@ -144,12 +144,12 @@ namespace SDManager3.ViewModel
                 width = ToolWindowWidth;
                 this.HorizontalScrollBarVisibility = ScrollBarVisibility.Hidden;
             }
-            // 20 is taken off the row height. GridLength rejects negative values, so a very small
-            // window that gives a height under 20 throws here.
-            this.RD1Height = new GridLength(height - 20);
+            // 20 is taken off the row height. A row or column cannot be negative, so a very small
+            // window that gives a height under 20 gets a row height of zero.
+            this.RD1Height = new GridLength(Math.Max(0d, height - 20));
             // 470 is kept for the fixed part beside this column. The example width of 957 leaves
-            // 487, and any width under 470 throws.
-            this.CD1Width = new GridLength(width - 470);
+            // 487, and any width under 470 gives zero.
+            this.CD1Width = new GridLength(Math.Max(0d, width - 470));
 
         }
         /// <summary>
