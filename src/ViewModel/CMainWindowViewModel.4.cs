@@ -244,6 +244,7 @@ namespace SDManager3.ViewModel
                                     IsEnableMutOverride = IsEnableFunc(EFuncViewType.MUT_OVERRIDE, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
                                     IsEnablePreReset = IsEnableFunc(EFuncViewType.PRE_RESET, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
                                     IsEnableReduceResolution = IsEnableFunc(EFuncViewType.REDUCED_RESOLUTION, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
+                                    IsEnableSlowResTime = IsEnableFunc(EFuncViewType.SLOW_RESPONSE, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
                                     IsEnableFixBlanking = IsEnableFunc(EFuncViewType.FIX_BLANKING, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
                                     IsEnableFltBlanking = IsEnableFunc(EFuncViewType.FLT_BLANKING, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
                                     IsEnableWarningZone = IsEnableFunc(EFuncViewType.WARNING_AREA, DiTarget, DclAppInfo.DeSensorMode, DclAppInfo.DeReadState, DclAppInfo.DeFunctionListModel[DiTarget]);
