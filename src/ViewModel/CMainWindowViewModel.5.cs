@@ -746,6 +746,11 @@ namespace SDManager3.ViewModel
                                 BeforeMode = ESensorMode.NONE;
                                 bPopCheck = false;
                             }
+                            else
+                            {
+                                DclAppInfo.DeSensorMode = ESensorMode.SETTING_USER;
+                                RefreshSensorStateDelegate();
+                            }
                         }
                         else
                         {
