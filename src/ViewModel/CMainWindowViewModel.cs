@@ -961,7 +961,7 @@ namespace SDManager3.ViewModel
             }
 
             // 現在の画面表示が引数の画面表示と異なっていれば、またはエリア・ビーム強度設定画面への遷移なら画面移動する
-            if ((TrueCancels == true && GetCurrentViewName() != param.ToString()) || param.ToString() == "CAreaBeamIndications")
+            if (TrueCancels == true && (GetCurrentViewName() != param.ToString() || param.ToString() == "CAreaBeamIndications"))
             {
                 if (CurrentViewModel != null)
                 {
