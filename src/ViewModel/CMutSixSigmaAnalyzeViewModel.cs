@@ -906,6 +906,11 @@ namespace SDManager3.ViewModel
 
                 //CSVフォーマットに合わせて読込み開始
                 TextFieldParser parser = new TextFieldParser(dialog.FileName, Encoding.GetEncoding("Shift_JIS"));
+                string[] savedForm = (string[])DstrForm.Clone();
+                string[] savedBeams = (string[])DstrBeams.Clone();
+                string[] savedPitch = (string[])DstrPitch.Clone();
+                CMutFunc savedMutFunc = new CMutFunc();
+                savedMutFunc.SetMutSetting(DclMutFunc);
                 try
                 {
                     parser.TextFieldType = FieldType.Delimited;
@@ -1040,6 +1045,19 @@ namespace SDManager3.ViewModel
                 catch (System.Exception)
                 {
                     DeErrorCode = EErrorCode.CSV_File_FORMAT_ERROR;
+                }
+                finally
+                {
+                    parser.Close();
+                }
+
+                if (DeErrorCode != EErrorCode.NORMAL)
+                {
+                    DstrForm = savedForm;
+                    DstrBeams = savedBeams;
+                    DstrPitch = savedPitch;
+                    DclMutFunc.SetMutSetting(savedMutFunc);
+                    CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Resources.Open_File_Error_CRC_new);
                 }
             }
         }
@@ -1424,8 +1442,8 @@ namespace SDManager3.ViewModel
 
                         Console.WriteLine("Measurementtime,");
                         Console.WriteLine("M1,M2,M3,M4,M5,Blockedchannel,Blocked bottom axis number,Blocked top axis number,Seq Flag,");
-                        // DeOutputTarget is always ALL, so only the rows shown on screen are
-                        // written, newest first; a file read back numbers them in that written
+                        // DeOutputTarget is always ALL, so every collected record is written in
+                        // collection order; a file read back numbers them in that written
                         // order.
                         switch (DeOutputTarget)
                         {
@@ -1433,17 +1451,17 @@ namespace SDManager3.ViewModel
                                 break;
 
                             case EOutputTarget.ALL:
-                                for (int i = 0; i < MutAnalysisDatas.Count; i++)
+                                for (int i = 0; i < listMutStatisticsDataDtl.Count; i++)
                                 {
-                                    String t1 = MutAnalysisDatas[i].T1Time;
-                                    String t2 = MutAnalysisDatas[i].T2Time;
-                                    String t3 = MutAnalysisDatas[i].T3Time;
-                                    String t4 = MutAnalysisDatas[i].T4Time;
-                                    String t5 = MutAnalysisDatas[i].T5Time;
-                                    String blockedChannel = MutAnalysisDatas[i].BlockedChannel;
-                                    String blockedBottomAxis = MutAnalysisDatas[i].BlockedBottomAxis;
-                                    String blockedTopAxis = MutAnalysisDatas[i].BlockedTopAxis;
-                                    String seqErrorFlag = MutAnalysisDatas[i].SeqFlag;
+                                    String t1 = listMutStatisticsDataDtl[i].GetTime1().ToString();
+                                    String t2 = listMutStatisticsDataDtl[i].GetTime2().ToString();
+                                    String t3 = listMutStatisticsDataDtl[i].GetTime3().ToString();
+                                    String t4 = listMutStatisticsDataDtl[i].GetTime4().ToString();
+                                    String t5 = listMutStatisticsDataDtl[i].GetTime5().ToString();
+                                    String blockedChannel = listMutStatisticsDataDtl[i].GetBlockedChannel().ToString();
+                                    String blockedBottomAxis = listMutStatisticsDataDtl[i].GetBlockedBottomAxisNum().ToString();
+                                    String blockedTopAxis = listMutStatisticsDataDtl[i].GetBlockedTopAxisNum().ToString();
+                                    String seqErrorFlag = listMutStatisticsDataDtl[i].GetSeqErrorFlag().ToString();
                                     Console.WriteLine(t1 + "," + t2 + "," + t3 + "," + t4 + "," + t5 + "," + blockedChannel + ","
                                         + blockedBottomAxis + "," + blockedTopAxis + "," + seqErrorFlag);
                                 }
@@ -1458,9 +1476,9 @@ namespace SDManager3.ViewModel
 
                     }
                 }
-                catch
+                catch (Exception)
                 {
-
+                    CMainWindowViewModel.DclVmWarningMessage.SetWarningMessage(Resources.WarMess_Fail_Save_New);
                 }
                 finally
                 {
