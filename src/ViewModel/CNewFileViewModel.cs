@@ -802,7 +802,7 @@ namespace SDManager3.ViewModel
             // falls back to the EN attribute, and with no matching Key the suffix stays null and
             // only the prefix is returned.
             rValue = rElmes_LangType.Where(x => x.Attribute("Key").Value == Key)
-                                    .Select(x => x.Attribute(LangType).Value).FirstOrDefault();
+                                    .Select(x => (string)x.Attribute(LangType)).FirstOrDefault();
             if (rValue == "" || rValue == null)
             {
                rValue = rElmes_LangType.Where(x => x.Attribute("Key").Value == Key)
