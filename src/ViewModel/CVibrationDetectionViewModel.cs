@@ -167,14 +167,16 @@ namespace SDManager3.ViewModel
         {
 
             // Any value other than Enable shows as disabled. Only one flag is set to true and the
-            // other is not cleared.
+            // other is cleared.
             if(CMainWindowViewModel.DclSettingParameter.GetVibrationDetectionFuncSetting().
                                           GetVibrationDetectionFunc().Equals(EVibrationDetection.Enable))
             {
                 IsEnable = true;
+                IsDisable = false;
             }
             else
             {
+                IsEnable = false;
                 IsDisable = true;
             }
 
