@@ -125,7 +125,7 @@ namespace SDManager3.Graph
             if (MAX_NUM_OF_RETENTION_DATA < DlstGraphData.Count())
             {
                 int removeCount = DlstGraphData.Count() - MAX_NUM_OF_RETENTION_DATA;
-                DlstGraphData.RemoveRange(MAX_NUM_OF_RETENTION_DATA - 1, removeCount);
+                DlstGraphData.RemoveRange(0, removeCount);
             }
 
             //表示データが、一定数以上なら、グラフ表示更新
