@@ -400,6 +400,7 @@ namespace SDManager3.IFU
                 {
                     DclMutStatisticsLogSetCntInfo = CMutStatisticsLogSetCntAcquireCmd.AnalyzeResCommand(DclCommand.GetCommand(), DiCmd);
                 }
+                DclRet.SetErrorCode(DclMutStatisticsLogSetCntInfo.DeErrorCode);
                 if (DclMutStatisticsLogSetCntInfo.DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 80ｺﾏﾝﾄﾞ応答
