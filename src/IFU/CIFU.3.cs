@@ -828,8 +828,8 @@ namespace SDManager3.IFU
                 //  エラー判定
                 if (DeTimeOutErrorCode.Equals(EErrorCode.NORMAL))
                 {
-                    //  BCCチェック
-                    if (CheckBCC(DbyResCommand))
+                    //  BCCチェック (a body too short to hold the exit code counts as a BCC error)
+                    if (CheckBCC(DbyResCommand) && GetCommand(DbyResCommand).Length >= CiExitCodeStart + CiExitCodeLen)
                     {
                         //  コマンド抽出
                         string DstrResCommand = GetCommand(DbyResCommand);
