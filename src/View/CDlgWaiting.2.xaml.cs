@@ -15,6 +15,8 @@ namespace SDManager3.View
 
         BackgroundWorker m_DclWorker = new BackgroundWorker();
 
+        private bool workDone = false;
+
         private System.Action action = null;
 
         /// <summary>
@@ -62,14 +64,16 @@ namespace SDManager3.View
             {
                 m_DclWorker.Dispose();
             }
-            // This must be set before Close, otherwise OnClosing cancels the close.
-            isComplete = true;
+            // This must be set before Close, otherwise OnClosing cancels the close. An action
+            // that threw does not count as complete.
+            isComplete = e.Error == null;
+            workDone = true;
             this.Close();
         }
         protected override void OnClosing(CancelEventArgs e)
         {
             // Blocks the title-bar close and Alt+F4 until the action has finished or thrown.
-            if ( !isComplete)
+            if ( !workDone)
             {
                 e.Cancel = true;
             }
