@@ -100,8 +100,8 @@ namespace SDManager3.View
                 DclInterferenceLightLv = CMainWindowViewModel.DclIFU.GetInterferenceLightLv(CMainWindowViewModel.DclAppInfo.DISelectChannel);
                 if (DiChannel != DiPreTarget)
                 {
-                    // 初期化
-                    DclChartGraph.InitPeakBottom(DiBeams);
+                    // 初期化 (on the UI thread, which draws from the hold arrays)
+                    Dispatcher.Invoke(DispatcherPriority.Normal, new System.Action(() => DclChartGraph.InitPeakBottom(DiBeams)));
                     DiPreTarget = DiChannel;
                 }
                 DeErrorCode = DclInterferenceLightLv.GetErrorCode();

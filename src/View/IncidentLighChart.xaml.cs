@@ -86,8 +86,8 @@ namespace SDManager3.View {
         // Switching the channel clears the hold data using the new channel's beam count, so peaks
         // from the old channel are not shown for the new one.
         if ( DiTarget != this.DiPreTarget ) {
-          //ピークボトムホールドのためのデータを初期化する
-          _DclChartGraph.InitPeakBottom( DiBeams );
+          //ピークボトムホールドのためのデータを初期化する (on the UI thread, which draws from them)
+          Dispatcher.Invoke( DispatcherPriority.Normal, (Action)( () => _DclChartGraph.InitPeakBottom( DiBeams ) ) );
           this.DiPreTarget = DiTarget;
         }
         DeReturn = DclIncidentLightLv.GetErrorCode();

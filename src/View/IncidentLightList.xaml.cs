@@ -92,11 +92,11 @@ namespace SDManager3.View
                 // the previous sensor's beam count.
                 if (DiTarget != DiPreTarget)
                 {
-                    DclListGraph.InitPeakBottom(DiBeams);
                     DiPreTarget = DiTarget;
 
                     this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(delegate ()
                     {
+                        DclListGraph.InitPeakBottom(DiBeams);
                         DclListGraph.SetIncidentLightData(DclIncidentLightLv);
                         DclListGraph.CreateGraph(DiBeams);
                     }));
