@@ -1143,9 +1143,24 @@ namespace SDManager3.ViewModel
             var DbResult = CheckAllowableLimitation();
             if (!DbResult)
             {
-                // Same rollback as the lower side: the displayed selection returns to the value
-                // held before this change.
+                // Same rollback as the lower side: the displayed selection and the stored setting
+                // return to the value held before this change.
                 SelectAllowBeam = DePreSelectAllowBeam;
+                if (fixZoneSelected == "0")
+                {
+                    CMainWindowViewModel.DclSettingParameter.GetFixBlanking_0(DiSelectChannel)
+                        .SetUpperLvAllowBeamSetting(selectAllowBeam);
+                }
+                else if (fixZoneSelected == "1")
+                {
+                    CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiSelectChannel)
+                        .SetUpperLvAllowBeamSetting(selectAllowBeam);
+                }
+                else
+                {
+                    CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiSelectChannel)
+                        .SetUpperLvAllowBeamSetting(selectAllowBeam);
+                }
             }
 
             if (DrawGraphCallback != null)
