@@ -163,13 +163,14 @@ namespace SDManager3.ViewModel
             // 設定値を反映する
             if (DeExternalTestInputLogicSetting.Equals(EExternalTestInputLogicSetting.ON_TIMING))
             {
-                // Only one flag is set to true and the other is never cleared. Calling InitData
-                // twice after a change can leave both radios true.
+                // One flag is set to true and the other is cleared.
+                IsEnable = false;
                 IsDisable = true;
             }
             else
             {
                 IsEnable = true;
+                IsDisable = false;
             }
 
             int iDISelectChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
