@@ -659,7 +659,8 @@ namespace SDManager3.View {
                 strValue = strInputimeLimMin;
 
                 bool bIllegal = false;
-                if ( DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != "∞" ) {
+                if ( DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != "∞"
+                    && DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax != CMutFunc.CstrExInfiMutInputTimeLimMax ) {
                     // Min equal to max also counts as illegal, for example 3.0 and 3.0.
                     if ( Convert.ToDouble( DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMin ) >= Convert.ToDouble( DclSettingParameter.GetMutFunc().DstrMutInputTimeLimMax ) ) {
                         bIllegal = true;
