@@ -115,9 +115,9 @@ namespace SDManager3.Common.Data
         public void SetErrorLogDtl_CPUB(CErrorLogDtl DclInErrorLogDtl)
         {
             CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_CPUB.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
-            // As on the CPUA side, duplicates are removed only above 50 entries. The new entry is
-            // always appended at the end.
-            if (DlstErrorLogDtl_CPUB.Count > 50)
+            // As on the CPUA side, entries with the same sequence number are removed first. The new
+            // entry is always appended at the end.
+            if (DclWrkErrorLogDtl != null)
 			{
                 DlstErrorLogDtl_CPUB.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
 			}
@@ -167,9 +167,9 @@ namespace SDManager3.Common.Data
         public void SetErrorLogDtl_EMT(CErrorLogDtl DclInErrorLogDtl)
         {
             CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_EMT.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
-            // Duplicates are removed only above 50 entries. The new entry is always appended at
-            // the end.
-            if (DlstErrorLogDtl_EMT.Count > 50)
+            // Entries with the same sequence number are removed first. The new entry is always
+            // appended at the end.
+            if (DclWrkErrorLogDtl != null)
 			{
                 DlstErrorLogDtl_EMT.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
 			}
@@ -219,9 +219,9 @@ namespace SDManager3.Common.Data
         public void SetErrorLogDtl_ITP(CErrorLogDtl DclInErrorLogDtl)
         {
             CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_ITP.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
-            // Duplicates are removed only above 50 entries. The new entry is always appended at
-            // the end.
-            if (DlstErrorLogDtl_ITP.Count > 50)
+            // Entries with the same sequence number are removed first. The new entry is always
+            // appended at the end.
+            if (DclWrkErrorLogDtl != null)
             {
                 DlstErrorLogDtl_ITP.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
             }

@@ -72,15 +72,13 @@ namespace SDManager3.Common.Data
         /// <param name="DclInWarningLogDtl">設定する警告・異常履歴</param>
         public void SetWarningLogDtl_CPUA( CWarningLogDtl DclInWarningLogDtl )
         {
-            // The entry with the same sequence is looked up but not used.
+            // The entry with the same sequence decides whether older entries are removed.
             CWarningLogDtl DclOldWarningLogDtl = this.DlstWarningLogDtl_CPUA.Find
                         ( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
 
-            // リスト件数が50件を超える場合のみ、同シーケンスを削除する
-            if ( this.DlstWarningLogDtl_CPUA.Count > 50 )
+            // 同シーケンスがあれば削除する
+            if ( DclOldWarningLogDtl != null )
             {
-                // Entries with the same sequence are removed only once the list holds more than
-                // 50; below that duplicates accumulate, and nothing caps the count.
                 this.DlstWarningLogDtl_CPUA.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
             }
 
@@ -114,10 +112,9 @@ namespace SDManager3.Common.Data
             CWarningLogDtl DclOldWarningLogDtl = this.DlstWarningLogDtl_CPUB.Find
                         ( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
 
-            // リスト件数が50件を超える場合のみ、同シーケンスを削除する
-            if ( this.DlstWarningLogDtl_CPUB.Count > 50 )
+            // 同シーケンスがあれば削除する
+            if ( DclOldWarningLogDtl != null )
             {
-                // Same rule as CPUA: duplicates by sequence are removed only past 50 entries.
                 this.DlstWarningLogDtl_CPUB.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
             }
             this.DlstWarningLogDtl_CPUB.Add( DclInWarningLogDtl );
@@ -188,10 +185,9 @@ namespace SDManager3.Common.Data
             CWarningLogDtl DclOldWarningLogDtl = this.DlstWarningLogDtl_EMT.Find
                         ( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
 
-            // リスト件数が50件を超える場合のみ、同シーケンスを削除する
-            if ( this.DlstWarningLogDtl_EMT.Count > 50 )
+            // 同シーケンスがあれば削除する
+            if ( DclOldWarningLogDtl != null )
             {
-                // Same rule as CPUA: duplicates by sequence are removed only past 50 entries.
                 this.DlstWarningLogDtl_EMT.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
             }
 
