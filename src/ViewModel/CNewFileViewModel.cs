@@ -790,7 +790,7 @@ namespace SDManager3.ViewModel
             var result1 = m_UTF8.GetBytes(TagString);
             // Any mismatch between the stored CRC32 and the one computed over the inner XML ends
             // the program, so editing the name file by hand requires updating its CRC32 attribute.
-            nCheckSum = Crc32Helper.UpdateCrc32(0, result1, 0, TagString.Length);
+            nCheckSum = Crc32Helper.UpdateCrc32(0, result1, 0, result1.Length);
             if (CRC32 != nCheckSum)
             {
                MessageBox.Show(Resources.Msg_Non_Ini_File_New);
