@@ -94,6 +94,10 @@ namespace SDManager3.Tests
             Assert.Equal("0.00", afterResetEmt.GetPowerOnTimeLogDtlEmt().GetPowerOnTime());
             Assert.Equal(EErrorCode.NORMAL, countsAfterReset.GetErrorCode());
             Assert.Equal("0", countsAfterReset.GetLoadOpenCloseCntLog().GetLoadOpenCloseCntLogDtl().GetLoadOpenCloseCnt());
+
+            // A receiver that stops answering is reported, not shown as empty counts.
+            line.Device.SetPresentUnits(21, 41);
+            Assert.Equal(EErrorCode.IFU_EXIT_CD_SUBADDRESS_ERROR, line.Ifu.GetLoadOpenCloseCntLog(0).GetErrorCode());
         }
 
         [Fact]

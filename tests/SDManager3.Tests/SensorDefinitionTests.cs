@@ -88,6 +88,13 @@ namespace SDManager3.Tests
                 List<SensorDefinitionModel> definitions = Definitions.GetSensorDefinitions(folder);
                 Assert.Equal(Directory.GetFiles(folder).Length - 1, definitions.Count);
                 Assert.DoesNotContain(definitions, d => d.Sensor.SensorGroupName == "F3SG-4SRA-F14");
+
+                // A file without its CRC32 attribute is not taken as checked either.
+                string withoutCrc = Path.Combine(folder, "F3SG-4SRA-F14-B.xml");
+                string text = File.ReadAllText(Path.Combine(ShippedFolder, "F3SG-4SRA-F14.xml"));
+                File.WriteAllText(withoutCrc, System.Text.RegularExpressions.Regex.Replace(text, " CRC32=\"[0-9]*\"", ""));
+                Assert.Equal(EErrorCode.XML_CRC_ERROR, Definitions.LoadXmlFile(withoutCrc, ref list));
+                Assert.Empty(list);
             }
             finally
             {
