@@ -326,7 +326,7 @@ namespace SDManager3.IFU
                 if (eErrorCode == EErrorCode.NORMAL)
                 {
                     eErrorCode = COpeCmd.AnalyzeResCommand(CommandInfos[key].GetCommand(), CommandRequest);
-                    // CiStandbyOutputReq is the standby wait set in CIFU.6.cs (800 ms).
+                    // CiStandbyOutputReq is the standby wait set in CIFU.FunctionReads.cs (800 ms).
                     System.Threading.Thread.Sleep(CiStandbyOutputReq);
                 }
                 break;
