@@ -1,65 +1,82 @@
-using System;
 using System.ComponentModel;
 using System.Windows;
 
 namespace SDManager3.View
 {
-	public partial class CDlgWaiting : Window
-	{
-		public bool isComplete { get; private set; }
+    /// <summary>
+    /// 処理待ちの待機ダイアログ
+    /// </summary>
+    public partial class CDlgWaiting : Window
+    {
+        /// <summary>
+        /// 処理終了したかどうか
+        /// </summary>
+        public bool isComplete { get; private set; } 
 
-		//Action 대리자 선언.  (변수임)
-		private Action action;
-		private BackgroundWorker m_DclWorker = new BackgroundWorker();
-		private bool workDone = false;
+        BackgroundWorker m_DclWorker = new BackgroundWorker();
 
-		// Dialog 생성자
-		public CDlgWaiting(string title, Action action)
-		{
-			InitializeComponent();
-			label.Content = title;
-			this.action = action;
-			isComplete = false;
+        private bool workDone = false;
 
-			m_DclWorker.DoWork += new DoWorkEventHandler(progressDoWork);
-			m_DclWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(progressOnCompleted);
-			m_DclWorker.RunWorkerAsync();
-		}
+        private System.Action action = null;
 
-		/// <summary>
-		/// Runs on a worker thread, so the action must not touch UI elements directly.
-		/// </summary>
-		private void progressDoWork(object sender, DoWorkEventArgs e)
-		{
-			if(action != null)
-			{
-				// action, 메소드의 주소값을 참조함.
-				action();
-			}
-		}
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="title">待機ダイアログのタイトル</param>
+        /// <param name="action">非同期で実行するアクション</param>
+        public CDlgWaiting(string title,System.Action action)
+        {
+            InitializeComponent();
+            this.label.Content = title;
+            this.action = action;
 
-		private void progressOnCompleted(object sender, RunWorkerCompletedEventArgs e)
-		{
-			if(m_DclWorker.IsBusy)
-			{
-				m_DclWorker.Dispose();
-			}
+            isComplete = false;
 
-			// Set before Close, or OnClosing would cancel it.
-			isComplete = e.Error == null;
-			workDone = true;
-			Close();
-		}
+            // The worker starts inside the constructor, so the action begins before the dialog is
+            // shown. It runs off the UI thread and must not touch controls directly.
+            m_DclWorker.DoWork += progressDoWork;
+            m_DclWorker.RunWorkerCompleted += progressOnCompleted;
+            m_DclWorker.RunWorkerAsync();
+        }
 
-		/// <summary>
-		/// Refuses every close, title bar included, until the work has completed.
-		/// </summary>
-		protected override void OnClosing(CancelEventArgs e)
-		{
-			if(!workDone)
-			{
-				e.Cancel = true;
-			}
-		}
-	}
+        /// <summary>
+        /// プログレスバースレッド実行
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void progressDoWork(object sender, DoWorkEventArgs e)
+        {
+            // With a null action the worker finishes at once and the dialog closes.
+            if (this.action != null)
+            {
+                this.action();
+            }
+        }
+
+        /// <summary>
+        /// プログレスバー実行完了
+        /// </summary>
+        /// <param name="sender"></param>
+        /// <param name="e"></param>
+        private void progressOnCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (m_DclWorker.IsBusy == true)
+            {
+                m_DclWorker.Dispose();
+            }
+            // This must be set before Close, otherwise OnClosing cancels the close. An action
+            // that threw does not count as complete.
+            isComplete = e.Error == null;
+            workDone = true;
+            this.Close();
+        }
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            // Blocks the title-bar close and Alt+F4 until the action has finished or thrown.
+            if ( !workDone)
+            {
+                e.Cancel = true;
+            }
+        }
+    }
 }

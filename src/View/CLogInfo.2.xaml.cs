@@ -1,27 +1,23 @@
 using System.Windows.Controls;
-using SDManager3.ViewModel;
 
 namespace SDManager3.View
 {
- 
-    /// <summary>
-    /// ログ情報
-    /// </summary>
-    public partial class CLogInfo : UserControl
-    {
-      
-        /// <summary>
-        /// 初期化処理
-        /// </summary>
-        public CLogInfo()
-        {
-        
-            InitializeComponent();
-            // Each new panel replaces the shared view model, which then points at this instance.
-            CMainWindowViewModel.DclVmLogInfo = new CLogInfoViewModel();
-            this.DataContext = CMainWindowViewModel.DclVmLogInfo;
+	/// <summary>
+	/// CLogInfo.xaml에 대한 상호 작용 논리
+	/// </summary>
+	public partial class CLogInfo : UserControl
+	{
+		/// <summary>
+		/// 생성자
+		/// </summary>
+		public CLogInfo()
+		{
+			this.InitializeComponent();
+			////////VM 인스턴스 생성
+			ViewModel.CMainWindowViewModel.DclVmLogInfo = new ViewModel.CLogInfoViewModel();
 
-        }
-
-    }
+			// Binds to the static instance just replaced, discarding any earlier one.
+			this.DataContext = ViewModel.CMainWindowViewModel.DclVmLogInfo;
+		}
+	}
 }

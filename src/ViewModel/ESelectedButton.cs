@@ -1,18 +1,21 @@
-using System.Windows;
-
 namespace SDManager3.ViewModel
 {
+  /// <summary>
+  /// 起動直後の確認ダイアログでの選択ボタン。
+  /// </summary>
+  public enum ESelectedButton
+  {
     /// <summary>
-    /// Which button is selected
-    /// click the button is button that is clicked
+    /// OK。装置／CSVファイルに接続し、以降はそれを対象に処理を行う。
     /// </summary>
-    public enum ESelectedButton
-    {
-        /// <summary>
-        /// OK is value 0, so an unassigned result reads as OK.
-        /// </summary>
-        OK,         // OK
-        Offline,    // off-line
-        Cancel      // cancel
-    }
+    OK,
+    /// <summary>
+    /// オフライン。選択されたファイルのみに接続し、以降はそれを対象に処理を行う。
+    /// </summary>
+    Offline,
+    /// <summary>
+    /// キャンセル。選択されたファイルがあった場合でもそれは無視し、以降はファイル指定無しの状態で処理を行う。
+    /// </summary>
+    Cancel,
+  }
 }

@@ -1,17 +1,16 @@
+using System;
+
 namespace SDManager3.Common.Settings
 {
-  /// <summary>
-  /// 障害情報（旧振動検知）関連。
-  /// </summary>
-  public enum EVibrationDetection
-  {
     /// <summary>
-    /// 接触検出有効
+    /// vibration detection Type of Settings
     /// </summary>
-    Enable,
-    /// <summary>
-    /// 接触検出無効
-    /// </summary>
-    Disable
-  }
+    public enum EVibrationDetection
+    {
+        /// <summary>
+        /// Enable is value 0, so an unassigned field reads as Enable.
+        /// </summary>
+        Enable,
+        Disable
+    }
 }

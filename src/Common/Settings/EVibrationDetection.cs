@@ -1,16 +1,17 @@
-using System;
-
 namespace SDManager3.Common.Settings
 {
+  /// <summary>
+  /// 障害情報（旧振動検知）関連。
+  /// </summary>
+  public enum EVibrationDetection
+  {
     /// <summary>
-    /// vibration detection Type of Settings
+    /// 接触検出有効
     /// </summary>
-    public enum EVibrationDetection
-    {
-        /// <summary>
-        /// Enable is value 0, so an unassigned field reads as Enable.
-        /// </summary>
-        Enable,
-        Disable
-    }
+    Enable,
+    /// <summary>
+    /// 接触検出無効
+    /// </summary>
+    Disable
+  }
 }

@@ -1,21 +1,15 @@
 namespace SDManager3.Common.Settings
 {
-  /// <summary>
-  /// 警報ゾーン有効／無効状態を示す列挙子。
-  /// </summary>
-  public enum EWarningZoneType
-  {
     /// <summary>
-    /// 無効。
+    /// Warning zone type classification
     /// </summary>
-    DISABLED = 0,
-    /// <summary>
-    /// 上限
-    /// </summary>
-    ENABLED_UPPER = (1),
-    /// <summary>
-    /// 下限
-    /// </summary>
-    ENABLED_LOWER = (2)
-  };
+    public enum EWarningZoneType
+    {
+        /// <summary> Warning zone invalid</summary>
+        DISABLED,
+        /// <summary> At the maximum when the warning zone is valid is the upper</summary>
+        ENABLED_UPPER,
+        /// <summary> At the minimum when the warning zone is valid is the bottom</summary>
+        ENABLED_LOWER
+    }
 }
