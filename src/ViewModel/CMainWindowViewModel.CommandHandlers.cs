@@ -1192,7 +1192,7 @@ namespace SDManager3.ViewModel
 				if ((IsEnableSaveAs == true) || (IsEnableSave == true))
 				{
 					CConfirmExit window = new CConfirmExit();
-					//0：キャンセル、　1：名前を付けて保存、　2：上書き保存、　3：保存しない
+					//0：閉じるボタン、　1：はい（保存）、　2：いいえ（保存しない）、　3：キャンセル
 					bool? bChkWindowRes = window.ShowDialog();
 					// Only an explicit false from the dialog counts as cancel; a null result falls
 					// through to the DiRes check.
@@ -1200,9 +1200,9 @@ namespace SDManager3.ViewModel
 					{
 						DbCancel = true; // キャンセル（閉じるボタン）
 					}
-					else if (window.DiRes == 1)
+					else if (window.DiRes == CConfirmExit.RES_YES)
 					{
-						// Only "save as" (1) can still cancel the close, via the save result;
+						// Only "Yes" can still cancel the close, via the save result;
 						// other choices just let the window close.
 						DbCancel = ClosingSaveFile();// 名前を付けて保存
 					}
