@@ -232,22 +232,22 @@ namespace SDManager3.View
             //フレキシブルブランキング機能情報を取得
             CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc();
             //フレキシブルブランキング情報を取得
-            Common.Data.CFltBlanking DclFlexibleBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
+            Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0(DiTarget);
             //Fltfunc or ReducedFunc が有効の場合
             if (CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget])
             {
-                DclFlexibleBlanking.SetFuncSetting(true);
+                DclFltBlanking_0.SetFuncSetting(true);
             }
             else
             {
-                DclFlexibleBlanking.SetFuncSetting(false);
+                DclFltBlanking_0.SetFuncSetting(false);
             }
 
             if (CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT && CMainWindowViewModel.DclAppInfo.IsFileRead == false)
             {
-                DclFlexibleBlanking.SetFuncSetting(false);
+                DclFltBlanking_0.SetFuncSetting(false);
             }
-            DclListGraph.SetFltBlankZone(DclFltBlankingFunc, DclFlexibleBlanking);
+            DclListGraph.SetFltBlankZone(DclFltBlankingFunc, DclFltBlanking_0);
 
             //簡易ミュートリダックスフレックス機能情報を取得
             DclListGraph.SetReducedResolutionZone(CMainWindowViewModel.DbReducedFunc[DiTarget]);

@@ -49,13 +49,13 @@ namespace SDManager3.View
                         DstrData += "<" + DstrSensorSerial + ">\n";
                     }
                 }
-                foreach (ViewModel.Parameter.CSettingParamListItemInfo scpep in ListParam.Items)
+                foreach (ViewModel.Parameter.CSettingParamListItemInfo DclItem in ListParam.Items)
                 {
                     // ExtTst, PoTEmt and RngSlctn rows are held back here and written under the
                     // emitter header in the second pass.
-                    if (scpep.DstrID != "ExtTst" && scpep.DstrID != "RngSlctn")
+                    if (DclItem.DstrID != "ExtTst" && DclItem.DstrID != "RngSlctn")
                     {
-                        if ((scpep.DstrID != "PoTEmt"))
+                        if ((DclItem.DstrID != "PoTEmt"))
                         {
                             // Grouped rows leave DstrChannel and DstrFunc empty after the first
                             // row of a group. Carrying the last non-empty value forward lets every
@@ -63,25 +63,25 @@ namespace SDManager3.View
                             // between the receiver and emitter passes, so the first emitter rows
                             // can inherit the last receiver labels until a PoTEmt row or a
                             // non-empty cell replaces them.
-                            if (!scpep.DstrChannel.Equals(string.Empty))
+                            if (!DclItem.DstrChannel.Equals(string.Empty))
                             {
-                                DstrChannel = scpep.DstrChannel;
+                                DstrChannel = DclItem.DstrChannel;
                             }
-                            if (!scpep.DstrFunc.Equals(string.Empty))
+                            if (!DclItem.DstrFunc.Equals(string.Empty))
                             {
-                                DstrFunc = scpep.DstrFunc;
+                                DstrFunc = DclItem.DstrFunc;
                             }
-                            int DiFirstDotPos = scpep.DstrParameter.LastIndexOf(":");
+                            int DiFirstDotPos = DclItem.DstrParameter.LastIndexOf(":");
                             // setting function.
                             DstrData += DstrChannel + ",";
                             DstrData += DstrFunc + ",";
                             // Fields are joined with bare commas and no quoting. A comma or line
                             // break inside a parameter name or value would split the field in the
                             // saved file.
-                            DstrData += scpep.DstrParameter + ",";
+                            DstrData += DclItem.DstrParameter + ",";
                             // "\n" is used as the line end rather than Environment.NewLine, so the
                             // file has LF-only line endings.
-                            DstrData += scpep.DstrValue + "\n";
+                            DstrData += DclItem.DstrValue + "\n";
                         }
                     }
                 }
@@ -105,39 +105,39 @@ namespace SDManager3.View
                     }
                 }
                 int DiChannel = 1;
-                foreach (ViewModel.Parameter.CSettingParamListItemInfo scpep in ListParam.Items)
+                foreach (ViewModel.Parameter.CSettingParamListItemInfo DclItem in ListParam.Items)
                 {
                     // This second pass writes only the emitter-side IDs. VibDet is the only one of
                     // them that the receiver pass above does not also skip, so VibDet rows appear
                     // in both sections of the file.
-                    if (scpep.DstrID == "ExtTst" || scpep.DstrID == "VibDet" || scpep.DstrID == "PoTEmt" || scpep.DstrID == "RngSlctn")
+                    if (DclItem.DstrID == "ExtTst" || DclItem.DstrID == "VibDet" || DclItem.DstrID == "PoTEmt" || DclItem.DstrID == "RngSlctn")
                     {
                         // Each PoTEmt row starts a new channel label, counting up from 1CH in list
                         // order. This assumes the list holds one PoTEmt row per channel, placed
                         // before that channel's other emitter rows. If a row carries its own
                         // DstrChannel, the check below overrides the counted label, but the
                         // counter still advances.
-                        if (scpep.DstrID == "PoTEmt")
+                        if (DclItem.DstrID == "PoTEmt")
                         {
                             // DiChannel belongs to this loop alone. A PoTEmt row that is missing
                             // or out of order shifts the labels of every later channel.
                             DstrChannel = DiChannel.ToString() + "CH";
                             DiChannel++;
                         }
-                        if (!scpep.DstrChannel.Equals(string.Empty))
+                        if (!DclItem.DstrChannel.Equals(string.Empty))
                         {
-                            DstrChannel = scpep.DstrChannel;
+                            DstrChannel = DclItem.DstrChannel;
                         }
-                        if (!scpep.DstrFunc.Equals(string.Empty))
+                        if (!DclItem.DstrFunc.Equals(string.Empty))
                         {
-                            DstrFunc = scpep.DstrFunc;
+                            DstrFunc = DclItem.DstrFunc;
                         }
-                        int DiFirstDotPos = scpep.DstrParameter.LastIndexOf(":");
+                        int DiFirstDotPos = DclItem.DstrParameter.LastIndexOf(":");
                         // setting function.
                         DstrData += DstrChannel + ",";
                         DstrData += DstrFunc + ",";
-                        DstrData += scpep.DstrParameter + ",";
-                        DstrData += scpep.DstrValue + "\n";
+                        DstrData += DclItem.DstrParameter + ",";
+                        DstrData += DclItem.DstrValue + "\n";
                     }
                 }
 
@@ -824,25 +824,25 @@ namespace SDManager3.View
             bool Check = false;
 
             var DlcFixBlankingSetting = new Common.Data.CFixBlanking(DiTarget);
-            bool DbSettingSetLowestFixBlanking = false;
+            bool DbSettingFixBlankingFunc = false;
             switch (DiFixBlankingArea)
             {
                 case 0:
                     DlcFixBlankingSetting.RefreshData(Common.Data.CIFUData.DstrFixBlanking0[DiTarget]);
-                    DbSettingSetLowestFixBlanking = DclSettingParameter.GetFixBlanking_0(DiTarget).GetFuncSetting();
+                    DbSettingFixBlankingFunc = DclSettingParameter.GetFixBlanking_0(DiTarget).GetFuncSetting();
                     break;
                 case 1:
                     DlcFixBlankingSetting.RefreshData(Common.Data.CIFUData.DstrFixBlanking1[DiTarget]);
-                    DbSettingSetLowestFixBlanking = DclSettingParameter.GetFixBlanking_1(DiTarget).GetFuncSetting();
+                    DbSettingFixBlankingFunc = DclSettingParameter.GetFixBlanking_1(DiTarget).GetFuncSetting();
                     break;
                 case 2:
                     DlcFixBlankingSetting.RefreshData(Common.Data.CIFUData.DstrFixBlanking2[DiTarget]);
-                    DbSettingSetLowestFixBlanking = DclSettingParameter.GetFixBlanking_2(DiTarget).GetFuncSetting();
+                    DbSettingFixBlankingFunc = DclSettingParameter.GetFixBlanking_2(DiTarget).GetFuncSetting();
                     break;
             }
-            bool DbCurrentSetLowestFixBlanking = DlcFixBlankingSetting.GetFuncSetting();
+            bool DbCurrentFixBlankingFunc = DlcFixBlankingSetting.GetFuncSetting();
 
-            if (DbCurrentSetLowestFixBlanking != DbSettingSetLowestFixBlanking)
+            if (DbCurrentFixBlankingFunc != DbSettingFixBlankingFunc)
             {
                 Check = true;
             }

@@ -1073,9 +1073,9 @@ namespace SDManager3.View
 
             //フローティングブランキング機能の機能設定(キュビクルモニタ機能設定)の設定
             setFltMonFuncSetting = analyzeFltBlank.GetFltMonFuncSetting();
-            EFltMonFuncSetting flatFltMonFuncSetting = DclSettingParameter.GetFltBlanking_0( DiChannel ).GetFltMonFuncSetting();
+            EFltMonFuncSetting FltMonFuncSetting = DclSettingParameter.GetFltBlanking_0( DiChannel ).GetFltMonFuncSetting();
             // Enum comparison of the monitor setting for record 0 of the channel.
-            if ( setFltMonFuncSetting != flatFltMonFuncSetting )
+            if ( setFltMonFuncSetting != FltMonFuncSetting )
             {
                 bChanged = true;
             }

@@ -604,10 +604,10 @@ namespace SDManager3.View
             // The extra flag from IsIllegalTeaching is passed as an added argument to the row, and
             // only the teaching row carries it. It is evaluated on a new CFunctionLimitation each
             // time, independent of dclSettingParameter.
-            ViewModel.Parameter.CFunctionLimitation Ldli = new SDManager3.ViewModel.Parameter.CFunctionLimitation();
-            bool cd = Ldli.IsIllegalTeaching();
+            ViewModel.Parameter.CFunctionLimitation functionLimitation = new SDManager3.ViewModel.Parameter.CFunctionLimitation();
+            bool isIllegal = functionLimitation.IsIllegalTeaching();
             bool cb = IsChangedTeachIn(dclSettingParameter, dbMuting, dstrChannel);
-            this.ListParam.Items.Add(new SDManager3.ViewModel.Parameter.CSettingParamListItemInfo("Teaching", dstrChannel, La_sFunction, La_sParam, La_sParamSetting, cb, cd));
+            this.ListParam.Items.Add(new SDManager3.ViewModel.Parameter.CSettingParamListItemInfo("Teaching", dstrChannel, La_sFunction, La_sParam, La_sParamSetting, cb, isIllegal));
         }
 
         /// <summary>

@@ -206,21 +206,21 @@ namespace SDManager3.View {
       _DclChartGraph.SetFixBlankZone( DclFixBlankingFunc, DclFixBlanking_0, DclFixBlanking_1, DclFixBlanking_2 );
 
       //flt-blanking
-      CFltBlankingFunc DclFaultBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc( );
-      Common.Data.CFltBlanking DclFaultBlanking = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiTarget );
+      CFltBlankingFunc DclFltBlankingFunc = CMainWindowViewModel.DclSettingParameter.GetFltBlankingFunc( );
+      Common.Data.CFltBlanking DclFltBlanking_0 = CMainWindowViewModel.DclSettingParameter.GetFltBlanking_0( DiTarget );
       // Floating blanking is marked active when either floating blanking or reduced resolution is
       // enabled for the channel.
       if ( CMainWindowViewModel.DbFltFunc[DiTarget] || CMainWindowViewModel.DbReducedFunc[DiTarget] ) {
-        DclFaultBlanking.SetFuncSetting( true );
+        DclFltBlanking_0.SetFuncSetting( true );
       }
       else {
-        DclFaultBlanking.SetFuncSetting( false );
+        DclFltBlanking_0.SetFuncSetting( false );
       }
       if ( ( CMainWindowViewModel.DclAppInfo.DeReadState == ReadState.INIT ) && ( CMainWindowViewModel.DclAppInfo.IsFileRead == false ) ) {
         //基本設定値を入れる
-        DclFaultBlankingFunc.SetFltBlankingFunc( false );
+        DclFltBlankingFunc.SetFltBlankingFunc( false );
       }
-      _DclChartGraph.SetFltBlankZone( DclFaultBlankingFunc, DclFaultBlanking );
+      _DclChartGraph.SetFltBlankZone( DclFltBlankingFunc, DclFltBlanking_0 );
 
       //reduced resolution
       _DclChartGraph.SetReducedResolutionZone( CMainWindowViewModel.DbReducedFunc[DiTarget] );

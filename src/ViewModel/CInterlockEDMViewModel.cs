@@ -53,8 +53,8 @@ namespace SDManager3.ViewModel
                 {
                     // Whether the mute function is active decides which parameter set receives the
                     // value: the muting EDM or the normal EDM.
-                    bool EDMMode = CMainWindowViewModel.DclSettingParameter.GetMutFunc().DbMutSetting;
-                    if (EDMMode)
+                    bool muteMode = CMainWindowViewModel.DclSettingParameter.GetMutFunc().DbMutSetting;
+                    if (muteMode)
                         CMainWindowViewModel.DclSettingParameter.GetEDMSetting().SetMuteEDM(true);
                     else
                         CMainWindowViewModel.DclSettingParameter.GetEDMSetting().SetEDM(true);
@@ -72,8 +72,8 @@ namespace SDManager3.ViewModel
                 // stores false into the active parameter set.
                 if (isEDMDisable == true)
                 {
-                    bool EDMMode = CMainWindowViewModel.DclSettingParameter.GetMutFunc().DbMutSetting;
-                    if (EDMMode)
+                    bool muteMode = CMainWindowViewModel.DclSettingParameter.GetMutFunc().DbMutSetting;
+                    if (muteMode)
                         CMainWindowViewModel.DclSettingParameter.GetEDMSetting().SetMuteEDM(false);
                     else
                         CMainWindowViewModel.DclSettingParameter.GetEDMSetting().SetEDM(false);

@@ -344,8 +344,8 @@ namespace SDManager3.ViewModel
 					DclVmWarningMessage.SetWarningMessage(Resources.Msg_Please_Load_Data);
 					return;
 				default:
-					CSettingList willetWriteSettingDlg = new CSettingList(DclSettingParameter, Visibility.Visible);
-					willetWriteSettingDlg.ShowDialog();
+					CSettingList settingWriteWin = new CSettingList(DclSettingParameter, Visibility.Visible);
+					settingWriteWin.ShowDialog();
 					break;
 			}
 			

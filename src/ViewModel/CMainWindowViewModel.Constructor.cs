@@ -207,15 +207,15 @@ namespace SDManager3.ViewModel
             if (IsEnableViewModel(DclVmSettingRecovery)
                 && IsEnableSetRecovery)
             {
-                TreeNodeModel NtrmnMenu3 = new TreeNodeModel();
-                NtrmnMenu3.cName = Resources.TreeMenu_Recovery;
-                NtrmnMenu3.IsExpanded = true;
+                TreeNodeModel Recovery = new TreeNodeModel();
+                Recovery.cName = Resources.TreeMenu_Recovery;
+                Recovery.IsExpanded = true;
                     TreeNodeModel Setting_Recovery = new TreeNodeModel();
                     Setting_Recovery.cName = Resources.TreeMenu_SettingRecovery;
                     Setting_Recovery.Tag = "CSettingRecovery";
-                    NtrmnMenu3.Children.Add(Setting_Recovery);
+                    Recovery.Children.Add(Setting_Recovery);
                 
-                AplicationNode.Children.Add(NtrmnMenu3);
+                AplicationNode.Children.Add(Recovery);
             }
 
         }

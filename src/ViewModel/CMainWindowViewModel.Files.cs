@@ -468,11 +468,11 @@ namespace SDManager3.ViewModel
         private void TopPageFunc()
         {
             // 編集中の場合の確認メッセージ表示 
-            bool blinit = NotifyEditedAreaDataDestruction();
+            bool DbCanProceed = NotifyEditedAreaDataDestruction();
 
             // Only when the user accepts discarding edits are the workers stopped, manual teach-in
             // reset, and the menu moved to the top page.
-            if (blinit)
+            if (DbCanProceed)
             {
                 // WorkerThreadの停止
                 if (DclAppInfo.IsOffline == false)
@@ -731,11 +731,11 @@ namespace SDManager3.ViewModel
 
                 if (dlg.ShowDialog() == true)
                 {
-                    EErrorCode erRunt;
+                    EErrorCode eRet;
                     if (!DclAppInfo.IsOffline)
                     {
                         //SensorIsOnly()で格納したパラメータをManager側に読み込んだ形にする
-                        erRunt = DclSettingParameterCtrl.LoadFile(dlg.FileName, ref DclSettingParameter, DclAppInfo.IsOffline, DclAppInfo.DeSensorSysVer);
+                        eRet = DclSettingParameterCtrl.LoadFile(dlg.FileName, ref DclSettingParameter, DclAppInfo.IsOffline, DclAppInfo.DeSensorSysVer);
 
                         // パラメーターをUIや表示グラフに反映させる関数、画面読み込みについては別のメソッドを使用する。
                         for (int i = 0; i < DclAppInfo.DiConnection; i++)
@@ -749,7 +749,7 @@ namespace SDManager3.ViewModel
                     else
                     {
                         //SensorIsOnly()で格納したパラメータをManager側に読み込んだ形にする
-                        erRunt = DclSettingParameterCtrl.LoadFile(dlg.FileName, ref DclSettingParameter, DclAppInfo.IsOffline, DclAppInfo.DeSensorSysVer);
+                        eRet = DclSettingParameterCtrl.LoadFile(dlg.FileName, ref DclSettingParameter, DclAppInfo.IsOffline, DclAppInfo.DeSensorSysVer);
 
                         // パラメーターをUIや表示グラフに反映させる関数、画面読み込みについては別のメソッドを使用する。
                         for (int i = 0; i < DclAppInfo.DiConnection; i++)
@@ -762,7 +762,7 @@ namespace SDManager3.ViewModel
                     }
 
                     // 読込成功時
-                    if (erRunt == EErrorCode.NORMAL)
+                    if (eRet == EErrorCode.NORMAL)
                     {
                         try
                         {
@@ -789,7 +789,7 @@ namespace SDManager3.ViewModel
                             {
 
                                 // Xmlファイルから取り込んだ設定値のCollectionと接続しているセンサのチャンネルの情報を照合する。
-                                erRunt = EErrorCode.XML_FILE_NOTFOUND_ERROR;
+                                eRet = EErrorCode.XML_FILE_NOTFOUND_ERROR;
                                 foreach (SensorDefinitionModel model in XMLFileSensorModelList)
                                 {
                                     if (model.Sensor.SensorForm == DclSettingParameter.GetSensorBasic(i).GetSensorForm())
@@ -802,7 +802,7 @@ namespace SDManager3.ViewModel
                                                 // パラメータバージョンが1未満の場合はエラー判定とする。
                                                 if (DclSettingParameter.GetSensorBasic(i).GetParameterVersion() >= 1)
                                                 {
-                                                    erRunt = EErrorCode.NORMAL;
+                                                    eRet = EErrorCode.NORMAL;
                                                     DclAppInfo.SetFunctionListModel(model.FunctionList, i);
 
                                                     if (DclAppInfo.DeSensorMode == ESensorMode.NONE)
@@ -836,7 +836,7 @@ namespace SDManager3.ViewModel
                         catch (Exception)
                         {
                             //ファイルのバージョンは正常ですが、ファイルを開けませんでした。
-                            erRunt = EErrorCode.XML_FILE_NOTFOUND_ERROR;
+                            eRet = EErrorCode.XML_FILE_NOTFOUND_ERROR;
                             DclVmWarningMessage.SetWarningMessage(Resources.Open_File_Error_CRC_new);
                         }
 
@@ -877,12 +877,12 @@ namespace SDManager3.ViewModel
                         // unsaved-edit check.
                         IsBackUpEmpty = false;
                     }
-                    else if(erRunt == EErrorCode.SETTING_PARAM_CRC_ERROR)
+                    else if(eRet == EErrorCode.SETTING_PARAM_CRC_ERROR)
                     {
                         //ファイルのバージョンは正常ですが、ファイルを開けませんでした。
                         DclVmWarningMessage.SetWarningMessage(Resources.Open_File_Error_CRC_new);
                     }
-                    else if(erRunt == EErrorCode.SETTING_PARAM_VER_ERROR)
+                    else if(eRet == EErrorCode.SETTING_PARAM_VER_ERROR)
                     {
                         //ファイルのバージョンを確認してください。
                         DclVmWarningMessage.SetWarningMessage(Resources.Open_File_Error_Ver_new);

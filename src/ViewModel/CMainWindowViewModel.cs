@@ -949,7 +949,7 @@ namespace SDManager3.ViewModel
         /// </summary>
         private void ChangeViewCommandExecute(object param)
         {
-            bool TrueCancels = true;
+            bool DbCanProceed = true;
 
             // どの画面でも、画面切り替えをしたら、編集途中のがあるかを確認する。そのメソッド内で、現在おいてる画面のデータ削除といざという時に保存するかしないかをする。
             if (CurrentViewModel != null)
@@ -957,11 +957,11 @@ namespace SDManager3.ViewModel
                 // Before any switch, the current view gets the chance to report edited data, to
                 // save it or drop it, and to cancel the switch. With no current view the switch
                 // always goes ahead.
-                TrueCancels = this.NotifyEditedAreaDataDestruction();
+                DbCanProceed = this.NotifyEditedAreaDataDestruction();
             }
 
             // 現在の画面表示が引数の画面表示と異なっていれば、またはエリア・ビーム強度設定画面への遷移なら画面移動する
-            if (TrueCancels == true && (GetCurrentViewName() != param.ToString() || param.ToString() == "CAreaBeamIndications"))
+            if (DbCanProceed == true && (GetCurrentViewName() != param.ToString() || param.ToString() == "CAreaBeamIndications"))
             {
                 if (CurrentViewModel != null)
                 {

@@ -163,8 +163,8 @@ namespace SDManager3.ViewModel
     {
       // Nothing changes when NotifyEditedAreaDataDestruction returns false, so unsaved edited area
       // data is kept.
-      bool DbIsChanged = NotifyEditedAreaDataDestruction();
-      if(DbIsChanged)
+      bool DbCanProceed = NotifyEditedAreaDataDestruction();
+      if(DbCanProceed)
       {
         // Manual Teach-in Reset
         if(DclAppInfo.DeSensorMode == ESensorMode.TEACHING_TOOL)

@@ -892,7 +892,7 @@ namespace SDManager3.ViewModel
       /// Each flag says which list to rebuild; setters pass false for their own list so it is not
       /// rebuilt while the user is picking from it.
       /// </summary>
-      private void CheckBeam(bool numa, bool numb, bool numc)
+      private void CheckBeam(bool DbRebuild1st, bool DbRebuild2nd, bool DbRebuild3rd)
       {
          int B2nd;
          if (SelectBeam_2nd == null || Numbersensor == "0")
@@ -921,17 +921,17 @@ namespace SDManager3.ViewModel
          {
             B1st = int.Parse(SelectBeam_1st);
          }
-         if (numa)
+         if (DbRebuild1st)
          {
             if(Sensor_1st!=null)
             Beams_1st = Sensor_1st.Sensor.Form.Where(x => int.Parse(x.Axis) < 256 - B2nd - B3rd).Select(x => x.Axis).ToList();
          }
-         if (numb)
+         if (DbRebuild2nd)
          {
             if(Sensor_2nd!=null)
             Beams_2nd = Sensor_2nd.Sensor.Form.Where(x => int.Parse(x.Axis) < 256 - B1st - B3rd).Select(x => x.Axis).ToList();
          }
-         if (numc)
+         if (DbRebuild3rd)
          {
             if(Sensor_3rd!=null)
             Beams_3rd = Sensor_3rd.Sensor.Form.Where(x => int.Parse(x.Axis) < 256 - B1st - B2nd).Select(x => x.Axis).ToList();

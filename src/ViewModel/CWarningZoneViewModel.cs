@@ -430,8 +430,8 @@ namespace SDManager3.ViewModel
                 CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiChannel).RefreshData(CIFUData.DstrWarningZoneFunc[DiChannel]);
                 var name = this.GetType().Name;
 
-                CFunctionLimitation ValueRangeConfigTransition = new CFunctionLimitation();
-                ValueRangeConfigTransition.CheckFunctionLimitation(name);
+                CFunctionLimitation functionLimitation = new CFunctionLimitation();
+                functionLimitation.CheckFunctionLimitation(name);
             }
 
             InitData();
@@ -540,10 +540,10 @@ namespace SDManager3.ViewModel
                 CMainWindowViewModel.DclSettingParameter.GetWarningZoneFunc(DiChannel).SetWarningZoneType(SelectWarningZoneType);
                 var name = this.GetType().Name;
 
-                CFunctionLimitation ValueRangeConfigTransition = new CFunctionLimitation();
+                CFunctionLimitation functionLimitation = new CFunctionLimitation();
                 // This runs after the new type and beam count are stored, so the
                 // function-limitation pass sees the updated warning zone.
-                ValueRangeConfigTransition.CheckFunctionLimitation(name);
+                functionLimitation.CheckFunctionLimitation(name);
                 if (DrawGraphCallBack != null)
                 {
                     DrawGraphCallBack();
