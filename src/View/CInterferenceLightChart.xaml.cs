@@ -51,8 +51,8 @@ namespace SDManager3.View
             scrollViewer1.ScrollChanged += OnScrollChanged;
 
             // スクロールバー表示部分
-            double DdWidth = (double)scrollViewer1.ViewportWidth;
-            double DdHeight = (double)scrollViewer1.ViewportHeight;
+            double DdWidth = scrollViewer1.ViewportWidth;
+            double DdHeight = scrollViewer1.ViewportHeight;
             if (DdWidth < CANVAS_WIDTH)
             {
                 DdWidth = CANVAS_WIDTH;
@@ -472,8 +472,8 @@ namespace SDManager3.View
         /// <param name="e">スクロール変化時(キャンバスの大きさ変化時)のイベント</param>
         private void OnScrollChanged(object sender, ScrollChangedEventArgs e)
         {
-            double DdCanvasWidth = (double)scrollViewer1.ViewportWidth;
-            double DdCanvasHeight = (double)scrollViewer1.ViewportHeight;
+            double DdCanvasWidth = scrollViewer1.ViewportWidth;
+            double DdCanvasHeight = scrollViewer1.ViewportHeight;
             int DiChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
             int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiChannel).DiBeamsNum;
             // Non-numeric combo text at the moment of a resize falls back to every beam.

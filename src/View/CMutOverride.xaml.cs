@@ -853,7 +853,7 @@ namespace SDManager3.View
                 {
                     DclCanvas.Cursor = Cursors.Hand;
                     m_DdChartPoint1 = DclPoint.X;
-                    m_DiDrawLineNum = 1; // 下Line LINE1
+                    m_DiDrawLineNum = LINE1; // 下Line LINE1
                     DbIsDragLine = true;
                 }
 
@@ -861,7 +861,7 @@ namespace SDManager3.View
                 {
                     DclCanvas.Cursor = Cursors.Hand;
                     m_DdChartPoint2 = DclPoint.X;
-                    m_DiDrawLineNum = 2; // 上Line LINE2
+                    m_DiDrawLineNum = LINE2; // 上Line LINE2
                     DbIsDragLine = true;
                 }
                 else if (m_DdChartPoint1 == m_DdChartPoint2)
@@ -869,7 +869,7 @@ namespace SDManager3.View
                     DclCanvas.Cursor = Cursors.Hand;
                     m_DdChartPoint1 = DclPoint.X;
                     m_DdChartPoint2 = DclPoint.X;
-                    m_DiDrawLineNum = 1;
+                    m_DiDrawLineNum = LINE1;
                 }
 
                 // ライン選択をしているとき
@@ -908,7 +908,7 @@ namespace SDManager3.View
                 {
                     // m_DiDrawLineNum was set in onCanvasMouseDown: 1 drops the bottom line, 2 the
                     // top line.
-                    if (m_DiDrawLineNum == 1)
+                    if (m_DiDrawLineNum == LINE1)
                     {
                         // ここでドロップされたビームを見つける
                         // Find where beam is dropped
@@ -932,7 +932,7 @@ namespace SDManager3.View
                             m_DiLineNum1 = DclChartGraph.GetBeamLine(m_DiDrawLineNum) + 1;
                         }
                     }
-                    else if (m_DiDrawLineNum == 2)
+                    else if (m_DiDrawLineNum == LINE2)
                     {
                         m_DdChartPoint2 = DclChartGraph.CreateLineForChart(DclPoint.X, LINE2, DiBeams);
                         m_DiLineNum2 = DclChartGraph.GetBeamLine(m_DiDrawLineNum);
@@ -1248,7 +1248,7 @@ namespace SDManager3.View
                     // During a drag the line follows the pointer through CreateLineForChart. Its
                     // return value replaces the stored x, so hit tests use the drawn position. The
                     // view model is not touched until mouse up.
-                    if (m_DiDrawLineNum == 1)
+                    if (m_DiDrawLineNum == LINE1)
                     {
                         m_DdChartPoint1 = DclChartGraph.CreateLineForChart(DclPoint.X, LINE1, DiBeams);
                         // LINEとビームの対応は+1する
@@ -1256,7 +1256,7 @@ namespace SDManager3.View
                         m_DiLineNum1 = DclChartGraph.GetBeamLine(m_DiDrawLineNum) + 1;
 
                     }
-                    else if (m_DiDrawLineNum == 2)
+                    else if (m_DiDrawLineNum == LINE2)
                     {
                         m_DdChartPoint2 = DclChartGraph.CreateLineForChart(DclPoint.X, LINE2, DiBeams);
                         // LINEとビームの対応は+1しない（同じ添字のビームになった時に止めるため

@@ -668,8 +668,7 @@ namespace SDManager3.View
         {
             lock (DlstTeachInArea)
             {
-                List<string> DlstTeachInAreaClone = new List<string>(DlstTeachInArea);
-                return DlstTeachInAreaClone;
+                return new List<string>(DlstTeachInArea);
             }
         }
 
@@ -749,14 +748,14 @@ namespace SDManager3.View
                 {
                     DclCvsChart.Cursor = Cursors.Hand;
                     m_DdChartPoint1 = TempPoint.X;
-                    m_DiDrawLineNum = 1;
+                    m_DiDrawLineNum = LINE1;
                     DbDrag = true;
                 }
                 if (TempPoint.X - m_DdChartPoint2 < 5 && TempPoint.X - m_DdChartPoint2 > -5)
                 {
                     DclCvsChart.Cursor = Cursors.Hand;
                     m_DdChartPoint2 = TempPoint.X;
-                    m_DiDrawLineNum = 2;
+                    m_DiDrawLineNum = LINE2;
                     DbDrag = true;
                 }
                 else if (m_DdChartPoint1 == m_DdChartPoint2)
@@ -764,7 +763,7 @@ namespace SDManager3.View
                     DclCvsChart.Cursor = Cursors.Hand;
                     m_DdChartPoint1 = TempPoint.X;
                     m_DdChartPoint2 = TempPoint.X;
-                    m_DiDrawLineNum = 1;
+                    m_DiDrawLineNum = LINE1;
                 }
 
                 if (DclCvsChart != null && CMainWindowViewModel.DclVmFixBlanking.IsDesignateChart && DbDrag)
@@ -817,12 +816,12 @@ namespace SDManager3.View
                 {
                     int DiChNum = CMainWindowViewModel.DclAppInfo.DISelectChannel;
                     int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic(DiChNum).DiBeamsNum;
-                    if (m_DiDrawLineNum == 1)
+                    if (m_DiDrawLineNum == LINE1)
                     {
                         m_DdChartPoint1 = DclChartGraph.CreateLineForChart(TempPoint.X, LINE1, DiBeams);
                         m_DiLineNum1 = DclChartGraph.GetBeamLine(m_DiDrawLineNum);
                     }
-                    else if (m_DiDrawLineNum == 2)
+                    else if (m_DiDrawLineNum == LINE2)
                     {
                         m_DdChartPoint2 = DclChartGraph.CreateLineForChart(TempPoint.X, LINE2, DiBeams);
                         // Line 2 sits one beam above the top beam, so 1 is subtracted to get the
@@ -847,7 +846,7 @@ namespace SDManager3.View
 
                 if (m_DbIsDrag)
                 {
-                    if (m_DiDrawLineNum == 1)
+                    if (m_DiDrawLineNum == LINE1)
                     {
                         m_DdChartPoint1 = DclChartGraph.CreateLineForChart(TempPoint.X, LINE1, DiBeams);
                         m_DiLineNum1 = DclChartGraph.GetBeamLine(m_DiDrawLineNum);
@@ -861,7 +860,7 @@ namespace SDManager3.View
                             m_DiLineNum1 = DclChartGraph.GetBeamLine(m_DiDrawLineNum);
                         }
                     }
-                    else if (m_DiDrawLineNum == 2)
+                    else if (m_DiDrawLineNum == LINE2)
                     {
                         m_DdChartPoint2 = DclChartGraph.CreateLineForChart(TempPoint.X, LINE2, DiBeams);
                         m_DiLineNum2 = DclChartGraph.GetBeamLine(m_DiDrawLineNum) - 1;

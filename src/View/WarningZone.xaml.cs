@@ -756,7 +756,7 @@ namespace SDManager3.View {
                 if( ( DclPoint.X - m_DdChartPoint1 < 5 ) && ( DclPoint.X - m_DdChartPoint1 > -5 ) ) {
                     DclTempCanvas.Cursor = Cursors.Hand;
                     m_DdChartPoint1 = DclPoint.X;
-                    m_DiDrawLineNum = 1;
+                    m_DiDrawLineNum = LINE1;
                 }
 
                 if( ( DclSender as Canvas != null ) && CMainWindowViewModel.DclVmWarningZone.IsDesignateChart ) {
@@ -785,7 +785,7 @@ namespace SDManager3.View {
                 Point DclPoint = DclMouseEvent.GetPosition( DclTempCanvas );
 
                 if( m_DbIsDrag ) {
-                    if( m_DiDrawLineNum == 1 ) {
+                    if( m_DiDrawLineNum == LINE1 ) {
                         int DiBeamsNum = DclChartGraph.GetCreateLineForChartNum( DclPoint.X, DiBeams );
 
                         switch( CMainWindowViewModel.DclVmWarningZone.SelectWarningZoneType ) {
@@ -845,7 +845,7 @@ namespace SDManager3.View {
                     int DiSelectChannel = CMainWindowViewModel.DclAppInfo.DISelectChannel;
                     int DiBeams = CMainWindowViewModel.DclSettingParameter.GetSensorBasic( DiSelectChannel ).DiBeamsNum;
 
-                    if( m_DiDrawLineNum == 1 ) {
+                    if( m_DiDrawLineNum == LINE1 ) {
                         int DiBeamsNum = DclChartGraph.GetCreateLineForChartNum( DclMousePoint.X, DiBeams );
 
                         switch( CMainWindowViewModel.DclVmWarningZone.SelectWarningZoneType ) {

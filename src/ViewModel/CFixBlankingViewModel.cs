@@ -2067,7 +2067,7 @@ namespace SDManager3.ViewModel
                 }
 
                 // 下側表示ビーム>上側表示ビームのエラーのチェック
-                for (var DiCnt = 0; DiCnt < 3; DiCnt++)
+                for (var DiCnt = 0; DiCnt < NUM_OF_FIX_ARIAS; DiCnt++)
                 {
                     // Disabled zones hold "0" for both ends, so they always pass this comparison.
                     // Every entry must parse as an integer; a parse failure is caught below and
@@ -2413,10 +2413,10 @@ namespace SDManager3.ViewModel
                 DclFixBlanking[1] = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_1(DiSelectChannel);
                 DclFixBlanking[2] = CMainWindowViewModel.DclSettingParameter.GetFixBlanking_2(DiSelectChannel);
 
-                var DiAllowNumbers = new int[3];
+                var DiAllowNumbers = new int[NUM_OF_FIX_ARIAS];
                 var DclFixZoneBeams = new List<CFixZoneBeams>();
 
-                for (var DiCnt = 0; DiCnt < 3; DiCnt++)
+                for (var DiCnt = 0; DiCnt < NUM_OF_FIX_ARIAS; DiCnt++)
                 {
                     DiAllowNumbers[DiCnt] = (int) DclFixBlanking[DiCnt].GetLowerLvAllowBeamSetting() +
                                             (int) DclFixBlanking[DiCnt].GetUpperLvAllowBeamSetting();

@@ -236,7 +236,7 @@ namespace SDManager3.ViewModel
             EmitterVisibility = Visibility.Hidden;
             // Sensor mode 0 or a TAP-only setup goes to the else branch. That branch always shows
             // both receiver and emitter panes and can show the tap-unit pane as well.
-            if ((int)CMainWindowViewModel.DclAppInfo.DeSensorMode != 0 && CMainWindowViewModel.DclIFU.IsOnlyTAP == false)
+            if (CMainWindowViewModel.DclAppInfo.DeSensorMode != Common.Settings.ESensorMode.NONE && CMainWindowViewModel.DclIFU.IsOnlyTAP == false)
             {
                 // In this branch the tap-unit log shows only when neither Error nor Warning is
                 // set.

@@ -408,12 +408,12 @@ namespace SDManager3.ViewModel
 			if (inDbIsEnable)
 			{
 				//メニューの表示有効
-				DdbRes = 1.0;
+				DdbRes = ENABLE_OPACITY_VALUE;
 			}
 			else
 			{
 				//メニューの表示無効
-				DdbRes = 0.5;
+				DdbRes = DISABLE_OPACITY_VALUE;
 			}
 			return DdbRes;
 		}

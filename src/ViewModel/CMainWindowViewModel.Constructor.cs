@@ -367,7 +367,7 @@ namespace SDManager3.ViewModel
             LanguageItemList.Add(LangEngItem);
 
             // Check Japanese file exit
-            ELangType ElangTType = (ELangType)Enum.Parse(typeof(ELangType), ELangType.JP.ToString());
+            ELangType ElangTType = ELangType.JP;
             // A language is offered only when the "Menu_Lang" resource resolves to a non-empty
             // string for its culture from CdicTypeCulturesMap. This looks up the culture's
             // resource through ResourceManager, which can fall back to neutral resources.
@@ -383,7 +383,7 @@ namespace SDManager3.ViewModel
             }
 
             // Check Deutsch file exit
-            ElangTType = (ELangType)Enum.Parse(typeof(ELangType), ELangType.DE.ToString());
+            ElangTType = ELangType.DE;
             // Same check as for Japanese, keyed by the DE entry of CdicTypeCulturesMap.
             string LangValueDeu = Resources.ResourceManager.GetString("Menu_Lang", CultureInfo.GetCultureInfo(CdicTypeCulturesMap[ElangTType]));
             if (false == string.IsNullOrEmpty(LangValueDeu))
@@ -397,7 +397,7 @@ namespace SDManager3.ViewModel
             }
 
             // Check Italiano file exit
-            ElangTType = (ELangType)Enum.Parse(typeof(ELangType), ELangType.ITA.ToString());
+            ElangTType = ELangType.ITA;
             // Same check for Italian, keyed by the ITA entry.
             string LangValueIta = Resources.ResourceManager.GetString("Menu_Lang", CultureInfo.GetCultureInfo(CdicTypeCulturesMap[ElangTType]));
             if (false == string.IsNullOrEmpty(LangValueIta))
@@ -411,7 +411,7 @@ namespace SDManager3.ViewModel
             }
 
             // Check Chinese (ZH-CN) file exit
-            ElangTType = (ELangType)Enum.Parse(typeof(ELangType), ELangType.ZHCN.ToString());
+            ElangTType = ELangType.ZHCN;
             // Same check for simplified Chinese, keyed by the ZHCN entry.
             string LangValueZhCn = Resources.ResourceManager.GetString("Menu_Lang", CultureInfo.GetCultureInfo(CdicTypeCulturesMap[ElangTType]));
             if (false == string.IsNullOrEmpty(LangValueZhCn))
@@ -425,7 +425,7 @@ namespace SDManager3.ViewModel
             }
 
             // Check Chinese (ZH-TW) file exit
-            ElangTType = (ELangType)Enum.Parse(typeof(ELangType), ELangType.ZHTW.ToString());
+            ElangTType = ELangType.ZHTW;
             // Same check for traditional Chinese, keyed by the ZHTW entry.
             string LangValueZhTw = Resources.ResourceManager.GetString("Menu_Lang", CultureInfo.GetCultureInfo(CdicTypeCulturesMap[ElangTType]));
             if (false == string.IsNullOrEmpty(LangValueZhTw))

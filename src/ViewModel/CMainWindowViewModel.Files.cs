@@ -248,7 +248,7 @@ namespace SDManager3.ViewModel
                 {
                     //モードをSetting/Userにする
                     EErrorCode result = DclIFU.SetSensorMode(ESensorMode.SETTING_USER, ESensorMode.SETTING_ADMIN, "");
-                    if (result != 0)
+                    if (result != EErrorCode.NORMAL)
                     {
                         DclVmWarningMessage.SetWarningMessage(Properties.Resources.Logout_Error);
                         // ログアウトに失敗したのでLoginのフラグを戻す
