@@ -21,15 +21,15 @@ namespace SDManager3.Common
             else
             {
                 //Shiftキーは入力不可とする(記号などを入力できないようにする)
-                bool blFlag = false;
+                bool DbShiftPressed = false;
                 // Shift only blocks the top-row digits, where Shift would type symbols; keypad
                 // digits are accepted with or without it.
                 if((Keyboard.Modifiers & ModifierKeys.Shift)!=0)
                 {
-                    blFlag = true;
+                    DbShiftPressed = true;
                 }
 
-                if ((Key.D0 <= pushedKey && pushedKey <= Key.D9 && (!blFlag)) ||      // キー入力が「0」～「9」
+                if ((Key.D0 <= pushedKey && pushedKey <= Key.D9 && (!DbShiftPressed)) ||      // キー入力が「0」～「9」
                     (Key.NumPad0 <= pushedKey && pushedKey <= Key.NumPad9))   // テンキーが「0」～「9」
                 {
                     return true;

@@ -43,8 +43,8 @@ namespace SDManager3.Common
 
             for (int DiBeam = 0; DiBeam < DiTotalNumOfBeams; DiBeam++)
             {
-                byte boate = OFF;
-                DlstBemas.Add(boate);
+                byte DbyBeam = OFF;
+                DlstBemas.Add(DbyBeam);
             }
         }
 
@@ -60,18 +60,18 @@ namespace SDManager3.Common
 
             for (int DiBeam = 0; DiBeam < DiTotalNumOfBeams; DiBeam++)
             {
-                byte boate = OFF;
+                byte DbyBeam = OFF;
                 // Bottom and top are 1-based and inclusive. For example, bottom 3, top 5 and total
                 // 8 give 0,0,1,1,1,0,0,0.
                 if ((inDiBottomBeam - 1 <= DiBeam) && (DiBeam < inDiTopBeam))
                 {
-                    boate = ON;
+                    DbyBeam = ON;
                 }
                 else
                 {
-                    boate = OFF;
+                    DbyBeam = OFF;
                 }
-                DlstBemas.Add(boate);
+                DlstBemas.Add(DbyBeam);
             }
         }
 
@@ -87,7 +87,7 @@ namespace SDManager3.Common
 
             for (int DiBeam = 0; DiBeam < DiTotalNumOfBeams; DiBeam++)
             {
-                byte boate = OFF;
+                byte DbyBeam = OFF;
                 // ENABLED_UPPER turns on the last N beams, and ENABLED_LOWER the first N. For
                 // example, N 3 and total 10 give indices 7-9 or 0-2. Any other type leaves every
                 // beam off.
@@ -96,26 +96,26 @@ namespace SDManager3.Common
                     case EWarningZoneType.ENABLED_UPPER:
                         if (DiBeam >= (inDiTotalNumOfBeams - inDiNumOfBeams))
                         {
-                            boate = ON;
+                            DbyBeam = ON;
                         }
                         else
                         {
-                            boate = OFF;
+                            DbyBeam = OFF;
                         }
                         break;
 
                     case EWarningZoneType.ENABLED_LOWER:
                         if (DiBeam < inDiNumOfBeams)
                         {
-                            boate = ON;
+                            DbyBeam = ON;
                         }
                         else
                         {
-                            boate = OFF;
+                            DbyBeam = OFF;
                         }
                         break;
                 }
-                DlstBemas.Add(boate);
+                DlstBemas.Add(DbyBeam);
             }
         }
 

@@ -118,12 +118,9 @@ namespace SDManager3.Communication
             if (DclSerialPort.BytesToRead != 0)
             {
                 int readbuf = DclSerialPort.BytesToRead;
-                byte[] dd = new byte[readbuf + DbyReceptionCommand.Length];
                 byte[] bytebuf = new byte[readbuf];
                 DclSerialPort.Read(bytebuf, 0, readbuf);
-                dd = DbyReceptionCommand.Concat(bytebuf).ToArray();
-
-                return dd;
+                return DbyReceptionCommand.Concat(bytebuf).ToArray();
             }
             else
             {

@@ -755,8 +755,8 @@ namespace SDManager3.Graph
                         tx.FontSize = 12;
                         tx.Foreground = Brushes.White;
                         ContentControl contXAxiz = new ContentControl();
-                        tx.Width = (double)canvas.Width / DiBeamsNum * adjustVbeam;
-                        contXAxiz.Width = (double)canvas.Width / DiBeamsNum * adjustVbeam;
+                        tx.Width = canvas.Width / DiBeamsNum * adjustVbeam;
+                        contXAxiz.Width = canvas.Width / DiBeamsNum * adjustVbeam;
                         Canvas.SetLeft(contXAxiz, DiCnt * DdOneWidth + DdOneWidth);
                         Canvas.SetTop(contXAxiz, DdDefaultHeight - GRAPH_BOTTOM + UNDER_MARGIN + 7.0);
                         contXAxiz.Height = 14;
@@ -792,8 +792,8 @@ namespace SDManager3.Graph
                         tx.FontSize = 12;
                         tx.Foreground = Brushes.White;
                         ContentControl contXAxiz = new ContentControl();
-                        tx.Width = (double)canvas.Width / DiBeamsNum * adjustVbeam;
-                        contXAxiz.Width = (double)canvas.Width / DiBeamsNum * adjustVbeam;
+                        tx.Width = canvas.Width / DiBeamsNum * adjustVbeam;
+                        contXAxiz.Width = canvas.Width / DiBeamsNum * adjustVbeam;
                         Canvas.SetLeft(contXAxiz, DiCnt * DdOneWidth + DdOneWidth / 2 - 4);
                         Canvas.SetTop(contXAxiz, DdDefaultHeight - GRAPH_BOTTOM + UNDER_MARGIN + 7.0);
                         contXAxiz.Height = 14;
@@ -1068,16 +1068,16 @@ namespace SDManager3.Graph
         private double GetBeamXAsix(int ViewBeams)
         {
             double corActX;
-            int DidadamexVbeam = ViewBeams / 10;
+            int DiBeamTens = ViewBeams / 10;
             // ViewBeams / 10 selects the label spacing. Under 10 beams gives 1, 20 to 29 gives 2,
             // 60 to 79 gives 10, 80 and above gives 20.
-            if (DidadamexVbeam > 8)
+            if (DiBeamTens > 8)
             {
                 corActX = 20;
             }
             else
             {
-                corActX = XBeamsMemory[DidadamexVbeam];
+                corActX = XBeamsMemory[DiBeamTens];
             }
             return corActX;
         }

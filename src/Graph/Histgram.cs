@@ -396,13 +396,13 @@ namespace SDManager3.Graph
 
             // The lower sigma line is at average - CalcSigmaValue × deviation. When it falls left
             // of the graph, it is pinned to the graph's left edge instead of being hidden.
-            double mRatio = getLinePos(DdAverage - CalcSigmaValue * DdStandardDeviation);
+            double sigmaLineX = getLinePos(DdAverage - CalcSigmaValue * DdStandardDeviation);
             Line graphLine = new Line();
             if (isDraw)
             {
-                if (mRatio >= this.StGraphAreaInfo.x)
+                if (sigmaLineX >= this.StGraphAreaInfo.x)
                 {
-                    graphLine.X1 = mRatio;
+                    graphLine.X1 = sigmaLineX;
                     graphLine.Y1 = 0;
                     graphLine.X2 = graphLine.X1;
                     graphLine.Y2 = this.StGraphAreaInfo.height;
@@ -440,9 +440,9 @@ namespace SDManager3.Graph
                 DclCanvas.Children.Add(text);
             }
 
-            mRatio = getLinePos(DdAverage + CalcSigmaValue * DdStandardDeviation);
+            sigmaLineX = getLinePos(DdAverage + CalcSigmaValue * DdStandardDeviation);
             Line graphLine3 = new Line();
-            graphLine3.X1 = mRatio;
+            graphLine3.X1 = sigmaLineX;
             graphLine3.Y1 = 0;
             graphLine3.X2 = graphLine3.X1;
             graphLine3.Y2 = this.StGraphAreaInfo.height;
@@ -451,7 +451,7 @@ namespace SDManager3.Graph
             graphLine3.Name = NAME_UPDATED;
             // The upper sigma line and its label are drawn only when they fall left of the graph's
             // right edge. Unlike the lower line, it is never pinned.
-            if ((this.StGraphAreaInfo.width + this.StLeftBlankAreaInfo.width) > (mRatio))
+            if ((this.StGraphAreaInfo.width + this.StLeftBlankAreaInfo.width) > (sigmaLineX))
             {
                 DclCanvas.Children.Add(graphLine3);
 

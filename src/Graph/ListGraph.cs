@@ -401,12 +401,12 @@ namespace SDManager3.Graph
 
             if (DclMutFunc.DbMutSetting)
             {
-                List<string> string_mutters = DclMutZone.GetSettingBeamMutFunc();
+                List<string> strBeamMutFunc = DclMutZone.GetSettingBeamMutFunc();
 
                 int iZoneBeam = 1;
-                foreach (string string_mutter in string_mutters)
+                foreach (string strMut in strBeamMutFunc)
                 {
-                    if (string_mutter.Equals("1"))
+                    if (strMut.Equals("1"))
                     {
                         MutZone.Add(iZoneBeam);
                     }
@@ -426,12 +426,12 @@ namespace SDManager3.Graph
 
             if (DclSpecifiedBeam.GetFuncSetting())
             {
-                List<string> string_specifieds = DclSpecifiedBeam.GetBeamSpecified();
+                List<string> strBeamSpot = DclSpecifiedBeam.GetBeamSpecified();
 
                 int iZoneBeam = 1;
-                foreach (string string_specified in string_specifieds)
+                foreach (string strDesignBeam in strBeamSpot)
                 {
-                    if (string_specified.Equals("1"))
+                    if (strDesignBeam.Equals("1"))
                     {
                         DesignatedBeamOutZone.Add(iZoneBeam);
                     }
@@ -499,9 +499,9 @@ namespace SDManager3.Graph
             List<double> defaultWidthRatio = new List<double>();
             // The first four columns keep ratio 1. Only the fifth (bar) column takes the width
             // ratio.
-            for (int iZoneBeam = 0; iZoneBeam < 5; iZoneBeam++)
+            for (int iCol = 0; iCol < COL_NUM; iCol++)
             {
-                if (iZoneBeam < 4)
+                if (iCol < COL_NUM - 1)
                 {
                     defaultWidthRatio.Add(1);
                 }
@@ -783,12 +783,12 @@ namespace SDManager3.Graph
 
                 // Comparisons use the unscaled width, so peaks recorded at one window size still
                 // match at another.
-                if (DiMaxWidth[DiRowCnt] < (double)(DclLevel[DiRowCnt].Width / newWidthRatio))
+                if (DiMaxWidth[DiRowCnt] < (DclLevel[DiRowCnt].Width / newWidthRatio))
                 {
                     DiMaxWidth[DiRowCnt] = (DclLevel[DiRowCnt].Width / newWidthRatio);
                 }
 
-                if (DiMinWidth[DiRowCnt] > (double)(DclLevel[DiRowCnt].Width / newWidthRatio))
+                if (DiMinWidth[DiRowCnt] > (DclLevel[DiRowCnt].Width / newWidthRatio))
                 {
                     DiMinWidth[DiRowCnt] = (DclLevel[DiRowCnt].Width / newWidthRatio);
                 }

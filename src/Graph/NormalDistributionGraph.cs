@@ -287,7 +287,7 @@ namespace SDManager3.Graph
       // Variance is taken as E[x²] − mean². Rounding can make it slightly negative, and Sqrt then
       // gives NaN, which the check below turns into 0.
       Double DdSigma = DdWork - (DdAverage * DdAverage);
-      DdStandardDeviation = Math.Sqrt((double)DdSigma);
+      DdStandardDeviation = Math.Sqrt(DdSigma);
 
       // Identical values, or an empty list (the divisions above then give NaN), leave σ at 0.
       // UpdateGraph then skips every drawing step, because a zero σ would divide by zero in the

@@ -239,7 +239,7 @@ namespace SDManager3.IFU
         {
             // エラーコード
             EErrorCode DeErrCode = EErrorCode.NORMAL;
-            CABIAllocationInfo AreaBeamIndicatorsAllocationAnalyzeResCommand = new CABIAllocationInfo();
+            CABIAllocationInfo DclABIAllocationInfo = new CABIAllocationInfo();
             m_DclMutex.WaitOne();
 
             // コマンド
@@ -251,7 +251,7 @@ namespace SDManager3.IFU
             {
                 // The empty info object serves only as the argument of a read request, and it is
                 // replaced by the parsed reply on success.
-                String DstrCommand = CAreaBeamIndicatorsAllocationCmd.GetRequestCommand(false, DeCmd, AreaBeamIndicatorsAllocationAnalyzeResCommand);
+                String DstrCommand = CAreaBeamIndicatorsAllocationCmd.GetRequestCommand(false, DeCmd, DclABIAllocationInfo);
                 // 返送コマンド
                 CCommandInfo DclSendCommand = ExecSendCommand(DstrCommand, DeCmd, 0, ESensorMode.NONE, DeDestinations);
                 // This command goes through the single-destination send, so there is no reply
@@ -259,13 +259,13 @@ namespace SDManager3.IFU
                 DeErrCode = DclSendCommand.GetErrorCode();
                 if (DeErrCode == EErrorCode.NORMAL)
                 {
-                    AreaBeamIndicatorsAllocationAnalyzeResCommand = CAreaBeamIndicatorsAllocationCmd.AnalyzeResCommand(false, DclSendCommand.GetCommand(), DeCmd);
-                    DeErrCode = AreaBeamIndicatorsAllocationAnalyzeResCommand.GetErrorCode();
+                    DclABIAllocationInfo = CAreaBeamIndicatorsAllocationCmd.AnalyzeResCommand(false, DclSendCommand.GetCommand(), DeCmd);
+                    DeErrCode = DclABIAllocationInfo.GetErrorCode();
                 }
                 if (DeErrCode == EErrorCode.NORMAL)
                 {
                     // The whole parsed info object is stored, not an inner setting taken from it.
-                    DclSettingParameterInfo.GetSettingParameter().SetABIAllocation(AreaBeamIndicatorsAllocationAnalyzeResCommand);
+                    DclSettingParameterInfo.GetSettingParameter().SetABIAllocation(DclABIAllocationInfo);
                 }
                 DclSettingParameterInfo.SetErrorCode(DeErrCode);
                 Thread.Sleep(50); // システム負荷軽減のため50msスリープする

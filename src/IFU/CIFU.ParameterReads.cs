@@ -316,34 +316,34 @@ namespace SDManager3.IFU
             ECommandCode = ECommandType.CMD_PARAM_AREA_POWER_ON_TIME_THRESHOLD;
 
             //動作時間情報設定コマンド
-            EDestination EDestinationNum = EDestination.PRIMARY_RECEIVER;
+            EDestination EDestRec = EDestination.PRIMARY_RECEIVER;
             // Defaults to the primary pair. The switch below picks the actual pair from DiChannel.
-            EDestination EDestinationNum2 = EDestination.PRIMARY_EMITTER;
+            EDestination EDestEmt = EDestination.PRIMARY_EMITTER;
 
             // Channel 1 selects the second pair and channel 2 the third. Any other value,
             // including 0 and out-of-range numbers, falls through to the primary pair.
             switch (DiChannel)
             {
                 case 1:
-                    EDestinationNum = EDestination.SECOND_RECEIVER;
+                    EDestRec = EDestination.SECOND_RECEIVER;
                     // When IsOnlyTAP is set, the backup destination of the same channel replaces
                     // the normal one. Receiver and emitter are switched independently by
                     // DbIsReceiver and DbIsEmitter.
-                    if (IsOnlyTAP && DbIsReceiver) EDestinationNum = EDestination.ITP_2ND_RECEIVER_BKUP;
-                    EDestinationNum2 = EDestination.SECOND_EMITTER;
-                    if (IsOnlyTAP && DbIsEmitter) EDestinationNum2 = EDestination.ITP_2ND_EMITTER_BKUP;
+                    if (IsOnlyTAP && DbIsReceiver) EDestRec = EDestination.ITP_2ND_RECEIVER_BKUP;
+                    EDestEmt = EDestination.SECOND_EMITTER;
+                    if (IsOnlyTAP && DbIsEmitter) EDestEmt = EDestination.ITP_2ND_EMITTER_BKUP;
                     break;
                 case 2:
-                    EDestinationNum = EDestination.THIRD_RECEIVER;
-                    if (IsOnlyTAP && DbIsReceiver) EDestinationNum = EDestination.ITP_3RD_RECEIVER_BKUP;
-                    EDestinationNum2 = EDestination.THIRD_EMITTER;
-                    if (IsOnlyTAP && DbIsEmitter) EDestinationNum2 = EDestination.ITP_3RD_EMITTER_BKUP;
+                    EDestRec = EDestination.THIRD_RECEIVER;
+                    if (IsOnlyTAP && DbIsReceiver) EDestRec = EDestination.ITP_3RD_RECEIVER_BKUP;
+                    EDestEmt = EDestination.THIRD_EMITTER;
+                    if (IsOnlyTAP && DbIsEmitter) EDestEmt = EDestination.ITP_3RD_EMITTER_BKUP;
                     break;
                 default:
-                    EDestinationNum = EDestination.PRIMARY_RECEIVER;
-                    if (IsOnlyTAP && DbIsReceiver) EDestinationNum = EDestination.ITP_PRM_RECEIVER_BKUP;
-                    EDestinationNum2 = EDestination.PRIMARY_EMITTER;
-                    if (IsOnlyTAP && DbIsEmitter) EDestinationNum2 = EDestination.ITP_PRM_EMITTER_BKUP;
+                    EDestRec = EDestination.PRIMARY_RECEIVER;
+                    if (IsOnlyTAP && DbIsReceiver) EDestRec = EDestination.ITP_PRM_RECEIVER_BKUP;
+                    EDestEmt = EDestination.PRIMARY_EMITTER;
+                    if (IsOnlyTAP && DbIsEmitter) EDestEmt = EDestination.ITP_PRM_EMITTER_BKUP;
                     break;
             }
 
@@ -353,7 +353,7 @@ namespace SDManager3.IFU
                 // The request carries a freshly constructed CPowerOnTime, so it is a read, not a
                 // write. The first argument is false in every read in this file.
                 DsRequestCommand = CPowerONTimeThreshold.GetRequestCommand(false, ECommandCode, DclPowerOnTime, DiChannel);
-                CCommandInfo DclCommandInfo = ExecSendCommand(DsRequestCommand, ECommandCode, DiChannel, ESensorMode.NONE, EDestinationNum);
+                CCommandInfo DclCommandInfo = ExecSendCommand(DsRequestCommand, ECommandCode, DiChannel, ESensorMode.NONE, EDestRec);
                 EResultCode = DclCommandInfo.GetErrorCode();
                 if (EResultCode == EErrorCode.NORMAL)
                 {
@@ -370,7 +370,7 @@ namespace SDManager3.IFU
                 DsRequestCommand = CPowerONTimeThreshold.GetRequestCommand(false, ECommandCode, DclPowerOnTime, DiChannel);
                 // This is sent to the emitter destination chosen above. It runs even if the
                 // receiver read failed, and its result replaces the receiver's error code.
-                CCommandInfo DclCommandInfo = ExecSendCommand(DsRequestCommand, ECommandCode, DiChannel, ESensorMode.NONE, EDestinationNum2);
+                CCommandInfo DclCommandInfo = ExecSendCommand(DsRequestCommand, ECommandCode, DiChannel, ESensorMode.NONE, EDestEmt);
                 EResultCode = DclCommandInfo.GetErrorCode();
                 if (EResultCode == EErrorCode.NORMAL)
                 {

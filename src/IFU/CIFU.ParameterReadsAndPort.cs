@@ -26,7 +26,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            CLoadOpenCloseCntInfo DclControllerInfo = new CLoadOpenCloseCntInfo();
+            CLoadOpenCloseCntInfo DclLoadOpenCloseCntInfo = new CLoadOpenCloseCntInfo();
             CLoadOpenCloseCnt DclSetData = new CLoadOpenCloseCnt();
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
 
@@ -54,16 +54,16 @@ namespace SDManager3.IFU
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // 通信設定情報取得
-                        DclControllerInfo = CLoadOpenCloseCountThresholdCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                        DclLoadOpenCloseCntInfo = CLoadOpenCloseCountThresholdCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                         // A frame that arrived but failed to parse replaces the transport NORMAL with
                         // the parser's error code.
-                        DeErrorCode = DclControllerInfo.GetErrorCode();
+                        DeErrorCode = DclLoadOpenCloseCntInfo.GetErrorCode();
 
                         if (DeErrorCode == EErrorCode.NORMAL)
                         {
                             // The stored value is only overwritten on a fully successful read, so a
                             // failed read keeps the previous setting.
-                            DclSettingParameterInfo.GetSettingParameter().SetLoadOpenCloseCnt(DclControllerInfo.GetLoadOpenCloseCnt());
+                            DclSettingParameterInfo.GetSettingParameter().SetLoadOpenCloseCnt(DclLoadOpenCloseCntInfo.GetLoadOpenCloseCnt());
                         }
                     }
 
@@ -102,7 +102,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            COperatingRangeInfo DclControllerInfo = new COperatingRangeInfo();
+            COperatingRangeInfo DclOperatingRangeInfo = new COperatingRangeInfo();
             COperatingRange DclSetData = new COperatingRange();
 
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
@@ -128,14 +128,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = COperationRangeVariableFunctionCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclOperatingRangeInfo = COperationRangeVariableFunctionCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // A parse failure overrides the transport result.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclOperatingRangeInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // Only a successful parse updates the operating range.
-                        DclSettingParameterInfo.GetSettingParameter().SetOperatingRange(DclControllerInfo.GetOperatingRange());
+                        DclSettingParameterInfo.GetSettingParameter().SetOperatingRange(DclOperatingRangeInfo.GetOperatingRange());
                     }
                 }
 
@@ -168,7 +168,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            CMutFuncInfo DclControllerInfo = new CMutFuncInfo();
+            CMutFuncInfo DclMutFuncInfo = new CMutFuncInfo();
             CMutFunc DclSetData = new CMutFunc();
 
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
@@ -194,14 +194,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CMutingFunctionCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclMutFuncInfo = CMutingFunctionCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclMutFuncInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // The muting setting changes only when both transport and parse succeed.
-                        DclSettingParameterInfo.GetSettingParameter().SetMutFunc(DclControllerInfo.GetMutFunc());
+                        DclSettingParameterInfo.GetSettingParameter().SetMutFunc(DclMutFuncInfo.GetMutFunc());
                     }
                 }
 
@@ -233,7 +233,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            CAuxiliaryOutputInfo DclControllerInfo = new CAuxiliaryOutputInfo();
+            CAuxiliaryOutputInfo DclAuxiliaryOutputInfo = new CAuxiliaryOutputInfo();
             CAuxiliaryOutput DclSetData = new CAuxiliaryOutput();
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
 
@@ -258,14 +258,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CAuxiliaryOutput1Cmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclAuxiliaryOutputInfo = CAuxiliaryOutput1Cmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclAuxiliaryOutputInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // Updated only on full success.
-                        DclSettingParameterInfo.GetSettingParameter().SetAuxiliaryOutput(DclControllerInfo.GetAuxiliaryOutput());
+                        DclSettingParameterInfo.GetSettingParameter().SetAuxiliaryOutput(DclAuxiliaryOutputInfo.GetAuxiliaryOutput());
                     }
                 }
 
@@ -296,7 +296,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            CEndCapLampInfo DclControllerInfo = new CEndCapLampInfo();
+            CEndCapLampInfo DclEndCapLampInfo = new CEndCapLampInfo();
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
 
             // Serialises this exchange on the shared link.
@@ -306,7 +306,7 @@ namespace SDManager3.IFU
             DeCmd = ECommandType.CMD_PARAM_AREA_END_CAP_LAMP;
 
             // ﾌﾚｰﾑ切り出し
-            DstrSendCom = CExternalIndicatorEndCapLampCmd.GetRequestCommand(false, DeCmd, DclControllerInfo);
+            DstrSendCom = CExternalIndicatorEndCapLampCmd.GetRequestCommand(false, DeCmd, DclEndCapLampInfo);
 
             // ﾃﾞｰﾀ送受信
             DclReciveComList = ExecMultiSendCommand(DstrSendCom, DeCmd);
@@ -320,14 +320,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CExternalIndicatorEndCapLampCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclEndCapLampInfo = CExternalIndicatorEndCapLampCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclEndCapLampInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // The whole parsed lamp object is stored, not a value taken out of it.
-                        DclSettingParameterInfo.GetSettingParameter().SetEndCapLampInfo(DclControllerInfo);
+                        DclSettingParameterInfo.GetSettingParameter().SetEndCapLampInfo(DclEndCapLampInfo);
                     }
                 }
 
@@ -354,7 +354,7 @@ namespace SDManager3.IFU
             // Taken before anything else, so the object below is built inside the locked section.
             m_DclMutex.WaitOne();
             // If no replies arrive, this fresh object is returned as it is.
-            CDipConfigInfo DclControllerInfo = new CDipConfigInfo();
+            CDipConfigInfo DclDipConfigInfo = new CDipConfigInfo();
 
             //ｺﾏﾝﾄﾞ種別を取得
             ECommandType DeCmd = ECommandType.CMD_PARAM_AREA_DIP;
@@ -372,14 +372,14 @@ namespace SDManager3.IFU
                 EErrorCode DeErrorCode = DclReciveComList[DeDst].GetErrorCode();
                 // The transport result is recorded first, so a failed exchange still returns an
                 // object that carries the error.
-                DclControllerInfo.SetErrorCode(DeErrorCode);
+                DclDipConfigInfo.SetErrorCode(DeErrorCode);
 
                 // On success the parser's new object replaces the one above, so the error code
                 // recorded above is not kept; the parser's own code is used instead.
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     //応答結果解析
-                    DclControllerInfo = CDIPConfigFunctionCmd.AnalyzeResCommand(DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclDipConfigInfo = CDIPConfigFunctionCmd.AnalyzeResCommand(DclReciveComList[DeDst].GetCommand(), DeCmd);
                 }
 
                 //1回分なので終了
@@ -388,7 +388,7 @@ namespace SDManager3.IFU
 
             // This method takes no 50 ms pause before releasing the link.
             m_DclMutex.ReleaseMutex();
-            return DclControllerInfo;
+            return DclDipConfigInfo;
         }
 
 
@@ -405,7 +405,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            CFixBlankingFuncInfo DclControllerInfo = new CFixBlankingFuncInfo();
+            CFixBlankingFuncInfo DclFixBlankingFuncInfo = new CFixBlankingFuncInfo();
             CFixBlankingFunc DclSetData = new CFixBlankingFunc();
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
 
@@ -430,14 +430,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CFixedBlankingFunctionSettingCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclFixBlankingFuncInfo = CFixedBlankingFunctionSettingCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclFixBlankingFuncInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // Updated only on full success.
-                        DclSettingParameterInfo.GetSettingParameter().SetFixBlankingFunc(DclControllerInfo.GetFixBlankingFunc());
+                        DclSettingParameterInfo.GetSettingParameter().SetFixBlankingFunc(DclFixBlankingFuncInfo.GetFixBlankingFunc());
                     }
                 }
 
@@ -468,7 +468,7 @@ namespace SDManager3.IFU
             EErrorCode DeErrorCode = EErrorCode.NORMAL;
             ECommandType DeCmd;
             String DstrSendCom;
-            CFltBlankingFuncInfo DclControllerInfo = new CFltBlankingFuncInfo();
+            CFltBlankingFuncInfo DclFltBlankingFuncInfo = new CFltBlankingFuncInfo();
             CFltBlankingFunc DclSetData = new CFltBlankingFunc();
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
 
@@ -493,14 +493,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CFloatingBlankingFunctionSettingCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclFltBlankingFuncInfo = CFloatingBlankingFunctionSettingCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclFltBlankingFuncInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // Updated only on full success.
-                        DclSettingParameterInfo.GetSettingParameter().SetFltBlankingFunc(DclControllerInfo.GetFltBlankingFunc());
+                        DclSettingParameterInfo.GetSettingParameter().SetFltBlankingFunc(DclFltBlankingFuncInfo.GetFltBlankingFunc());
                     }
                 }
 
@@ -532,7 +532,7 @@ namespace SDManager3.IFU
             String DstrSendCom;
             // Stays null unless a reply is parsed; it is only dereferenced after a successful
             // transport.
-            CResponseTimeSelectionSettingInfo DclControllerInfo = null;
+            CResponseTimeSelectionSettingInfo DclResponseTimeSelectionSettingInfo = null;
 
             Dictionary<EDestination, CCommandInfo> DclReciveComList;
 
@@ -558,14 +558,14 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CResponseTimeSelectionSettingCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
+                    DclResponseTimeSelectionSettingInfo = CResponseTimeSelectionSettingCmd.AnalyzeResCommand(false, DclReciveComList[DeDst].GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclResponseTimeSelectionSettingInfo.GetErrorCode();
 
                     if (DeErrorCode == EErrorCode.NORMAL)
                     {
                         // Updated only on full success.
-                        DclSettingParameterInfo.GetSettingParameter().SetResponseTimeSelectionSetting(DclControllerInfo.GetResponseTimeSelectionSetting());
+                        DclSettingParameterInfo.GetSettingParameter().SetResponseTimeSelectionSetting(DclResponseTimeSelectionSettingInfo.GetResponseTimeSelectionSetting());
                     }
                 }
 
@@ -972,15 +972,15 @@ namespace SDManager3.IFU
             else
             {
                 //センサー状態取得
-                CSensorSttsInfo DclControllerInfo = GetSenserStatusInfo();
+                CSensorSttsInfo DclSensorSttsInfo = GetSenserStatusInfo();
                 // In other modes the lock status comes from the sensor status reply instead of the
                 // DIP switches.
-                DeErrorCode = DclControllerInfo.GetErrorCode();
+                DeErrorCode = DclSensorSttsInfo.GetErrorCode();
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // Written only on success; a failure leaves the ref flag as the caller passed
                     // it.
-                    DbIsITPLockStatus = DclControllerInfo.GetIntelligentTapLockStatus();
+                    DbIsITPLockStatus = DclSensorSttsInfo.GetIntelligentTapLockStatus();
                     DbIsLockITP = DbIsITPLockStatus;
                 }
             }
@@ -1004,7 +1004,7 @@ namespace SDManager3.IFU
             CCommandInfo DclComBuf;
             // Only dereferenced after a successful transport and parse, so null is not touched on
             // failure paths.
-            CABIFuncInfo DclControllerInfo = null;
+            CABIFuncInfo DclABIFuncInfo = null;
             // The current ABI setting is read before the mutex is taken and is passed to the
             // request frame.
             CABIFunc DclSetData = DclSettingParameterInfo.GetSettingParameter().GetABIFunc();
@@ -1033,15 +1033,15 @@ namespace SDManager3.IFU
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // 通信設定情報取得
-                    DclControllerInfo = CAreaBeamIndicatorsFunctionCmd.AnalyzeResCommand(false, DclComBuf.GetCommand(), DeCmd);
+                    DclABIFuncInfo = CAreaBeamIndicatorsFunctionCmd.AnalyzeResCommand(false, DclComBuf.GetCommand(), DeCmd);
                     // The parser's code replaces the transport code.
-                    DeErrorCode = DclControllerInfo.GetErrorCode();
+                    DeErrorCode = DclABIFuncInfo.GetErrorCode();
                 }
 
                 if (DeErrorCode == EErrorCode.NORMAL)
                 {
                     // Updated only when both transport and parse succeeded.
-                    DclSettingParameterInfo.GetSettingParameter().SetABIFunc(DclControllerInfo.GetABIFunc());
+                    DclSettingParameterInfo.GetSettingParameter().SetABIFunc(DclABIFuncInfo.GetABIFunc());
                 }
 
                 // The error code is written only when a frame was sent; with no destination the

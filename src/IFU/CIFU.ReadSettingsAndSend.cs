@@ -771,12 +771,12 @@ namespace SDManager3.IFU
 
                         string debugcom;
                         //  コマンドチェック
-                        bool DbResultCommander = CommandCheck(DbyResCommand);
+                        bool DbFrameComplete = CommandCheck(DbyResCommand);
 
                         // A frame counts as complete as soon as it starts with STX and its
                         // second-to-last byte is ETX. An ETX-valued byte earlier in the data can
                         // end the frame early; the BCC check below then rejects it.
-                        if (DbResultCommander)
+                        if (DbFrameComplete)
                         {
                             //  受信待ちフラグリセット
                             DbIsWaitRcv = false;

@@ -500,9 +500,8 @@ namespace SDManager3.IFU
                 //固定ブランキング機能設定
                 eCmdType = ECommandType.CMD_PARAM_AREA_FIX_BLANK_FUNC;
                 CFixBlankingFuncInfo vfixBlankingFunc = new CFixBlankingFuncInfo();
-                CFixBlankingFunc vdata1 = new CFixBlankingFunc();
-                vdata1 = DclSettingParameter.GetFixBlankingFunc();
-                strSendCmd = IFUCmd.CFixedBlankingFunctionSettingCmd.GetRequestCommand(true, eCmdType, vdata1);
+                CFixBlankingFunc fixBlankingFuncSetting = DclSettingParameter.GetFixBlankingFunc();
+                strSendCmd = IFUCmd.CFixedBlankingFunctionSettingCmd.GetRequestCommand(true, eCmdType, fixBlankingFuncSetting);
                 Dictionary<EDestination, CCommandInfo> dclResCmd5List = this.ExecMultiSendCommand(strSendCmd, eCmdType, 0, ESensorMode.NONE, true);
                 foreach (EDestination key in dclResCmd5List.Keys)
                 {
@@ -519,9 +518,8 @@ namespace SDManager3.IFU
                 //フローティングブランキング機能設定
                 eCmdType = ECommandType.CMD_PARAM_AREA_FLT_BLANK_FUNC;
                 CFltBlankingFuncInfo vfltBlankingFunc = new CFltBlankingFuncInfo();
-                CFltBlankingFunc vdata2 = new CFltBlankingFunc();
-                vdata2 = DclSettingParameter.GetFltBlankingFunc();
-                strSendCmd = IFUCmd.CFloatingBlankingFunctionSettingCmd.GetRequestCommand(true, eCmdType, vdata2);
+                CFltBlankingFunc fltBlankingFuncSetting = DclSettingParameter.GetFltBlankingFunc();
+                strSendCmd = IFUCmd.CFloatingBlankingFunctionSettingCmd.GetRequestCommand(true, eCmdType, fltBlankingFuncSetting);
                 Dictionary<EDestination, CCommandInfo> dclResCmd6List = this.ExecMultiSendCommand(strSendCmd, eCmdType, 0, ESensorMode.NONE, true);
                 foreach (EDestination key in dclResCmd6List.Keys)
                 {
@@ -538,10 +536,8 @@ namespace SDManager3.IFU
                 //応答時間選択機能
                 eCmdType = ECommandType.CMD_PARAM_AREA_RESPONSE_TIME;
                 CResponseTimeSelectionSettingInfo vresponseTimeSelection = new CResponseTimeSelectionSettingInfo();
-                CResponseTimeSelectionSetting vdata3 = new CResponseTimeSelectionSetting();
-
-                vdata3 = DclSettingParameter.GetResponseTimeSelectionSetting();
-                strSendCmd = IFUCmd.CResponseTimeSelectionSettingCmd.GetRequestCommand(true, eCmdType, vdata3);
+                CResponseTimeSelectionSetting responseTimeSelectionSetting = DclSettingParameter.GetResponseTimeSelectionSetting();
+                strSendCmd = IFUCmd.CResponseTimeSelectionSettingCmd.GetRequestCommand(true, eCmdType, responseTimeSelectionSetting);
                 Dictionary<EDestination, CCommandInfo> dclResCmd7List = this.ExecMultiSendCommand(strSendCmd, eCmdType, 0, ESensorMode.NONE, true);
                 foreach (EDestination key in dclResCmd7List.Keys)
                 {

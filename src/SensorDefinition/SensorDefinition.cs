@@ -73,14 +73,14 @@ namespace SDManager3.SensorDefinition
 
             if (eRtn == EErrorCode.NORMAL)
             {
-                uint Crc32 = 0;
-                uint Version = 0;
+                uint FileCrc32 = 0;
+                uint ComputedCrc32 = 0;
 
-                Version = CheckCRC(strInFilePath, ref Crc32);
-                // The computed checksum is returned into Version and compared with the value
+                ComputedCrc32 = CheckCRC(strInFilePath, ref FileCrc32);
+                // The computed checksum is returned into ComputedCrc32 and compared with the value
                 // embedded in the file. On a mismatch the file is still deserialized below but is
                 // not added to the list.
-                if (!Crc32.Equals(Version))
+                if (!FileCrc32.Equals(ComputedCrc32))
                 {
                     eRtn = EErrorCode.XML_CRC_ERROR;
                 }

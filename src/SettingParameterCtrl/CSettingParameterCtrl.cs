@@ -308,7 +308,7 @@ namespace SDManager3.SettingParameterCtrl
                 DbytConnection = System.Text.Encoding.ASCII.GetBytes(DiConnection.ToString());
 
                 byte[] DbytWriteData;
-                byte[] DbytCrc = new byte[4];
+                byte[] DbytCrc = new byte[CiCRCSize];
                 uint DuiCRC;
                 // The data comes back as ASCII hex text in LoadFile_V130 order, padded to three
                 // heads.

@@ -1,7 +1,7 @@
 // Stand-in for the safety light curtain and its communication unit. It is written from the
-// program's own protocol code (src/IFU, summed up in the team's protocol notes), not from a real
-// device, and it has never been checked against one. It answers the frames the program sends on
-// one end of a serial line, from state it keeps: what the program writes, it reads back.
+// program's own protocol code (src/IFU), not from a real device, and it has never been checked
+// against one. It answers the frames the program sends on one end of a serial line, from state it
+// keeps: what the program writes, it reads back.
 //
 // Units are the frame's destination ids as numbers: 1 communication unit, 11-13 receivers,
 // 21-23 emitters, 41 intelligent tap; 51-53 and 61-63 are the tap's backup copies and share the

@@ -59,9 +59,9 @@ namespace SDManager3.Common.Data
         public void SetFixBlanking(CFixBlanking DclInFixBlanking)
         {
 
-            CFixBlanking wkUserAreaSetting = DlstFixBlanking.Find((target => target.GetChannel() == DclInFixBlanking.GetChannel()));
+            CFixBlanking DclWkFixBlanking = DlstFixBlanking.Find((target => target.GetChannel() == DclInFixBlanking.GetChannel()));
 
-            if (wkUserAreaSetting == null)
+            if (DclWkFixBlanking == null)
             {
                 DlstFixBlanking.Add(DclInFixBlanking);
             }

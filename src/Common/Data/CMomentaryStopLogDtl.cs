@@ -87,8 +87,8 @@ namespace SDManager3.Common.Data
             // The axis number is kept as two-digit hex text, not as decimal.
             DstrAxisNo = DiTmpValue.ToString("X2");
 
-            DbyTmpBytes = new byte[CiVibrationStart];
-            Array.Copy(DbyBytes, CiVibrationSize, DbyTmpBytes, 0, DbyTmpBytes.Length);
+            DbyTmpBytes = new byte[CiVibrationSize];
+            Array.Copy(DbyBytes, CiVibrationStart, DbyTmpBytes, 0, DbyTmpBytes.Length);
             DbyStrBytes = "0x" + System.Text.Encoding.ASCII.GetString(DbyTmpBytes);
             DiTmpValue = System.Convert.ToInt16(DbyStrBytes, 16);
             DePresenceOfVibration = EPresenceOfVibration.NOT_DETECTED_VIBRATION;

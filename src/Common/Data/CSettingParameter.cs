@@ -266,8 +266,8 @@ namespace SDManager3.Common.Data
             // Looks up DlstPowerOnTime, not DlstPowerOnTimeEmt, to choose between append and
             // replace, so the branch taken depends on the non-Emt list. Both branches write only
             // to DlstPowerOnTimeEmt.
-            CPowerOnTime dclptot = DlstPowerOnTime.Find(target => target.GetChannel() == DclInPowerOnTime.GetChannel());
-            if (dclptot == null)
+            CPowerOnTime Target = DlstPowerOnTime.Find(target => target.GetChannel() == DclInPowerOnTime.GetChannel());
+            if (Target == null)
             {
                 DlstPowerOnTimeEmt.Add(DclInPowerOnTime);
             }

@@ -18,7 +18,7 @@ namespace SDManager3.IFU.Command
         /// 要求コマンド取得
         /// </summary>
         /// <returns>要求コマンド</returns>
-        public static string GetRequestCommand(Boolean DbWMode,ECommandType DeCommandType, CABIFunc CABIFunc)
+        public static string GetRequestCommand(Boolean DbWMode,ECommandType DeCommandType, CABIFunc DclABIFunc)
         {
             // A read request carries no data; a write request adds the settings text after the
             // item count.
@@ -30,7 +30,7 @@ namespace SDManager3.IFU.Command
             {
                 // In write mode the settings object must not be null because its data text is
                 // appended.
-                return CstrMrcSrcWrite + CdicParameterType[DeCommandType] + CstrReadStartAddr + CstrItemCnt + CABIFunc.GetDataText();
+                return CstrMrcSrcWrite + CdicParameterType[DeCommandType] + CstrReadStartAddr + CstrItemCnt + DclABIFunc.GetDataText();
             }
         }
 
@@ -156,13 +156,13 @@ namespace SDManager3.IFU.Command
         /// データ解析
         /// </summary>
         /// <param name="DstrCommand">応答コマンド</param>
-        private static void DataAnalyze(String DstrCommand, ref CABIFunc DABIFunc)
+        private static void DataAnalyze(String DstrCommand, ref CABIFunc DclABIFunc)
         {
             // エリアビームインジケータ機能_機能
             string ABIFunc = DstrCommand.Substring(CiReadResCmdDataStart);
             // Everything from the data start to the end of the reply is taken as the settings
             // text, with no length check.
-            DABIFunc.RefreshData(ABIFunc);
+            DclABIFunc.RefreshData(ABIFunc);
             //通信主処理用に設定を保持する
             CIFUData.DstrABIFunc = String.Copy(ABIFunc);
         }

@@ -28,9 +28,9 @@ namespace SDManager3.IFU.Command
         /// </summary>
         /// <param name="DbWMode">[In]モード種別(読み込み用と書き込み用(Y方向直列時)のコマンド生成に使用)</param>
         /// <param name="DeCommandType">[In]コマンド種別</param>
-        /// <param name="DclInExternalTestFunc">[In]干渉対策機能データ</param>
+        /// <param name="DclInInterferenceResistanceFunc">[In]干渉対策機能データ</param>
         ///<returns>コマンド文字列</returns>
-        public static String GetRequestCommand(Boolean DbWMode, ECommandType DeCommandType, CInterferenceResistanceFunc DclInExternalTestFunc)
+        public static String GetRequestCommand(Boolean DbWMode, ECommandType DeCommandType, CInterferenceResistanceFunc DclInInterferenceResistanceFunc)
         {
             String rstrRequestCommand;
 
@@ -50,7 +50,7 @@ namespace SDManager3.IFU.Command
                                     + CdicParameterType[DeCommandType]
                                     + CstrReadStartAddr
                                     + CstrItemCnt
-                                    + DclInExternalTestFunc.GetDataText();
+                                    + DclInInterferenceResistanceFunc.GetDataText();
             }
 
             return rstrRequestCommand;
@@ -67,27 +67,27 @@ namespace SDManager3.IFU.Command
         {
             // The function data is attached only after all read checks pass; on any failure the
             // returned info carries just the error code.
-            CInterferenceResistanceFuncInfo rclInExternalTestFuncInfo = new CInterferenceResistanceFuncInfo();
-            CInterferenceResistanceFunc lclInExternalTestFunc = new CInterferenceResistanceFunc();
+            CInterferenceResistanceFuncInfo rclInterferenceResistanceFuncInfo = new CInterferenceResistanceFuncInfo();
+            CInterferenceResistanceFunc lclInterferenceResistanceFunc = new CInterferenceResistanceFunc();
 
             if (DbWMode == false)
             {//読み込み
                 try
                 {//"000000000000000C0F0400000048000001FF0000010001"
                     //MRC=00, SRC=00, PPP=00000000000000, NNN=0C, 0000000000000048000001, PPPPPPPP=FF000001, 00010001
-                    rclInExternalTestFuncInfo.SetErrorCode(CheckMrcSrc(DbWMode, DsResCommand));
+                    rclInterferenceResistanceFuncInfo.SetErrorCode(CheckMrcSrc(DbWMode, DsResCommand));
                     // The checks are chained so that the response code is read only from a reply
                     // whose MRC/SRC matched, and the data only after the parameter echo matched.
-                    if (rclInExternalTestFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
+                    if (rclInterferenceResistanceFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
                     {
-                        rclInExternalTestFuncInfo.SetErrorCode(CheckResponseCode(DsResCommand));
-                        if (rclInExternalTestFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
+                        rclInterferenceResistanceFuncInfo.SetErrorCode(CheckResponseCode(DsResCommand));
+                        if (rclInterferenceResistanceFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
                         {
-                            rclInExternalTestFuncInfo.SetErrorCode(CheckResCommand(DsResCommand, DeCommandType));
-                            if (rclInExternalTestFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
+                            rclInterferenceResistanceFuncInfo.SetErrorCode(CheckResCommand(DsResCommand, DeCommandType));
+                            if (rclInterferenceResistanceFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
                             {
-                                DataAnalyze(DsResCommand, ref lclInExternalTestFunc);
-                                rclInExternalTestFuncInfo.SetInterferenceResistanceFunc(lclInExternalTestFunc);
+                                DataAnalyze(DsResCommand, ref lclInterferenceResistanceFunc);
+                                rclInterferenceResistanceFuncInfo.SetInterferenceResistanceFunc(lclInterferenceResistanceFunc);
                             }
                         }
                     }
@@ -96,7 +96,7 @@ namespace SDManager3.IFU.Command
                 {
                     // Exceptions, for example from a reply too short for Substring, become this
                     // error code instead of reaching the caller.
-                    rclInExternalTestFuncInfo.SetErrorCode(EErrorCode.IFU_PARAM_AREA_SENSOR_BASIC_EX_ERROR);
+                    rclInterferenceResistanceFuncInfo.SetErrorCode(EErrorCode.IFU_PARAM_AREA_SENSOR_BASIC_EX_ERROR);
                 }
             }
             else
@@ -106,20 +106,20 @@ namespace SDManager3.IFU.Command
                 try
                 {//"0280F040000040400000008639000103"
                     //MRC=02, SRC=80, PPP=F0400000008030, NNNN=40, PPPP=4000, EE=00, XXX=8639, N=000103
-                    rclInExternalTestFuncInfo.SetErrorCode(CheckMrcSrc(DbWMode, DsResCommand));
-                    if (rclInExternalTestFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
+                    rclInterferenceResistanceFuncInfo.SetErrorCode(CheckMrcSrc(DbWMode, DsResCommand));
+                    if (rclInterferenceResistanceFuncInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
                     {
-                        rclInExternalTestFuncInfo.SetErrorCode(CheckResponseCode(DsResCommand));
+                        rclInterferenceResistanceFuncInfo.SetErrorCode(CheckResponseCode(DsResCommand));
                     }
                 }
                 catch
                 {
-                    rclInExternalTestFuncInfo.SetErrorCode(EErrorCode.IFU_PARAM_AREA_SENSOR_BASIC_EX_ERROR);
+                    rclInterferenceResistanceFuncInfo.SetErrorCode(EErrorCode.IFU_PARAM_AREA_SENSOR_BASIC_EX_ERROR);
                 }
             }
 
 
-            return rclInExternalTestFuncInfo;
+            return rclInterferenceResistanceFuncInfo;
         }
 
         /// <summary>

@@ -52,7 +52,7 @@ namespace SDManager3.IFU.Command
         public static CResetInputSpiltTimeInfo AnalyzeResCommand(bool DbWMode, string DsResCommand, ECommandType DeCommandType)
         {
             CResetInputSpiltTimeInfo ResetInputSpiltTimeInfo = new CResetInputSpiltTimeInfo();
-            CResetInputSpiltTimeSetting betTeachInMethodSetting = new CResetInputSpiltTimeSetting();
+            CResetInputSpiltTimeSetting DclResetInputSpiltTimeSetting = new CResetInputSpiltTimeSetting();
 
             // Only a read reply carries data, so only the read path checks the echoed command and
             // decodes the setting.
@@ -78,10 +78,10 @@ namespace SDManager3.IFU.Command
                             if (ResetInputSpiltTimeInfo.GetErrorCode().Equals(EErrorCode.NORMAL))
                             {
                                 //データ文解析
-                                DataAnalyze(DsResCommand, ref betTeachInMethodSetting);
+                                DataAnalyze(DsResCommand, ref DclResetInputSpiltTimeSetting);
                                 // The setting is attached only after every check passes; on any
                                 // failure the info keeps its error code and no setting.
-                                ResetInputSpiltTimeInfo.SetResetInputSpiltTime(betTeachInMethodSetting);
+                                ResetInputSpiltTimeInfo.SetResetInputSpiltTime(DclResetInputSpiltTimeSetting);
                             }
                         }
                     }
