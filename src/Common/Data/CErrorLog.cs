@@ -59,13 +59,8 @@ namespace SDManager3.Common.Data
           */
         public void SetErrorLogDtl_CPUA(CErrorLogDtl DclInErrorLogDtl)
         {
-            // The match found here decides whether older entries are removed.
-            CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_CPUA.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
             // Entries with the same sequence number are removed before the new entry is added.
-            if (DclWrkErrorLogDtl != null)
-			{
-                DlstErrorLogDtl_CPUA.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
-			}
+            DlstErrorLogDtl_CPUA.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
             DlstErrorLogDtl_CPUA.Add(DclInErrorLogDtl);
         }
 
@@ -114,13 +109,9 @@ namespace SDManager3.Common.Data
           */
         public void SetErrorLogDtl_CPUB(CErrorLogDtl DclInErrorLogDtl)
         {
-            CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_CPUB.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
             // As on the CPUA side, entries with the same sequence number are removed first. The new
             // entry is always appended at the end.
-            if (DclWrkErrorLogDtl != null)
-			{
-                DlstErrorLogDtl_CPUB.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
-			}
+            DlstErrorLogDtl_CPUB.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
             DlstErrorLogDtl_CPUB.Add(DclInErrorLogDtl);
         }
 
@@ -166,13 +157,9 @@ namespace SDManager3.Common.Data
           */
         public void SetErrorLogDtl_EMT(CErrorLogDtl DclInErrorLogDtl)
         {
-            CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_EMT.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
             // Entries with the same sequence number are removed first. The new entry is always
             // appended at the end.
-            if (DclWrkErrorLogDtl != null)
-			{
-                DlstErrorLogDtl_EMT.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
-			}
+            DlstErrorLogDtl_EMT.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
             DlstErrorLogDtl_EMT.Add(DclInErrorLogDtl);
         }
 
@@ -218,13 +205,9 @@ namespace SDManager3.Common.Data
           */
         public void SetErrorLogDtl_ITP(CErrorLogDtl DclInErrorLogDtl)
         {
-            CErrorLogDtl DclWrkErrorLogDtl = DlstErrorLogDtl_ITP.Find((target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq()));
             // Entries with the same sequence number are removed first. The new entry is always
             // appended at the end.
-            if (DclWrkErrorLogDtl != null)
-            {
-                DlstErrorLogDtl_ITP.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
-            }
+            DlstErrorLogDtl_ITP.RemoveAll(target => target.GetErrorSeq() == DclInErrorLogDtl.GetErrorSeq());
             DlstErrorLogDtl_ITP.Add(DclInErrorLogDtl);
         }
 

@@ -72,15 +72,8 @@ namespace SDManager3.Common.Data
         /// <param name="DclInWarningLogDtl">設定する警告・異常履歴</param>
         public void SetWarningLogDtl_CPUA( CWarningLogDtl DclInWarningLogDtl )
         {
-            // The entry with the same sequence decides whether older entries are removed.
-            CWarningLogDtl DclOldWarningLogDtl = this.DlstWarningLogDtl_CPUA.Find
-                        ( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
-
             // 同シーケンスがあれば削除する
-            if ( DclOldWarningLogDtl != null )
-            {
-                this.DlstWarningLogDtl_CPUA.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
-            }
+            this.DlstWarningLogDtl_CPUA.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
 
             // New entries always go to the end, so list order is arrival order.
             this.DlstWarningLogDtl_CPUA.Add( DclInWarningLogDtl );
@@ -109,14 +102,8 @@ namespace SDManager3.Common.Data
         /// <param name="DclInWarningLogDtl">設定する警告・異常履歴</param>
         public void SetWarningLogDtl_CPUB( CWarningLogDtl DclInWarningLogDtl )
         {
-            CWarningLogDtl DclOldWarningLogDtl = this.DlstWarningLogDtl_CPUB.Find
-                        ( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
-
             // 同シーケンスがあれば削除する
-            if ( DclOldWarningLogDtl != null )
-            {
-                this.DlstWarningLogDtl_CPUB.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
-            }
+            this.DlstWarningLogDtl_CPUB.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
             this.DlstWarningLogDtl_CPUB.Add( DclInWarningLogDtl );
         }
 
@@ -182,14 +169,8 @@ namespace SDManager3.Common.Data
         /// <param name="DclInWarningLogDtl">設定する警告・異常履歴</param>
         public void SetWarningLogDtl_EMT( CWarningLogDtl DclInWarningLogDtl )
         {
-            CWarningLogDtl DclOldWarningLogDtl = this.DlstWarningLogDtl_EMT.Find
-                        ( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
-
             // 同シーケンスがあれば削除する
-            if ( DclOldWarningLogDtl != null )
-            {
-                this.DlstWarningLogDtl_EMT.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
-            }
+            this.DlstWarningLogDtl_EMT.RemoveAll( target => target.GetWarningSeq() == DclInWarningLogDtl.GetWarningSeq() );
 
             this.DlstWarningLogDtl_EMT.Add( DclInWarningLogDtl );
         }
