@@ -471,8 +471,8 @@ namespace SDManager3.SettingParameterCtrl
                 DstrByte += DclParam.GetSpecifiedBeamSetting(DiloopGetByte).GetDataText();
             }
             // Pads the head area up to three heads with '0' characters. No head adds 744 = 3 ×
-            // 248, one head 496 = 2 × 248, two heads 248, and three heads nothing. The data area therefore always
-            // comes to 482 + 3 × 248 = 1226 characters, the size LoadFile_V130 reads.
+            // 248, one head 496 = 2 × 248, two heads 248, and three heads nothing. The data area
+            // therefore always comes to 482 + 3 × 248 = 1226 characters, the size LoadFile_V130 reads.
             if (CMainWindowViewModel.DclAppInfo.DiConnection == 1)
             {
                 for (int Count = 0; Count < 496; Count++)
