@@ -17,6 +17,9 @@ namespace SDManager3.Tests
         public void ConnectReportsModeAndProbeFindsOnlyThePresentReceiver()
         {
             line.Device.Mode = "24";
+            // Receiver 11's basic record: special code 02 (not one of the four named), software model 0x1234.
+            const string record = "010014190200000105013412";
+            line.Device.SetArea(11, 0x4150, System.Convert.FromHexString(record));
 
             CControllerSttsInfo status = line.Connect();
 
@@ -32,6 +35,8 @@ namespace SDManager3.Tests
             }, ref info);
             Assert.Equal(new[] { EErrorCode.NORMAL, EErrorCode.IFU_EXIT_CD_SUBADDRESS_ERROR, EErrorCode.IFU_EXIT_CD_SUBADDRESS_ERROR }, found);
             Assert.Equal(20, info.GetSensorBasic(0).DiBeamsNum);
+            // The connected-configuration write sends each unit's record as it was read.
+            Assert.Equal(record, info.GetSensorBasic(0).GetDataText());
         }
 
         [Fact]

@@ -294,11 +294,10 @@ namespace SDManager3.Common.Data
             DstrData = DstrData + DstrDataTemp.Substring(2, 2);
             DstrData = DstrData + DstrDataTemp.Substring(0, 2);
 
-            // Written as a 4-digit decimal, not hex, and not byte-swapped, while RefreshData reads
-            // this field as byte-swapped hex. A value survives the round trip only for some
-            // inputs.
-            DstrDataTemp = DiSoftwareModel.ToString("0000");              // 소프트웨어 모델
-            DstrData = DstrData + DstrDataTemp;
+            // Sent low byte first, as RefreshData reads it.
+            DstrDataTemp = DiSoftwareModel.ToString("X4");              // 소프트웨어 모델
+            DstrData = DstrData + DstrDataTemp.Substring(2, 2);
+            DstrData = DstrData + DstrDataTemp.Substring(0, 2);
 
             return DstrData;
         }
@@ -308,8 +307,9 @@ namespace SDManager3.Common.Data
         /// <param name="strInSensorSpecialHex"></param>
         public void SetSensorSpecialHex(string strInSensorSpecialHex)
         {
-            // Any code that is not listed becomes OTHER, and OTHER is written back as "05", so the
-            // original code is lost.
+            // Any code that is not listed becomes OTHER; the code itself is kept, and OTHER is
+            // written back with it.
+            StrSensorSpecial = strInSensorSpecialHex;
             switch (strInSensorSpecialHex)
             {
                 case "00":
@@ -346,20 +346,21 @@ namespace SDManager3.Common.Data
                 case Common.Settings.ESensorSpecial.BRASATRO:
                     StrReturn = "81";
                     break;
-                // Other enum values that are not listed return an empty string.
+                // OTHER gives back the code that was read.
                 case Common.Settings.ESensorSpecial.OTHER:
-                    StrReturn = "05";
+                    StrReturn = StrSensorSpecial;
                     break;
             }
 
             return StrReturn;
         }
         /// <summary>
-        /// Unlike getRemodelWithData, this does not store the raw code, so an OTHER model written
-        /// later uses the old StrSensorModel.
+        /// Like getRemodelWithData, this keeps the raw code so that GetSensorModelHex can send it
+        /// back unchanged.
         /// </summary>
         public void SetSensorModelHex(string strInSensorModelHex)
         {
+            StrSensorModel = strInSensorModelHex;
             if (strInSensorModelHex == "00")
             {
                 DeSensorModel = Common.Settings.ESensorModel.MODEL_0x00;
@@ -433,7 +434,7 @@ namespace SDManager3.Common.Data
             // 8.소프트 모델
             DstrTemp = DataText.Substring(IdxAddr, CDataAddrress.CiBaseSoftwareModel);
             string DstrTempValue2 = "0x" + DstrTemp.Substring(2, 2) + DstrTemp.Substring(0, 2);
-            // Parsed as byte-swapped hex, although GetDataText writes this field as decimal.
+            // Parsed as byte-swapped hex, as GetDataText writes this field.
             DiSoftwareModel = Convert.ToInt16(DstrTempValue2, 16);
             IdxAddr += CDataAddrress.CiBaseSoftwareModel;
         }
