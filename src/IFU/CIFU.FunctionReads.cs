@@ -182,13 +182,17 @@ namespace SDManager3.IFU
 
                 if (DeErrCode == EErrorCode.NORMAL)
                 {
-                    // The parsed result is kept only in a local variable, and its error code is
-                    // the value returned to the caller.
                     a_DclBackupRestoreFuncInfo = CBackupRestoreFuncCmd.AnalyzeResCommand(false, DclSendCommand[DeKeySendTo].GetCommand(), DeCmd);
                     DeErrCode = a_DclBackupRestoreFuncInfo.GetErrorCode();
                 }
                 break;
             }
+            // On success, only the backup/restore part of the shared settings record is replaced.
+            if (DeErrCode == EErrorCode.NORMAL)
+            {
+                DclSettingParameterInfo.GetSettingParameter().GetBackupRestoreFuncInfo().SetBackupRestoreFunc(a_DclBackupRestoreFuncInfo.GetBackupRestoreFunc());
+            }
+            DclSettingParameterInfo.SetErrorCode(DeErrCode);
             Thread.Sleep(50); // システム負荷軽減のため50msスリープする
             m_DclMutex.ReleaseMutex();
             return DeErrCode;

@@ -28,6 +28,7 @@ namespace SDManager3.Tests
             line.Device.SetArea(11, 0x4111, Convert.FromHexString("400D0300"));          // load open/close threshold 200000
             line.Device.SetArea(21, 0x4130, Convert.FromHexString("00000000"));          // external test off (an emitter area)
             line.Device.SetString(11, 0x27, "SN12345678");
+            line.Device.SetArea(41, 0x4286, Convert.FromHexString("01000000"));          // backup/restore on (a tap area)
             CSettingParameter held = new CSettingParameter();
 
             CSettingParameterInfo read = line.Ifu.ReadSettingParameter(1, ESensorMode.SETTING_USER, ESensorVer.V100, ref held);
@@ -45,6 +46,8 @@ namespace SDManager3.Tests
             Assert.Equal("SN12345678", settings.GetStringArea(0).GetSerialNum());
             Assert.Equal(EErrorCode.NORMAL, tapRead);
             Assert.Equal(line.Device.GetString(41, 0x24), tapForm);
+            Assert.Equal(EErrorCode.NORMAL, line.Ifu.GetBackupRestoreFunc(0, ref read));
+            Assert.True(settings.GetBackupRestoreFuncInfo().GetBackupRestoreFunc().GetBackupRestoreFunc());
         }
 
         [Fact]
