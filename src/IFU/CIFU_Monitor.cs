@@ -275,9 +275,8 @@ namespace SDManager3.IFU
             // センサ情報ローカルパラメータ1st,2ndセンサ情報1 受信
             if (LeErrorCode == EErrorCode.NORMAL)
             {
-                // Each sensor reads local 1st and then 2nd. The loop does not break on an error,
-                // so a later index runs again after an earlier failure and its result replaces the
-                // error code; only the last sensor's outcome survives.
+                // Each sensor reads local 1st and then 2nd; the first sensor that fails stops the
+                // loop, so its error code is kept.
                 for (LiIndex = 0; LiIndex < DiConnectCnt; LiIndex++)
                 {
                     LeErrorCode = GetLocalParam1st(LiIndex, ref LclSettingParameterInfo);
@@ -286,6 +285,7 @@ namespace SDManager3.IFU
                     {
                         LeErrorCode = GetLocalParam2nd(LiIndex, ref LclSettingParameterInfo); 
                     }
+                    if (LeErrorCode != EErrorCode.NORMAL) break;
                 }
             }
 
