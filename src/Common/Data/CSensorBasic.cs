@@ -283,8 +283,8 @@ namespace SDManager3.Common.Data
             DstrData = DstrData + StrPitch;
             // An unlisted special value adds nothing here, which shortens the record.
             DstrData = DstrData + GetSensorSpecialHex();
-            // For a model other than MODEL_0x00 this uses the raw text read by RefreshData. It is
-            // null if nothing was read.
+            // For a model other than MODEL_0x00 this uses the raw code kept by RefreshData or
+            // SetSensorModelHex. It is null if neither has run.
             DstrData = DstrData + GetSensorModelHex();
             DstrData = DstrData + "00";                                   // 조정 플래그
             DstrData = DstrData + DiParameterVersion.ToString("X2");   // 파라미터 버전
